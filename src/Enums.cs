@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Declares no members, so nothing can be read from it.
+/// </summary>
+public class Enums {
+
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class SharpGame : MonoBehaviour
+{
+    void Awake()
+    {
+    }
+}

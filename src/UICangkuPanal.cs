@@ -1,0 +1,6 @@
+using UnityEngine;
+/// <summary>
+/// Holds no fields or methods.
+/// </summary>
+public class UICangkuPanal : MonoBehaviour {
+}
