@@ -4,8 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Spine;
 using DG.Tweening;
-using EventCenter;
-using DataCenter;
 using System;
 using Spine.Unity;
 /// <summary>

@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
-using Delegate;
+using static Delegate;
 using UnityEngine;
 using UnityEngine.UI;
 

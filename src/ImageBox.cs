@@ -1,4 +1,3 @@
-using pbm;
 using System;
 using System.Collections;
 using System.Collections.Generic;

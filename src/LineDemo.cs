@@ -1,18 +1,6 @@
 using UnityEngine;
 using Fenvevex.Game.SqlEntity;
-using Fenvevex.Game.Controller.dialog;
-using Fenvevex.Game.Service.Activity;
 using Fenvevex.Game.Service;
-using Fenvevex.Game.View.Controls.Dialog;
-using Fenvevex.Game.Controller.Fight;
-using Fenvevex.Game.View.Hero.Skill;
-using Fenvevex.Game.View.Controls.Tool;
-using Fenvevex.Game.Proto;
-using Fenvevex.Game.AdData;
-using Fenvevex.Game.Controller.Team;
-using Fenvevex.Game.View.Hero.data;
-using Fenvevex.Game.Service.Team;
-using Fenvevex.Game.Utily;
 
 public class LineDemo : MonoBehaviour {
     public Transform desc;

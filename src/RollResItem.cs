@@ -1,5 +1,4 @@
 using DG.Tweening;
-using pbm;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Delegate;
+using static Delegate;
 using UnityEngine.UI;
 using Spine.Unity;
 

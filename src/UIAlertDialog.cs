@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
-using Delegate;
+using static Delegate;
 
 public class UIAlertDialog : MonoBehaviour
 {

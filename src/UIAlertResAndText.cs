@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Delegate;
+using static Delegate;
 using System;
 
 public class UIAlertResAndText : MonoBehaviour

@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using Delegate;
+using static Delegate;
 
 public class UIAlertText : MonoBehaviour
 {

@@ -1,5 +1,5 @@
 using DG.Tweening;
-using Delegate;
+using static Delegate;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -3,7 +3,6 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using LitJson;
 using UnityEngine.SceneManagement;
 
 

@@ -1,4 +1,4 @@
-using Delegate;
+using static Delegate;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;

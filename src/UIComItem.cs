@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using UnityExtend;
 using UnityEngine.UI;
 /// <summary>
 /// Reusable item cell. Reset returns every optional widget to its default state and Init turns on

@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Delegate;
+using static Delegate;
 
 /// <summary>
 /// Both buttons only close the hint. Close must be assigned before Start runs.

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Delegate;
+using static Delegate;
 using UnityEngine;
 
 public class UIHeroDialog : MonoBehaviour {

@@ -1,15 +1,12 @@
 using System.Collections.Generic;
 using System.Data;
 using System.Text;
-using MoonCommonLib;
 using DG.Tweening;
-using LitJson;
 using Mono.Data.Sqlite;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using UnityEngine.Networking;
-using Assets.Script;
 public class UIMap : View
 {
     public GameObject img_checkpoint;

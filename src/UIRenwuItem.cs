@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using HedgehogTeam.EasyTouch;
 
 /// <summary>
 /// One quest row. Index 11 of MissionInfo is treated as the all-quests bonus and the other indices

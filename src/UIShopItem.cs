@@ -1,5 +1,5 @@
 using UnityEngine;
-using Delegate;
+using static Delegate;
 using UnityEngine.UI;
 
 public class UIShopItem : MonoBehaviour {

@@ -3,9 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 using CreativeSpore.RpgMapEditor;
-using CCGame;
-using SimpleJSON;
-using ItemTypeEnum;
 public class mapObj : MonoBehaviour
 {
     public eVehicleType ee;

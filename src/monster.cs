@@ -1,8 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Delegate;
+using static Delegate;
 using Spine.Unity;
-using UUUnityEvent;
 using CreativeSpore.RpgMapEditor;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;

@@ -1,9 +1,8 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Delegate;
+using static Delegate;
 using Spine.Unity;
-using UUUnityEvent;
 using System;
 using CreativeSpore.RpgMapEditor;
 using UnityEngine.SceneManagement;

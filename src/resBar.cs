@@ -1,4 +1,3 @@
-using pbm;
 using System.Text;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,4 +1,3 @@
-using pbm;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;

@@ -1,7 +1,5 @@
-using Game.scripts;
 using System.Collections.Generic;
 using UnityEngine;
-using DG;
 using DG.Tweening;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;

@@ -1,0 +1,37 @@
+// The start: does the engine's part and no more. It builds what scene 0 holds (the object with
+// the Game component and the LoadingUI object with UILoading), then runs frames of the Unity
+// stand-in's player loop until the town scene (build index 1) is loaded or a frame limit passes.
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public static class Program
+{
+    public static int Main(string[] args)
+    {
+        int maxFrames = args.Length > 0 ? int.Parse(args[0]) : 3000;
+        Console.WriteLine("save folder: " + Application.persistentDataPath);
+        Type game = GameType("Game");
+        Type loading = GameType("UILoading");
+        if (game == null || loading == null)
+        {
+            Console.WriteLine("The start is not in the build yet (Game and UILoading are held out: see README).");
+            return 0;
+        }
+        new GameObject("LoadingUI").AddComponent(loading);
+        new GameObject("Game").AddComponent(game);
+        bool town = PlayerLoop.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 1, maxFrames);
+        PlayerLoop.RunFrames(60);
+        PlayerLoop.SendApplicationMessage("OnApplicationQuit");
+        PlayerPrefs.Save();
+        Console.WriteLine(town ? "reached the town (scene 1) at frame " + Time.frameCount : "did not reach the town in " + maxFrames + " frames");
+        Console.WriteLine("errors logged: " + UnityEngine.Debug.Errors.Count);
+        return town ? 0 : 1;
+    }
+
+    private static Type GameType(string name)
+    {
+        return typeof(MVC).Assembly.GetTypes().FirstOrDefault(t => t.Name == name && t.Namespace == null);
+    }
+}
