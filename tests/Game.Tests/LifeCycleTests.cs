@@ -33,3 +33,27 @@ namespace Game.Tests
         }
     }
 }
+
+namespace Game.Tests
+{
+    public class CoroutineTests : EngineTest
+    {
+        [Fact]
+        public void HitEffectsAreRemovedOldestFirstEveryTwoSeconds()
+        {
+            AllEffects effects = new GameObject("Effects").AddComponent<AllEffects>();
+            PlayerLoop.RunFrames(1);
+            effects.PlayHitAttack(1);
+            effects.PlayHitAttack(2);
+            Assert.Equal(2, effects.transform.childCount);
+            Transform second = effects.transform.GetChild(1);
+
+            PlayerLoop.RunUntil(() => effects.transform.childCount < 2, 200);
+            Assert.True(Time.time >= 2f);
+            Assert.Equal(1, effects.transform.childCount);
+            Assert.Same(second, effects.transform.GetChild(0));
+            UnityEngine.Object.Destroy(effects.gameObject);
+            PlayerLoop.RunFrames(1);
+        }
+    }
+}
