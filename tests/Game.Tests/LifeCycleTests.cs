@@ -57,3 +57,22 @@ namespace Game.Tests
         }
     }
 }
+
+namespace Game.Tests
+{
+    public class AwakeTests : EngineTest
+    {
+        [Fact]
+        public void SoundTakesTheSavedVolumesWhenItWakes()
+        {
+            PlayerPrefs.SetFloat("effectvolume", 0.25f);
+            Sound sound = new GameObject("Sound").AddComponent<Sound>();
+            Assert.Equal(0.25f, sound.EffectSound);
+            Assert.Equal(0.25f, sound.MoveSound);
+            Assert.Equal(1f, sound.AmbintSound);
+            Assert.Equal(4, sound.GetComponents<AudioSource>().Length);
+            UnityEngine.Object.Destroy(sound.gameObject);
+            PlayerLoop.RunFrames(1);
+        }
+    }
+}
