@@ -88,8 +88,7 @@ namespace UnityEngine
                 catch (NetworkInformationException) { return NetworkReachability.NotReachable; }
             }
         }
-        public static bool QuitRequested { get; private set; }
-        public static void Quit() { QuitRequested = true; Debug.Log("Application.Quit"); }
+        public static void Quit() { Debug.Log("Application.Quit"); }
         public static void OpenURL(string url) { Debug.Log("Application.OpenURL " + url); }
     }
 

@@ -20,7 +20,6 @@ namespace UnityEngine.Events
         public void AddListener(TAction call) { listeners.Add(call); }
         public void RemoveListener(TAction call) { listeners.Remove(call); }
         public void RemoveAllListeners() { listeners.Clear(); }
-        internal int ListenerCount { get { return listeners.Count; } }
     }
 
     [Serializable]

@@ -272,7 +272,6 @@ namespace UnityEngine
         protected Component() { owner = SceneGraph.constructingFor; }
 
         public GameObject gameObject { get { return owner; } }
-        internal void SetOwner(GameObject g) { owner = g; }
         public Transform transform { get { return owner.transform; } }
         public override string name { get { return owner.name; } set { owner.name = value; } }
         public string tag { get { return owner.tag; } set { owner.tag = value; } }
