@@ -22,6 +22,8 @@ public class Game:ApplicationBase<Game>
 	/// <summary> 资源管理器引用 </summary>
 	[HideInInspector]
 	public ObjectPool ObjectPool;
+	/// <summary> The running game, as the screens name it. </summary>
+	public static Game Scene { get { return Instance; } }
 	/// <summary> 声音处理器引用  </summary>
 	[HideInInspector]
 	public Sound Sound;
@@ -61,7 +63,7 @@ public class Game:ApplicationBase<Game>
         //新建数据库文件:游戏数据一般有框架存储数据库,也有通过PlayerPref存储
 
         //pc
-		BaseGame.Instance.DbPath = "idlesHero.db";
+		BaseGame<BaseGame>.Instance.DbPath = "idlesHero.db";
 		//适应分辨率
 
 		float proportion = Mathf.Ceil(Screen.dpi / 24);

@@ -728,11 +728,11 @@ public class MapSetting : View
                                 ImageBoxArgs imgArgs = Saver.getImgArgs(resouceKind[i][0], resouceKind[i][1], resouceKind[i][2]);
                                 Saver.getKindAdd(resouceKind[i][0], resouceKind[i][1], resouceKind[i][2], true);
                                 string tishi = Saver.getKindName(resouceKind[i][0], resouceKind[i][1]) + "X" + resouceKind[i][2];
-                                TipsArgs tipsArgsw = new TipsArgs()
+                                TipsArgs kindTips = new TipsArgs()
                                 {
                                     describe = new string[] { "获得" + tishi}
                                 };
-                                SendEvent(EventKey.EB_MapTips, tipsArgsw);
+                                SendEvent(EventKey.EB_MapTips, kindTips);
                             }
                             Loom.QueueOnMainThread(() =>
                             {

@@ -162,7 +162,7 @@ public class SevenDBagItem : MonoBehaviour
             ToastArgs args = new ToastArgs();
             args.text = "购买成功！";
             MVC.SendEvent("EB_NEWTips", args);
-            Singleton<Game>.Instance.Create.ModifySQL("SQLAtivittyState", new string[] { "State" }, new string[] { "1" }, "ID", "=", "" + activity.id);
+            Singleton<Game>.Instance.Create.ModifySQL("SevenActivityState", new string[] { "State" }, new string[] { "1" }, "ID", "=", "" + activity.id);
             BtnTex.text = "领取";
             redImg.gameObject.SetActive(true);
 
@@ -188,7 +188,7 @@ public class SevenDBagItem : MonoBehaviour
         }
         // The row is marked 2 only after all rewards are granted, so the claimed state and the
         // grants are written separately, not as one transaction.
-        Singleton<Game>.Instance.Create.ModifySQL("SQLAtivittyState", new string[] { "State" }, new string[] { "2" }, "ID", "=", "" + activity.id);
+        Singleton<Game>.Instance.Create.ModifySQL("SevenActivityState", new string[] { "State" }, new string[] { "2" }, "ID", "=", "" + activity.id);
         //按鈕狀態
         Btn.interactable = false;
         redImg.gameObject.SetActive(false);

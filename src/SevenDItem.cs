@@ -596,7 +596,7 @@ public class SevenDItem : MonoBehaviour
         // The task is marked claimed (State 1) in the database only after all rewards are applied.
         // An exception in a grant leaves the task claimable. The id is turned into text by
         // concatenating it with string.Empty.
-        Singleton<Game>.Instance.Create.ModifySQL("SQLAtivittyState", new string[] { "State" }, new string[] { "1" }, "ID", "=", string.Empty + activity.id);
+        Singleton<Game>.Instance.Create.ModifySQL("SevenActivityState", new string[] { "State" }, new string[] { "1" }, "ID", "=", string.Empty + activity.id);
         Btn.interactable = false ;
         BtnTxt.text = "已领取";
         redImg.gameObject.SetActive(false);

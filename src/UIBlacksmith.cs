@@ -17,7 +17,7 @@ public class UIBlacksmith : View
     {
         get
         {
-            return PrefabsKey.V_UIBlacksmith;
+            return Consts.V_UIBlacksmith;
         }
     }
 

@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System;
+using System.Collections.Generic;
 
 /// <summary>
 /// Detail panel for a hero fragment: shows progress towards a summon and turns enough fragments

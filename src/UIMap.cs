@@ -6,7 +6,6 @@ using Mono.Data.Sqlite;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using UnityEngine.Networking;
 public class UIMap : View
 {
     public GameObject img_checkpoint;

@@ -34,22 +34,22 @@ public class UISignIn : View
 
     public void OnClickSignIn()
     {
-        SendEvent<EventData>("EB_SignIn");
+        SendEvent("EB_SignIn");
     }
 
     public void OnClickGoldPointing()
     {
-        SendEvent<EventData>("E_UIGoldPointing");
+        SendEvent("E_UIGoldPointing");
     }
 
     public void OnClickShopVip()
     {
-        SendEvent<EventData>("E_UIShopVip");
+        SendEvent("E_UIShopVip");
     }
 
     public void OnClickHelpInfo()
     {
-        SendEvent<EventData>("E_Help", (int)EnumHelpType.礼包);
+        SendEvent("E_Help", (int)EnumHelpType.礼包);
     }
 
     void Start()
@@ -195,7 +195,7 @@ public class UISignIn : View
                 // The resource reward is always credited as diamonds, whatever tableID names; the
                 // negative amount makes the reduce event add it.
                 arg.resNum.Add("S_Diamond", -num);
-                SendEvent<ReduceResourceArgs>("E_ReduceResource", arg);              
+                SendEvent("E_ReduceResource", arg);              
                 break;
             case 2: //碎片
                 imageArgs.img = Resources.Load("Atals_new/" + Game.Scene.StaticData.HeroesPiecesInfo[id].picture, typeof(Sprite)) as Sprite;
@@ -292,7 +292,7 @@ public class UISignIn : View
             // Saved at once so that a restart does not replay the reset that was just handled.
             PlayerPrefs.SetString("FixedUndateTime", FixedUndateTime + "");
             SendEvent("E_UpdateGoldPoint");
-            SendEvent<EventData>("EB_UpdateEnergy");
+            SendEvent("EB_UpdateEnergy");
             SendEvent("E_AgainRenWu");
             UndateSignIn();
             ShowItem();

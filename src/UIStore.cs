@@ -93,7 +93,7 @@ public class UIStore : View
                 arg.resNum = new Dictionary<string, int>();
                 // The negative amount makes the reduce event grant the resource.
                 arg.resNum.Add(Game.Scene.StaticData.ResourcesInfo[id].englishName, -num);
-                SendEvent<ReduceResourceArgs>("E_ReduceResource", arg);
+                SendEvent("E_ReduceResource", arg);
                 
                 
                 imageArgs.num = num + "";
@@ -170,19 +170,19 @@ public class UIStore : View
 
     public void OnClickStore()
     {
-        SendEvent<EventData>("E_UIStore");
+        SendEvent("E_UIStore");
     }
     public void OnClickHelpInfo()
     {
-         SendEvent<EventData>("E_Help", (int)EnumHelpType.商城);
+         SendEvent("E_Help", (int)EnumHelpType.商城);
     }
     public void OnClickGoldPointing()
     {
-        SendEvent<EventData>("E_UIGoldPointing");
+        SendEvent("E_UIGoldPointing");
     }
     public void OnClickShopVip()
     {
-        SendEvent<EventData>("E_UIShopVip");
+        SendEvent("E_UIShopVip");
     }
     #region MVC
 
@@ -210,13 +210,13 @@ public class UIStore : View
                 {
                     Game.Scene.Sound.PlayEffect("sfx_button_close");
                     Hide();
-                    SendEvent<EventData>("E_OpenLeader");
+                    SendEvent("E_OpenLeader");
                 }
                 else
                 {
                     Game.Scene.Sound.PlayEffect("sfx_button_down");
                     Show();
-                    SendEvent<EventData>("E_CloseLeader");
+                    SendEvent("E_CloseLeader");
                 }
                 break;
             case "EB_BuyProp":

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using CreativeSpore.RpgMapEditor;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.UI;

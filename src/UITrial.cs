@@ -187,7 +187,7 @@ public class UITrial : View {
 		//当点胜利的时候调用（战斗界面）
 		InitTrial();
 		if (resAndMoney) {
-			resAndMoney.HandleEvent ("EB_ResAndMoneyUpd");	
+			resAndMoney.HandleEvent ("EB_ResAndMoneyUpd", null);	
 		}
 	}
 	/*

@@ -9,4 +9,6 @@ public class fAward
 	public List<List<int>> kindId;
 	public List<int> rand;
 	public List<int[]> num;
+	/// <summary> Amounts a level, turned into num by the fight level. </summary>
+	public List<float[]> numRate;
 }

@@ -63,7 +63,12 @@ namespace Mono.Data.Sqlite
         public bool Read() { return inner.Read(); }
         public int FieldCount { get { return inner.FieldCount; } }
         public string GetName(int i) { return inner.GetName(i); }
-        public object GetValue(int i) { return inner.GetValue(i); }
+        /// <summary>As Mono's provider maps types: a column declared INT reads as Int32, INTEGER as Int64.</summary>
+        public object GetValue(int i)
+        {
+            object value = inner.GetValue(i);
+            return value is long && string.Equals(inner.GetDataTypeName(i), "INT", StringComparison.OrdinalIgnoreCase) ? (object)(int)(long)value : value;
+        }
         public object this[string name] { get { return inner[name]; } }
         public object this[int i] { get { return inner[i]; } }
         public void Close() { inner.Close(); }

@@ -51,6 +51,27 @@ namespace UnityEngine
         public Vector3 GetPoint(float d) { return origin + direction * d; }
     }
 
+    public struct Plane
+    {
+        public Vector3 normal;
+        public float distance;
+        public Plane(Vector3 inNormal, Vector3 inPoint) { normal = inNormal.normalized; distance = -(normal.x * inPoint.x + normal.y * inPoint.y + normal.z * inPoint.z); }
+        /// <summary>Where the ray meets the plane, as a distance along it; false when it runs parallel or away.</summary>
+        public bool Raycast(Ray ray, out float enter)
+        {
+            float along = normal.x * ray.direction.x + normal.y * ray.direction.y + normal.z * ray.direction.z;
+            float from = normal.x * ray.origin.x + normal.y * ray.origin.y + normal.z * ray.origin.z + distance;
+            enter = Mathf.Abs(along) < 1e-6f ? 0 : -from / along;
+            return Mathf.Abs(along) >= 1e-6f && enter >= 0;
+        }
+    }
+
+    public class TextMesh : Component
+    {
+        public string text { get; set; }
+        public Color color { get; set; } = Color.white;
+    }
+
     public class Renderer : Component
     {
         public bool enabled { get; set; } = true;

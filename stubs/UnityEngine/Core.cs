@@ -283,6 +283,8 @@ namespace UnityEngine
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
         public static void UnloadAsset(Object asset) { }
         public static T[] FindObjectsOfTypeAll<T>() where T : Object { return Object.FindObjectsOfType<T>(); }
+        /// <summary>The scene's components of that type; assets such as materials and textures are not kept, so none of those.</summary>
+        public static Object[] FindObjectsOfTypeAll(Type type) { return Object.FindObjectsOfType<Component>().Where(type.IsInstanceOfType).ToArray(); }
     }
 
     public class Texture : Object

@@ -28,6 +28,8 @@ namespace UnityEngine.EventSystems
             }
             set { currentSystem = value; }
         }
+        /// <summary>Nothing is drawn here, so nothing is under the pointer: the list stays empty.</summary>
+        public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults) { }
         protected override void OnEnable() { if (currentSystem == null) currentSystem = this; }
         public int pixelDragThreshold { get; set; } = 10;
         public GameObject currentSelectedGameObject { get; private set; }

@@ -208,4 +208,14 @@ namespace UnityEngine
             anchorMin = r.anchorMin; anchorMax = r.anchorMax; pivot = r.pivot; sizeDelta = r.sizeDelta;
         }
     }
+
+    /// <summary>Screen and world are one plane here: a rect holds the points within half its size of its position.</summary>
+    public static class RectTransformUtility
+    {
+        public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint, Camera cam)
+        {
+            Vector3 p = rect.position;
+            return Mathf.Abs(screenPoint.x - p.x) <= rect.sizeDelta.x / 2 && Mathf.Abs(screenPoint.y - p.y) <= rect.sizeDelta.y / 2;
+        }
+    }
 }

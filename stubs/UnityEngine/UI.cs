@@ -79,6 +79,8 @@ namespace UnityEngine.UI
         public Sprite overrideSprite { get { return overridden ?? sprite; } set { overridden = value; } }
         private Sprite overridden;
         public float fillAmount { get { return fill; } set { fill = Mathf.Clamp01(value); } }
+        /// <summary>As Unity's Image answers as a layout element: no flexible size.</summary>
+        public float flexibleHeight { get { return -1; } }
         public Type type { get; set; }
         public FillMethod fillMethod { get; set; }
         public int fillOrigin { get; set; }

@@ -21,7 +21,7 @@ namespace Fenvevex.Game.Service
         {
             if (orderDesc == null)
             {
-                orderDesc = SQLData<DBHero>.Instance.ExecuteReader("Hero", null, null, true);
+                orderDesc = BaseGame<SQLData<DBHero>>.Instance.ExecuteReader("Hero", null, null, true);
                 // Sorts by highest level, then most stars, then lowest TableID as the tie-break,
                 // and returns the same instance until invalidated so callers share it.
                 orderDesc = orderDesc.OrderByDescending(hero => hero.Lv)
@@ -35,7 +35,7 @@ namespace Fenvevex.Game.Service
         {
             if (orderASC == null)
             {
-                orderASC = SQLData<DBHero>.Instance.ExecuteReader("Hero", null, null, true);
+                orderASC = BaseGame<SQLData<DBHero>>.Instance.ExecuteReader("Hero", null, null, true);
                 // Unlike ListDesc, stars sort before level here, all ascending, with TableID as
                 // the final tie-break.
                 orderASC = orderASC.OrderBy(hero => hero.Star)
@@ -49,7 +49,7 @@ namespace Fenvevex.Game.Service
         {
             // Caches are cleared only when at least one row changed, so a zero-row update keeps
             // them.
-            if (SQLData<DBHero>.Instance.Upd("Hero", keyValues, where, true) > 0)
+            if (BaseGame<SQLData<DBHero>>.Instance.Upd("Hero", keyValues, where, true) > 0)
             {
                 orderDesc = null;
                 orderASC = null;
@@ -61,7 +61,7 @@ namespace Fenvevex.Game.Service
 
         public bool Upd(Dictionary<string, object> keyValues, long id)
         {
-            if (SQLData<DBHero>.Instance.Upd("Hero", keyValues,
+            if (BaseGame<SQLData<DBHero>>.Instance.Upd("Hero", keyValues,
                     " and ID=" + id, true) > 0)
             {
                 orderDesc = null;
@@ -78,7 +78,7 @@ namespace Fenvevex.Game.Service
         /// <returns></returns>
         public bool Del(long id)
         {
-            if (SQLData<DBHero>.Instance.Del("Hero",
+            if (BaseGame<SQLData<DBHero>>.Instance.Del("Hero",
                 " and ID=" + id, true) > 0)
             {
                 orderDesc = null;
@@ -97,7 +97,7 @@ namespace Fenvevex.Game.Service
             {
                 idStr = idStr + "," + ids[i];
             }
-            if (SQLData<DBHero>.Instance.Del("Hero",
+            if (BaseGame<SQLData<DBHero>>.Instance.Del("Hero",
                     " and ID IN(" + idStr + ")", true) > 0)
             {
                 orderDesc = null;
@@ -111,7 +111,7 @@ namespace Fenvevex.Game.Service
         {
             if (staticHeros == null)
             {
-                staticHeros = StaticData<StaticHero>.Instance
+                staticHeros = BaseGame<StaticData<StaticHero>>.Instance
                         .ReadCsv(HeroDataKey.STATIC_HERO_NAME);
             }
             // The dictionary indexer throws KeyNotFoundException for an id missing from the CSV,

@@ -26,7 +26,7 @@ namespace Fenvevex.Game.UI{
 	    public void TabOnClick(int value)
 	    {
             // Sends the tab's value under whatever key MsgKey holds at the moment of the click.
-            BaseGame.Instance.SendMsg(MsgKey, new MsgIntEntity(){Value = value});
+            BaseGame<BaseGame>.Instance.SendMsg(MsgKey, new MsgIntEntity(){Value = value});
 	    }
 	}
 }

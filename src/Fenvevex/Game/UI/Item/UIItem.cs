@@ -72,7 +72,7 @@ namespace Fenvevex.Game.UI.Item
             // MsgKey chooses the handler.
             if (Entity != null)
             {
-                BaseGame.Instance.SendMsg(Entity.MsgKey, new ItemMsg(){Entity = Entity});
+                BaseGame<BaseGame>.Instance.SendMsg(Entity.MsgKey, new ItemMsg(){Entity = Entity});
             }
         }
 

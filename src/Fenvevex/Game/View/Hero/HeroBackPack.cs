@@ -37,7 +37,7 @@ namespace Fenvevex.Game.View.Hero
                     // again.
                     if (UI)
                     {
-                        LoadPrefabs.Instance.DestoryGameObject(UI.gameObject);
+                        BaseGame<LoadPrefabs>.Instance.DestoryGameObject(UI.gameObject);
                         UI = null;
                     }
                     MVC.SendEvent("E_OpenLeader", null);   
@@ -51,7 +51,7 @@ namespace Fenvevex.Game.View.Hero
                     }
                     else
                     {
-                        GameObject obj = LoadPrefabs.Instance.LoadGameObject(UIKey.HeroUIKey.UI_HERO_BACKPACK);
+                        GameObject obj = BaseGame<LoadPrefabs>.Instance.LoadGameObject(UIKey.HeroUIKey.UI_HERO_BACKPACK);
                         obj.transform.SetParent(GameObject.FindGameObjectWithTag("UI").transform);
                         obj.transform.localScale = Vector2.one;
                         obj.transform.localPosition = Vector3.zero;
