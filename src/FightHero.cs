@@ -343,7 +343,7 @@ public class FightHero : MonoBehaviour
         FightUtil.TriggerSkill("A", list, this, heroes);
         List<FightHero> attHeroes = new List<FightHero>();
         attHeroes.Add(hero);
-        List<FightHero> sufferHeroes = FightUtil.StartAttack(this, attHeroes, heroes, list);
+        List<FightHero> sufferHeroes = FightUtil.StartAttack(this, attHeroes, heroes, list, false);
         ClearSkllAttackRation();
         FightUtil.TriggerSkill("B", list, this, heroes, false, false, false, null, sufferHeroes);
         return list;

@@ -26,6 +26,23 @@ namespace UnityEngine
 
         public static void RunFrames(int count) { for (int i = 0; i < count; i++) Frame(); }
 
+        /// <summary>An object as a loaded scene holds it: every component is attached before any of them wakes.</summary>
+        public static GameObject PlaceInScene(string name, params Type[] components)
+        {
+            bool was = SceneGraph.buildingAsset;
+            SceneGraph.buildingAsset = true;
+            GameObject held;
+            try
+            {
+                held = new GameObject(name, false, true);
+                foreach (Type t in components) held.AddComponent(t);
+            }
+            finally { SceneGraph.buildingAsset = was; }
+            GameObject placed = (GameObject)Object.Instantiate(held);
+            placed.name = name;
+            return placed;
+        }
+
         /// <summary>Runs frames until the condition holds or the limit is reached; tells whether it held.</summary>
         public static bool RunUntil(Func<bool> condition, int maxFrames)
         {
