@@ -194,6 +194,8 @@ namespace UnityEngine
         public TextAsset(string text) { contents = text; }
         public string text { get { return contents; } }
         public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(contents); } }
+        /// <summary>As Unity's TextAsset: the text.</summary>
+        public override string ToString() { return contents; }
     }
 
     /// <summary>Reads the game's Resources folder as copied beside the program; art and prefabs come back blank.</summary>
