@@ -19,9 +19,16 @@ public static class Program
             Console.WriteLine("The start is not in the build yet (Game and UILoading are held out: see README).");
             return 0;
         }
-        PlayerLoop.PlaceInScene("LoadingUI", loading);
+        Component loadingScreen = PlayerLoop.PlaceInScene("LoadingUI", loading).GetComponent(loading);
         PlayerLoop.PlaceInScene("Game", game);
-        bool town = PlayerLoop.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 1, maxFrames);
+        // The loading screen's percentage, printed as it changes.
+        UnityEngine.UI.Text progress = (UnityEngine.UI.Text)loading.GetField("loadingNum").GetValue(loadingScreen);
+        string shown = null;
+        bool town = PlayerLoop.RunUntil(() =>
+        {
+            if (progress.text != shown && !string.IsNullOrEmpty(progress.text)) Console.WriteLine("loading " + (shown = progress.text));
+            return SceneManager.GetActiveScene().buildIndex == 1;
+        }, maxFrames);
         PlayerLoop.RunFrames(60);
         PlayerLoop.SendApplicationMessage("OnApplicationQuit");
         PlayerPrefs.Save();
