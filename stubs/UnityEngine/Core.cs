@@ -241,7 +241,7 @@ namespace UnityEngine
             return art;
         }
 
-        /// <summary>A prefab the project does not hold: blank, carrying the MonoBehaviour named as the prefab when the program has one.</summary>
+        /// <summary>A prefab the project does not hold: blank, carrying the MonoBehaviour named as the prefab when the program has one, else the screen named UI and the prefab's name (Leader holds UILeader).</summary>
         private static GameObject BlankPrefab(string path)
         {
             string name = Path.GetFileName(path);
@@ -250,7 +250,7 @@ namespace UnityEngine
             try
             {
                 GameObject prefab = new GameObject(name, true, true) { blank = true, inventsChildren = true };
-                Type script = ScriptNamed(name);
+                Type script = ScriptNamed(name) ?? ScriptNamed("UI" + name);
                 if (script != null) prefab.AddComponent(script);
                 return prefab;
             }
