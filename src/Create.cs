@@ -86,7 +86,7 @@ public class Create : Singleton<Create>
 		}
 		foreach (int id in data.MissionInfo.Keys)
 		{
-			MissionMap.Add(id, Park(Resources.Load("Prefabs/UI/DailyMissionItem", typeof(GameObject)) as GameObject));
+			MissionMap.Add(id, Park(Resources.Load(PrefabsKey.UITaskItem, typeof(GameObject)) as GameObject));
 		}
 	}
 

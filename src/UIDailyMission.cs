@@ -81,7 +81,7 @@ public class UIDailyMission : View
         sm.transform.localPosition = Vector3.zero;
         sm.transform.localScale = Vector3.one;
 
-        sm.GetComponent<DailyMissionItem>().InitSettledMission();       
+        sm.GetComponent<UIRenwuItem>().InitSettleMission();       
     }
 
     /// <summary>
@@ -114,7 +114,7 @@ public class UIDailyMission : View
                 mi.GetComponent<Transform>().localPosition = Vector3.zero;
                 mi.GetComponent<Transform>().localScale = Vector3.one;
 
-                mi.GetComponent<DailyMissionItem>().UpDateSettledMission(i);
+                mi.GetComponent<UIRenwuItem>().UpdateGuDingMission(i);
             }
         }
 
@@ -441,7 +441,7 @@ public class UIDailyMission : View
     
     public void Mission_sorting()
     {
-        MissionItems = MissionItems.OrderByDescending(gt => gt.Value.GetComponent<DailyMissionItem>().Rank)
+        MissionItems = MissionItems.OrderByDescending(gt => gt.Value.GetComponent<UIRenwuItem>().Rank)
             .ToDictionary(k => k.Key, v => v.Value);
     }
 }

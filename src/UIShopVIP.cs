@@ -96,7 +96,7 @@ public class UIShopVIP : View
             pre1.transform.SetParent(GroupItem);
             pre1.transform.localScale = Vector3.one;
             int id = i;
-            pre1.GetComponent<MonthCardItem>().Init(id);
+            pre1.GetComponent<UIShopYueKa>().Init(id);
         }
     }
 

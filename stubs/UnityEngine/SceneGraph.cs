@@ -101,23 +101,25 @@ namespace UnityEngine
                     yield return f;
         }
 
-        /// <summary>What the prefab would have wired: a blank child a null Component or GameObject field, empty arrays and lists.</summary>
+        /// <summary>What the prefab would have wired: a blank part a null Component or GameObject field, empty arrays and lists. The parts sit in a blank Panel under the object, as a prefab's parts sit inside its panel.</summary>
         private static void Wire(MonoBehaviour mb)
         {
             if (wiringDepth >= MaxWiringDepth) return;
             wiringDepth++;
             try
             {
+                Transform panel = null;
+                Func<Transform> holder = () => panel ?? (panel = BlankChild(mb.transform, "Panel", typeof(Transform)));
                 foreach (FieldInfo f in GameFields(mb.GetType()).Where(IsSerialized).ToList())
                 {
                     Type ft = f.FieldType;
                     if (f.GetValue(mb) != null) continue;
                     if (ft == typeof(GameObject))
-                        f.SetValue(mb, BlankChild(mb.transform, f.Name, typeof(Transform)).gameObject);
+                        f.SetValue(mb, BlankChild(holder(), f.Name, typeof(Transform)).gameObject);
                     else if (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract)
                     {
                         Component same = typeof(Transform).IsAssignableFrom(ft) ? null : mb.gameObject.components.FirstOrDefault(x => ft.IsInstanceOfType(x) && x != mb);
-                        Transform child = same != null ? null : BlankChild(mb.transform, f.Name, ft);
+                        Transform child = same != null ? null : BlankChild(holder(), f.Name, ft);
                         f.SetValue(mb, same ?? (ft == typeof(Transform) || ft == typeof(RectTransform) ? child : child.GetComponent(ft)));
                     }
                     else if (ft.IsArray && IsUnityRef(ft.GetElementType()))
