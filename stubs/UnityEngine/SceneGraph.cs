@@ -13,6 +13,8 @@ namespace UnityEngine
         [ThreadStatic] internal static GameObject constructingFor;
         internal static bool buildingAsset;
         private static int wiringDepth;
+        /// <summary>How many blank parts an array field gets.</summary>
+        internal const int WiredRowLength = 10;
         private const int MaxWiringDepth = 3;
 
         internal static Component Construct(Type type, GameObject owner)
@@ -123,12 +125,32 @@ namespace UnityEngine
                         f.SetValue(mb, same ?? (ft == typeof(Transform) || ft == typeof(RectTransform) ? child : child.GetComponent(ft)));
                     }
                     else if (ft.IsArray && IsUnityRef(ft.GetElementType()))
-                        f.SetValue(mb, Array.CreateInstance(ft.GetElementType(), 0));
+                    {
+                        List<object> parts = BlankRow(holder(), f.Name, ft.GetElementType());
+                        Array row = Array.CreateInstance(ft.GetElementType(), parts.Count);
+                        for (int i = 0; i < parts.Count; i++) row.SetValue(parts[i], i);
+                        f.SetValue(mb, row);
+                    }
                     else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && IsUnityRef(ft.GetGenericArguments()[0]))
-                        f.SetValue(mb, Activator.CreateInstance(ft));
+                    {
+                        System.Collections.IList list = (System.Collections.IList)Activator.CreateInstance(ft);
+                        foreach (object part in BlankRow(holder(), f.Name, ft.GetGenericArguments()[0])) list.Add(part);
+                        f.SetValue(mb, list);
+                    }
                 }
             }
             finally { wiringDepth--; }
+        }
+        /// <summary>A row of blank parts for an array or list field, as the prefab's row of buttons, tabs or labels.</summary>
+        private static List<object> BlankRow(Transform holder, string name, Type et)
+        {
+            List<object> parts = new List<object>();
+            for (int i = 0; i < WiredRowLength; i++)
+            {
+                Transform part = BlankChild(holder, name + i, et == typeof(GameObject) ? typeof(Transform) : et);
+                parts.Add(et == typeof(GameObject) ? (object)part.gameObject : et == typeof(Transform) || et == typeof(RectTransform) ? part : (object)part.GetComponent(et));
+            }
+            return parts;
         }
         private static bool IsUnityRef(Type t) { return t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t); }
 

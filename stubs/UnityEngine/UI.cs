@@ -179,7 +179,13 @@ namespace UnityEngine.UI
         public SpriteState spriteState { get; set; }
         public ColorBlock colors { get; set; } = ColorBlock.defaultColorBlock;
         public Navigation navigation { get; set; } = Navigation.defaultNavigation;
-        public Graphic targetGraphic { get; set; }
+        private Graphic graphic;
+        /// <summary>On a blank object an unset target is the object's own Image, as a prefab's button draws itself.</summary>
+        public Graphic targetGraphic
+        {
+            get { if (graphic == null && gameObject.blank) graphic = gameObject.GetComponent<Image>(); return graphic; }
+            set { graphic = value; }
+        }
         public Image image { get { return targetGraphic as Image; } set { targetGraphic = value; } }
         public virtual bool IsInteractable()
         {
