@@ -1,0 +1,59 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>The town's jobs, played in the started game.</summary>
+    public class TownTests
+    {
+        [Fact]
+        public void SpendingTakesResourcesOnlyWhenAllAreThere()
+        {
+            Town.Enter();
+            PlayerPrefs.SetInt("S_Coins", 1000);
+            PlayerPrefs.SetInt("S_Food", 10);
+            MVC.SendEvent("E_ReduceResource", new ReduceResourceArgs { id = -1, eventName = string.Empty, resNum = new Dictionary<string, int> { { "S_Coins", 300 } } });
+            Assert.Equal(700, Saver.GetRes("S_Coins"));
+            // Too little food: nothing is taken, the coins stay.
+            MVC.SendEvent("E_ReduceResource", new ReduceResourceArgs { id = -1, eventName = string.Empty, resNum = new Dictionary<string, int> { { "S_Coins", 300 }, { "S_Food", 50 } } });
+            Assert.Equal(700, Saver.GetRes("S_Coins"));
+            Assert.Equal(10, Saver.GetRes("S_Food"));
+            Assert.Empty(UnityEngine.Debug.Errors);
+        }
+
+        [Fact]
+        public void BuildingUpgradesSpendTheRowsCostUntilTheCastleLevelGates()
+        {
+            UIOffice office = Town.View<UIOffice>();
+            PlayerPrefs.SetInt("S_Coins", 5000);
+            PlayerPrefs.SetInt("S_Iron", 5000);
+            PlayerPrefs.SetInt("S_Food", 5000);
+            PlayerPrefs.SetInt("OfficeLv", 1);
+            PlayerPrefs.SetInt("BuildLV4", 0);
+            office.UpgradeOk(4);
+            Assert.Equal(1, PlayerPrefs.GetInt("BuildLV4"));
+            Assert.Equal(4500, Saver.GetRes("S_Coins"));
+            office.UpgradeOk(4);
+            Assert.Equal(2, PlayerPrefs.GetInt("BuildLV4"));
+            // Level 2 of the tavern needs castle level 2.
+            office.UpgradeOk(4);
+            Assert.Equal(2, PlayerPrefs.GetInt("BuildLV4"));
+            Assert.Empty(UnityEngine.Debug.Errors);
+        }
+
+        [Fact]
+        public void TheTownRevealsABuildingOnceItIsBuilt()
+        {
+            UILeader leader = Town.View<UILeader>();
+            PlayerPrefs.SetInt("jiuguan", 0);
+            PlayerPrefs.SetInt("BuildLV4", 0);
+            leader.ShowBuild();
+            Assert.Equal(0, PlayerPrefs.GetInt("jiuguan"));
+            PlayerPrefs.SetInt("BuildLV4", 1);
+            leader.ShowBuild();
+            Assert.Equal(3, PlayerPrefs.GetInt("jiuguan"));
+            Assert.Empty(UnityEngine.Debug.Errors);
+        }
+    }
+}
