@@ -25,7 +25,7 @@ namespace Game.Tests
         [Fact]
         public void BuildingUpgradesSpendTheRowsCostUntilTheCastleLevelGates()
         {
-            UIOffice office = Town.View<UIOffice>();
+            UIOffice office = Town.Open<UIOffice>(town => town.OnClickOffce());
             PlayerPrefs.SetInt("S_Coins", 5000);
             PlayerPrefs.SetInt("S_Iron", 5000);
             PlayerPrefs.SetInt("S_Food", 5000);

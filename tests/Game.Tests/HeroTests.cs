@@ -1,0 +1,53 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>The hero jobs, played in the started game.</summary>
+    public class HeroTests
+    {
+        [Fact]
+        public void TheHeroPageListsTheOwnedHeroesOfTheChosenCamp()
+        {
+            Town.Enter();
+            Town.AddHero(1);
+            Town.AddHero(2);
+            UIHeroPage page = Town.Open<UIHeroPage>(town => town.OnClickHero());
+            int camp1 = Create.Instance.SQLhero.Values.Count(h => h.camp == 1);
+            ScrollUtil list = (ScrollUtil)typeof(UIHeroPage).GetField("scrollUtil", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).GetValue(page);
+            page.tabs[0].isOn = true;
+            page.ShowHero(0);
+            Assert.Equal(Create.Instance.SQLhero.Count, list.items.Count);
+            page.tabs[1].isOn = true;
+            page.ShowHero(1);
+            Assert.Equal(camp1, list.items.Count);
+            Assert.Empty(UnityEngine.Debug.Errors);
+        }
+
+        [Fact]
+        public void TheAltarDismantlesThePickedHeroesForResourcesAndGear()
+        {
+            Town.Enter();
+            int key = Town.AddHero(3);
+            SQLHero hero = Create.Instance.SQLhero[key];
+            Create.Instance.ModifySQL("Hero", new[] { "arms" }, new[] { "1" }, "ID", "=", hero.ID + "");
+            int arms = Create.Instance.SQLequipment[1].num;
+            int war1 = Saver.GetRes("S_War1");
+
+            UIHeroDestroy altar = Town.Open<UIHeroDestroy>(town => town.OnClickHeroDestroy());
+            Assert.NotNull(altar);
+            int at = Create.Instance.SQLhero.First(p => p.Value.ID == hero.ID).Key;
+            // The player taps the hero's cell in the altar's list.
+            UIHeroDestroyCellData cell = altar.GetComponentsInChildren<UIHeroDestroyCellData>().First(c => ((cellDataArgs)c.DataObject).id == at);
+            cell.Choose(cell.GetComponent<UnityEngine.UI.Button>(), (cellDataArgs)cell.DataObject);
+            altar.OnClickDestroy();
+
+            Assert.DoesNotContain(Create.Instance.SQLhero.Values, h => h.ID == hero.ID);
+            Assert.Equal(arms + 1, Create.Instance.SQLequipment[1].num);
+            // A 5-star hero gives war1 50 of row 5.
+            Assert.Equal(war1 + 50, Saver.GetRes("S_War1"));
+            Assert.Empty(UnityEngine.Debug.Errors);
+        }
+    }
+}
