@@ -22,7 +22,7 @@ namespace Game.Tests
             page.tabs[1].isOn = true;
             page.ShowHero(1);
             Assert.Equal(camp1, list.items.Count);
-            Assert.Empty(UnityEngine.Debug.Errors);
+            Town.NoErrors();
         }
 
         [Fact]
@@ -47,7 +47,7 @@ namespace Game.Tests
             Assert.Equal(arms + 1, Create.Instance.SQLequipment[1].num);
             // A 5-star hero gives war1 50 of row 5.
             Assert.Equal(war1 + 50, Saver.GetRes("S_War1"));
-            Assert.Empty(UnityEngine.Debug.Errors);
+            Town.NoErrors();
         }
     }
 }

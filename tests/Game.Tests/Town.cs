@@ -25,6 +25,8 @@ namespace Game.Tests
             // The test namespace hides the class named Game, so it is found by name.
             PlayerLoop.PlaceInScene("Game", typeof(MVC).Assembly.GetType("Game"));
             Reached = PlayerLoop.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 1, 3000);
+            // The town's panels load over the next frames, as the host lets them.
+            PlayerLoop.RunFrames(60);
             StartErrors = UnityEngine.Debug.Errors.ToList();
             StartCoins = PlayerPrefs.GetInt("S_Coins");
         }
@@ -50,6 +52,12 @@ namespace Game.Tests
         {
             Enter();
             return MVC.GetView<T>();
+        }
+
+        /// <summary>Nothing was logged as an error since the test entered.</summary>
+        public static void NoErrors()
+        {
+            Xunit.Assert.True(UnityEngine.Debug.Errors.Count == 0, string.Join("\n", UnityEngine.Debug.Errors));
         }
 
         /// <summary>A screen opened from the town as the player opens it, a few frames on.</summary>

@@ -19,7 +19,7 @@ namespace Game.Tests
             MVC.SendEvent("E_ReduceResource", new ReduceResourceArgs { id = -1, eventName = string.Empty, resNum = new Dictionary<string, int> { { "S_Coins", 300 }, { "S_Food", 50 } } });
             Assert.Equal(700, Saver.GetRes("S_Coins"));
             Assert.Equal(10, Saver.GetRes("S_Food"));
-            Assert.Empty(UnityEngine.Debug.Errors);
+            Town.NoErrors();
         }
 
         [Fact]
@@ -39,7 +39,7 @@ namespace Game.Tests
             // Level 2 of the tavern needs castle level 2.
             office.UpgradeOk(4);
             Assert.Equal(2, PlayerPrefs.GetInt("BuildLV4"));
-            Assert.Empty(UnityEngine.Debug.Errors);
+            Town.NoErrors();
         }
 
         [Fact]
@@ -53,7 +53,7 @@ namespace Game.Tests
             PlayerPrefs.SetInt("BuildLV4", 1);
             leader.ShowBuild();
             Assert.Equal(3, PlayerPrefs.GetInt("jiuguan"));
-            Assert.Empty(UnityEngine.Debug.Errors);
+            Town.NoErrors();
         }
     }
 }
