@@ -32,5 +32,24 @@ namespace Game.Tests
             Assert.Equal(300, Saver.GetRes("S_Coins"));
             Town.NoErrors();
         }
+    
+        [Fact]
+        public void TheBlacksmithForgesOneItemFromThreeOfTheTierBelow()
+        {
+            UIBlacksmith smith = Town.Open<UIBlacksmith>(town => town.OnClickTieJianPu());
+            Create save = Create.Instance;
+            save.ModifySQL("equipment", new[] { "num" }, new[] { "7" }, "ID", "=", "1");
+            int swords = save.SQLequipment[2].num;
+            PlayerPrefs.SetInt("S_Coins", 5000);
+            // The steel sword (2) is forged from iron swords (1) at 500 gold each.
+            smith.ItemChoose(2, smith.GetComponentInChildren<UIComItem>(true));
+            Assert.Equal("2", smith.input.text);
+            smith.Synthetic();
+            PlayerLoop.RunFrames(5);
+            Assert.Equal(swords + 2, save.SQLequipment[2].num);
+            Assert.Equal(1, save.SQLequipment[1].num);
+            Assert.Equal(4000, Saver.GetRes("S_Coins"));
+            Town.NoErrors();
+        }
     }
 }
