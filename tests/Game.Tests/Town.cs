@@ -60,6 +60,15 @@ namespace Game.Tests
             Xunit.Assert.True(UnityEngine.Debug.Errors.Count == 0, string.Join("\n", UnityEngine.Debug.Errors));
         }
 
+        /// <summary>Clicks the item window's button with this label, as the player does.</summary>
+        public static void ClickWindow(string label)
+        {
+            showWindows window = MVC.GetView<showWindows>();
+            UnityEngine.UI.Button button = window.GetComponentsInChildren<UnityEngine.UI.Button>(true)
+                .Last(b => b.GetComponentsInChildren<UnityEngine.UI.Text>(true).Any(t => t.text == label));
+            button.onClick.Invoke();
+        }
+
         /// <summary>A screen opened from the town as the player opens it, a few frames on.</summary>
         public static T Open<T>(Action<UILeader> click) where T : View
         {
