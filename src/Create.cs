@@ -16,7 +16,7 @@ using Fenvevex.Game;
 /// </summary>
 public class Create : Singleton<Create>
 {
-	/// <summary> Owned heroes, keyed by their place in the last Hero_sorting. </summary>
+	/// <summary> Owned heroes keyed by hero ID, in the order of the last Hero_sorting. </summary>
 	public Dictionary<int, SQLHero> SQLhero = new Dictionary<int, SQLHero>();
 	/// <summary> Equipment keyed by equipment id. </summary>
 	public Dictionary<int, SQLBackPack_equipmentArgs> SQLequipment = new Dictionary<int, SQLBackPack_equipmentArgs>();
@@ -98,13 +98,12 @@ public class Create : Singleton<Create>
 	}
 
 	/// <summary>
-	/// Orders the owned heroes and keys them 0, 1, 2... in that order. Order 0, the one the screens
-	/// ask for, puts the highest level first, then the most stars.
+	/// Orders the owned heroes. Order 0, the one the screens ask for, puts the highest level
+	/// first, then the most stars.
 	/// </summary>
 	public void Hero_sorting(int order)
 	{
-		SQLhero = SQLhero.Values.OrderByDescending(h => h.lv).ThenByDescending(h => h.star).ThenBy(h => h.ID)
-			.Select((h, i) => new KeyValuePair<int, SQLHero>(i, h)).ToDictionary(p => p.Key, p => p.Value);
+		SQLhero = SQLhero.Values.OrderByDescending(h => h.lv).ThenByDescending(h => h.star).ThenBy(h => h.ID).ToDictionary(h => h.ID);
 	}
 
 	/// <summary> Orders SQLequipment from the highest equipment id down and returns it. </summary>
@@ -231,8 +230,7 @@ public class Create : Singleton<Create>
 					hero.currHp = old != null ? old.currHp : hero.currHp;
 				}
 				List<int> order = SQLhero.Values.Select(h => h.ID).ToList();
-				SQLhero = heroes.OrderBy(h => order.Contains(h.ID) ? order.IndexOf(h.ID) : int.MaxValue).ThenBy(h => h.ID)
-					.Select((h, i) => new KeyValuePair<int, SQLHero>(i, h)).ToDictionary(p => p.Key, p => p.Value);
+				SQLhero = heroes.OrderBy(h => order.Contains(h.ID) ? order.IndexOf(h.ID) : int.MaxValue).ThenBy(h => h.ID).ToDictionary(h => h.ID);
 				break;
 			case "equipment": SQLequipment = Read<SQLBackPack_equipmentArgs>(table).ToDictionary(e => e.ID); break;
 			case "clutter": SQLclutter = Read<SQLBackPack_clutterArgs>(table); break;

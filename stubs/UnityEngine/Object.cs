@@ -212,10 +212,14 @@ namespace UnityEngine
                 .SelectMany(g => g.components).FirstOrDefault(c => type.IsInstanceOfType(c));
         }
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
+        /// <summary>On a blank object that holds none, a row of blank children carrying T, as the prefab's row of labels or icons.</summary>
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
-            return SceneGraph.Subtree(this).Where(g => includeInactive || g.activeInHierarchy || (g == this && isAsset))
+            T[] found = SceneGraph.Subtree(this).Where(g => includeInactive || g.activeInHierarchy || (g == this && isAsset))
                 .SelectMany(g => g.components).OfType<T>().ToArray();
+            if (found.Length == 0 && blank && !destroyed && typeof(Component).IsAssignableFrom(typeof(T)) && !typeof(T).IsAbstract && !typeof(T).IsInterface)
+                found = Enumerable.Range(0, SceneGraph.WiredRowLength).Select(i => (T)(object)SceneGraph.BlankChild(transform, typeof(T).Name + i, typeof(T)).GetComponent(typeof(T))).ToArray();
+            return found;
         }
         public T GetComponentInParent<T>()
         {

@@ -15,7 +15,7 @@ namespace UnityEngine
         private static int wiringDepth;
         /// <summary>How many blank parts an array field gets.</summary>
         internal const int WiredRowLength = 10;
-        private const int MaxWiringDepth = 3;
+        private const int MaxWiringDepth = 5;
 
         internal static Component Construct(Type type, GameObject owner)
         {

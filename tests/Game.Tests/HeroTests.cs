@@ -37,7 +37,7 @@ namespace Game.Tests
 
             UIHeroDestroy altar = Town.Open<UIHeroDestroy>(town => town.OnClickHeroDestroy());
             Assert.NotNull(altar);
-            int at = Create.Instance.SQLhero.First(p => p.Value.ID == hero.ID).Key;
+            int at = hero.ID;
             // The player taps the hero's cell in the altar's list.
             UIHeroDestroyCellData cell = altar.GetComponentsInChildren<UIHeroDestroyCellData>().First(c => ((cellDataArgs)c.DataObject).id == at);
             cell.Choose(cell.GetComponent<UnityEngine.UI.Button>(), (cellDataArgs)cell.DataObject);
@@ -47,6 +47,34 @@ namespace Game.Tests
             Assert.Equal(arms + 1, Create.Instance.SQLequipment[1].num);
             // A 5-star hero gives war1 50 of row 5.
             Assert.Equal(war1 + 50, Saver.GetRes("S_War1"));
+            Town.NoErrors();
+        }
+    
+        [Fact]
+        public void HeroSoulStonesRaiseTheLevelOfTheHeroShownInDetail()
+        {
+            Town.Enter();
+            int id = Town.AddHero(1);
+            // The hero page opens the detail screen for the tapped hero.
+            GameObject detail = PrefabsKey.Load(PrefabsKey.UIHeroDes);
+            MVC.SendEvent("EB_HeroDes", new BackpackArgs { table = 1, ID = id });
+            PlayerLoop.RunFrames(20);
+            HeroLv levels = detail.GetComponentInChildren<HeroLv>(true);
+            PlayerPrefs.SetInt("S_War1", 5);
+
+            // A stone is 100 experience; level 2 is reached with more than 200.
+            UnityEngine.UI.Button feed = levels.expStone[0].GetComponent<UnityEngine.UI.Button>();
+            for (int stone = 0; stone < 2; stone++)
+            {
+                feed.onClick.Invoke();
+                PlayerLoop.RunFrames(5);
+            }
+            Assert.Equal(1, Create.Instance.SQLhero[id].lv);
+            Assert.Equal(200, Create.Instance.SQLhero[id].exp);
+            feed.onClick.Invoke();
+            PlayerLoop.RunFrames(5);
+            Assert.Equal(2, Saver.GetRes("S_War1"));
+            Assert.Equal(2, Create.Instance.SQLhero[id].lv);
             Town.NoErrors();
         }
     }

@@ -38,14 +38,13 @@ namespace Game.Tests
             UnityEngine.Debug.Errors.Clear();
         }
 
-        /// <summary>A hero of the static table joins the save, as the tavern's draw adds one; its key in SQLhero.</summary>
+        /// <summary>A hero of the static table joins the save, as the tavern's draw adds one; its ID.</summary>
         public static int AddHero(int tableID)
         {
             AboutHeroArgs about = DataTools.GetAboutHeroDes(tableID);
             string[] stats = { tableID + "", about.m_star + "", about.m_heroProperty[0] + "", about.m_heroProperty[1] + "", about.m_heroProperty[2] + "", about.m_heroProperty[3] + "" };
             Create.Instance.InsertIntoSQL2("Hero", new[] { "tableID", "star", "hp", "attract", "def", "speed" }, new Dictionary<int, string[]> { { 0, stats } }, new[] { about });
-            int newest = Create.Instance.SQLhero.Values.Max(h => h.ID);
-            return Create.Instance.SQLhero.First(p => p.Value.ID == newest).Key;
+            return Create.Instance.SQLhero.Keys.Max();
         }
 
         public static T View<T>() where T : View
