@@ -241,7 +241,7 @@ namespace UnityEngine
             return art;
         }
 
-        /// <summary>A prefab the project does not hold: blank, carrying the MonoBehaviour named as the prefab when the program has one, else the screen named UI and the prefab's name (Leader holds UILeader).</summary>
+        /// <summary>A prefab the project does not hold: blank, carrying the MonoBehaviour named as the prefab (in any case) when the program has one, else the screen named UI and the prefab's name (Leader holds UILeader).</summary>
         private static GameObject BlankPrefab(string path)
         {
             string name = Path.GetFileName(path);
@@ -263,7 +263,8 @@ namespace UnityEngine
             Type t;
             if (scripts.TryGetValue(name, out t)) return t;
             t = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => { try { return a.GetTypes(); } catch (System.Reflection.ReflectionTypeLoadException e) { return e.Types.Where(x => x != null).ToArray(); } })
-                .FirstOrDefault(x => x.Name == name && typeof(MonoBehaviour).IsAssignableFrom(x) && !x.IsAbstract && !x.IsGenericType);
+                .Where(x => string.Equals(x.Name, name, StringComparison.OrdinalIgnoreCase) && typeof(MonoBehaviour).IsAssignableFrom(x) && !x.IsAbstract && !x.IsGenericType)
+                .OrderBy(x => x.Name == name ? 0 : 1).FirstOrDefault();
             scripts[name] = t;
             return t;
         }
