@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's player loop: frames on a simulated clock, Start/Update/LateUpdate, coroutines, Invoke, deferred Destroy.
+// Stand-in for the Unity engine's player loop: frames on a simulated clock, Start/FixedUpdate/Update/LateUpdate, coroutines, Invoke, deferred Destroy.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -54,6 +54,8 @@ namespace UnityEngine
             return condition();
         }
 
+        private static float fixedTime;
+
         public static void Frame()
         {
             Time.Advance(FrameStep);
@@ -68,6 +70,10 @@ namespace UnityEngine
                 mb.started = true;
                 Call(mb, "Start");
             }
+            // FixedUpdate as many times as fixed steps fit in the time passed.
+            for (fixedTime += FrameStep; fixedTime >= Time.fixedDeltaTime; fixedTime -= Time.fixedDeltaTime)
+                foreach (MonoBehaviour mb in live)
+                    if (!mb.destroyed && mb.started && mb.isActiveAndEnabled) Call(mb, "FixedUpdate");
             foreach (MonoBehaviour mb in live)
                 if (!mb.destroyed && mb.started && mb.isActiveAndEnabled) Call(mb, "Update");
             RunInvocations();

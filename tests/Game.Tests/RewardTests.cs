@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -37,6 +38,29 @@ namespace Game.Tests
             Assert.Equal(spins + 1, Create.Instance.SQLSevenActivity[1].luckyRoulette);
             PlayerLoop.RunFrames(150);
             Assert.True(wheel.Img_Panels[0].activeSelf);
+            Town.NoErrors();
+        }
+    
+        [Fact]
+        public void TheOnlineAwardPaysItsStepOnceItsTimeHasPassed()
+        {
+            Town.View<UILeader>().OnClickOnlineReward();
+            UIOnLineAward award = Object.FindObjectsOfType<UIOnLineAward>().Last();
+            PlayerPrefs.SetInt("GetOR_Num", 0);
+            // Step 1 waits five minutes from the stamp.
+            Saver.SetTimerStamp("E_OnlineReward");
+            PlayerLoop.RunFrames(2);
+            Assert.False(award.Btn.interactable);
+            PlayerPrefs.SetInt("E_OnlineReward", PlayerPrefs.GetInt("E_OnlineReward") - 301);
+            PlayerLoop.RunFrames(2);
+            Assert.True(award.Btn.interactable);
+
+            int coins = Saver.GetRes("S_Coins");
+            int food = Saver.GetRes("S_Food");
+            award.OnClickOnLineAward();
+            Assert.Equal(coins + 1000, Saver.GetRes("S_Coins"));
+            Assert.Equal(food + 500, Saver.GetRes("S_Food"));
+            Assert.Equal(1, PlayerPrefs.GetInt("GetOR_Num"));
             Town.NoErrors();
         }
     }
