@@ -1,8 +1,9 @@
 // The start: does the engine's part and no more. It builds what scene 0 holds (the object with
-// the Game component and the LoadingUI object with UILoading), then runs frames of the Unity
-// stand-in's player loop until the town scene (build index 1) is loaded or a frame limit passes.
+// the Game component and the LoadingUI object with UILoading) and the prefabs the game's panel
+// tables declare, then runs frames of the Unity stand-in's player loop until the town scene
+// (build index 1) is loaded or a frame limit passes.
 using System;
-using System.Linq;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -12,21 +13,12 @@ public static class Program
     {
         int maxFrames = args.Length > 0 ? int.Parse(args[0]) : 3000;
         Console.WriteLine("save folder: " + Application.persistentDataPath);
-        Type game = GameType("Game");
-        Type loading = GameType("UILoading");
-        if (game == null || loading == null)
-        {
-            Console.WriteLine("The start is not in the build yet (Game and UILoading are held out: see README).");
-            return 0;
-        }
-        Component loadingScreen = PlayerLoop.PlaceInScene("LoadingUI", loading).GetComponent(loading);
-        PlayerLoop.PlaceInScene("Game", game);
+        UILoading loading = Scene0();
         // The loading screen's percentage, printed as it changes.
-        UnityEngine.UI.Text progress = (UnityEngine.UI.Text)loading.GetField("loadingNum").GetValue(loadingScreen);
         string shown = null;
         bool town = PlayerLoop.RunUntil(() =>
         {
-            if (progress.text != shown && !string.IsNullOrEmpty(progress.text)) Console.WriteLine("loading " + (shown = progress.text));
+            if (loading.loadingNum.text != shown && !string.IsNullOrEmpty(loading.loadingNum.text)) Console.WriteLine("loading " + (shown = loading.loadingNum.text));
             return SceneManager.GetActiveScene().buildIndex == 1;
         }, maxFrames);
         PlayerLoop.RunFrames(60);
@@ -37,8 +29,20 @@ public static class Program
         return 0;
     }
 
-    private static Type GameType(string name)
+    /// <summary>
+    /// Scene 0 as Unity loads it: each panel prefab holds the view its panel table names, then the
+    /// LoadingUI and Game objects are placed.
+    /// </summary>
+    public static UILoading Scene0()
     {
-        return typeof(MVC).Assembly.GetTypes().FirstOrDefault(t => t.Name == name && t.Namespace == null);
+        foreach (Dictionary<int, string[]> table in new[] { PanelLoading.InitPanel, PanelLoading.RunPanel, PanelLoading.FightPanel, PanelLoading.MapPanel })
+            foreach (string[] panel in table.Values)
+            {
+                Type view = panel[3] == null ? null : typeof(MVC).Assembly.GetType(panel[3]);
+                if (view != null) Resources.PrefabCarries(panel[2], view);
+            }
+        UILoading loading = PlayerLoop.PlaceInScene("LoadingUI", typeof(UILoading)).GetComponent<UILoading>();
+        PlayerLoop.PlaceInScene("Game", typeof(Game));
+        return loading;
     }
 }

@@ -108,7 +108,11 @@ public class UIFight : View
                     
 
                  
-                    Saver.SaveWitch("mapAllHero", _mapAllHero);
+                    // Nothing is saved when no map party has been stored yet (a fight off the map).
+                    if (_mapAllHero != null)
+                    {
+                        Saver.SaveWitch("mapAllHero", _mapAllHero);
+                    }
                     DataTools.monsterHP = new Dictionary<int, int>();
                     foreach (var item in fightHeroes)
                     {

@@ -250,7 +250,8 @@ namespace UnityEngine
             try
             {
                 GameObject prefab = new GameObject(name, true, true) { blank = true, inventsChildren = true };
-                Type script = ScriptNamed(name) ?? ScriptNamed("UI" + name);
+                Type script;
+                if (!carried.TryGetValue(path, out script)) script = ScriptNamed(name) ?? ScriptNamed("UI" + name);
                 if (script != null) prefab.AddComponent(script);
                 return prefab;
             }
@@ -258,6 +259,10 @@ namespace UnityEngine
         }
 
         private static readonly Dictionary<string, Type> scripts = new Dictionary<string, Type>();
+        private static readonly Dictionary<string, Type> carried = new Dictionary<string, Type>();
+
+        /// <summary>The host's word on what a prefab holds, where the project declares it (its panel tables).</summary>
+        public static void PrefabCarries(string path, Type script) { carried[path] = script; }
         internal static Type ScriptNamed(string name)
         {
             Type t;
@@ -271,6 +276,8 @@ namespace UnityEngine
 
         public static T[] LoadAll<T>(string path) where T : Object { return LoadAll(path, typeof(T)).Cast<T>().ToArray(); }
         public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
+        /// <summary>How many blank pieces a sprite sheet holds.</summary>
+        private const int SheetLength = 16;
         public static Object[] LoadAll(string path, Type type)
         {
             string dir = Path.Combine(Root, path);
@@ -280,6 +287,9 @@ namespace UnityEngine
                 return Directory.GetFiles(dir).Where(f => TextExtensions.Contains(Path.GetExtension(f))).OrderBy(f => f, StringComparer.Ordinal)
                     .Select(f => (Object)new TextAsset(File.ReadAllText(f)) { name = Path.GetFileNameWithoutExtension(f) }).ToArray();
             }
+            // Art is blank: a sliced sheet of sprites comes back as a row of blank pieces.
+            if (type == typeof(Sprite))
+                return Enumerable.Range(0, SheetLength).Select(i => (Object)Load(path + "_" + i, type)).ToArray();
             return new Object[0];
         }
 

@@ -21,9 +21,8 @@ namespace Game.Tests
         static Town()
         {
             Enter();
-            PlayerLoop.PlaceInScene("LoadingUI", typeof(UILoading));
-            // The test namespace hides the class named Game, so it is found by name.
-            PlayerLoop.PlaceInScene("Game", typeof(MVC).Assembly.GetType("Game"));
+            // The host's start.
+            Program.Scene0();
             Reached = PlayerLoop.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 1, 3000);
             // The town's panels load over the next frames, as the host lets them.
             PlayerLoop.RunFrames(60);

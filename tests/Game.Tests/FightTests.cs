@@ -1,0 +1,34 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class FightTests
+    {
+        [Fact]
+        public void ATrialFightIsPlayedOutRoundByRoundAndItsResultShown()
+        {
+            Town.Enter();
+            Town.AddHero(1);
+            Town.AddHero(2);
+            UITrial trial = Town.Open<UITrial>(town => town.OnClickShiLian());
+            int trials = PlayerPrefs.GetInt("Mission3");
+            trial.OnClick_fighting_OK();
+            PlayerLoop.RunFrames(5);
+            // The line-up: every listed hero is tapped in, then the fight starts.
+            UIHeroPlay lineUp = MVC.GetView<UIHeroPlay>();
+            foreach (UIComItem hero in lineUp.GetComponentsInChildren<UIComItem>(true).ToList())
+                hero.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+            DataTools.custom = 0;
+            lineUp.OnClickPlay();
+            Assert.Equal(trials + 1, PlayerPrefs.GetInt("Mission3"));
+
+            // The fight screen plays the rounds until one side falls or the rounds run out.
+            Assert.True(PlayerLoop.RunUntil(() => DataTools.custom != 0, 20000));
+            PlayerLoop.RunFrames(30);
+            Assert.True(MVC.GetView<UICombatResults>().gameObject.activeInHierarchy);
+            Town.NoErrors();
+        }
+    }
+}
