@@ -25,5 +25,24 @@ namespace Game.Tests
             Assert.DoesNotContain(quests.GetComponentsInChildren<UIRenwuItem>(true), r => r.btnTxt.text == "领取");
             Town.NoErrors();
         }
+    
+        [Fact]
+        public void AnAchievementPaysTheRewardOfTheTierReachedAndMovesToTheNext()
+        {
+            UIChengjiu achievements = Town.Open<UIChengjiu>(town => town.OnClickChengJiu());
+            Create save = Create.Instance;
+            save.ModifySQL("achievement", new[] { "num", "complete" }, new[] { "3", "0" }, "ID", "=", "2");
+            achievements.btnState();
+            int index = save.SQLAchi.FindIndex(a => a.ID == 2);
+            // Tier 1 needs 1, tier 2 needs 5: three reach the first only.
+            Assert.Equal(1, save.SQLAchi[index].btn_state);
+            int diamonds = Saver.GetRes("S_Diamond");
+            achievements.OnClick(index);
+            Assert.Equal(diamonds + 10, Saver.GetRes("S_Diamond"));
+            index = save.SQLAchi.FindIndex(a => a.ID == 2);
+            Assert.Equal(1, save.SQLAchi[index].complete);
+            Assert.Equal(2, save.SQLAchi[index].btn_state);
+            Town.NoErrors();
+        }
     }
 }
