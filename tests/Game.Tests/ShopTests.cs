@@ -51,5 +51,23 @@ namespace Game.Tests
             Assert.Equal(4000, Saver.GetRes("S_Coins"));
             Town.NoErrors();
         }
+    
+        [Fact]
+        public void APurchaseIsRefusedUnpaidAndOnlyADeliveredPaymentGrantsTheGoods()
+        {
+            Town.Enter();
+            LorrofenUtil billing = Object.FindObjectsOfType<LorrofenUtil>().First();
+            bool? paid = null;
+            int diamonds = Saver.GetRes("S_Diamond");
+            billing.Pay(1, 1, ok => paid = ok);
+            Assert.False(paid);
+            Assert.Equal(diamonds, Saver.GetRes("S_Diamond"));
+
+            // The store's answer for the hero-soul pack, as a payment would bring it.
+            int souls = Saver.GetRes("S_War3");
+            billing.PayResult("14");
+            Assert.Equal(souls + 50, Saver.GetRes("S_War3"));
+            Town.NoErrors();
+        }
     }
 }
