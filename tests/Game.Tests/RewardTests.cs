@@ -19,8 +19,12 @@ namespace Game.Tests
             Assert.Equal(10, Saver.GetRes("S_Diamond"));
             Assert.True(Saver.GetRes("S_Coins") > coins);
             Assert.Equal(goldDays + 1, Create.Instance.SQLSevenActivity[1].getGold);
+            // The furnace plays its one-shot clip, then goes back to idle.
+            Spine.AnimationState furnace = alchemy.GetGold.GetComponent<Spine.Unity.SkeletonAnimation>().state;
+            Assert.Equal("add", furnace.GetCurrent(0).Animation.Name);
             // With 10 diamonds left nothing more is bought.
             PlayerLoop.RunFrames(200);
+            Assert.Equal("idl", furnace.GetCurrent(0).Animation.Name);
             coins = Saver.GetRes("S_Coins");
             alchemy.OnCilckBtn2();
             Assert.Equal(coins, Saver.GetRes("S_Coins"));
