@@ -30,5 +30,29 @@ namespace Game.Tests
             Assert.True(MVC.GetView<UICombatResults>().gameObject.activeInHierarchy);
             Town.NoErrors();
         }
+    
+        [Fact]
+        public void AWonTreasureShipChallengeUsesUpAnAttemptWhenTheFightIsLeft()
+        {
+            Town.Enter();
+            Town.AddHero(1);
+            UITreasureShip ship = Town.Open<UITreasureShip>(town => town.OnClickXunBaoChuanu());
+            PlayerPrefs.SetInt("Consume_GE", 0);
+            ship.GetComponentsInChildren<ChallengeItem>(true).First().OnClickWhichGoldChallenge(1);
+            PlayerLoop.RunFrames(5);
+            UIHeroPlay lineUp = MVC.GetView<UIHeroPlay>();
+            foreach (UIComItem hero in lineUp.GetComponentsInChildren<UIComItem>(true).ToList())
+                hero.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+            DataTools.custom = 0;
+            lineUp.OnClickPlay();
+            Assert.True(PlayerLoop.RunUntil(() => DataTools.custom != 0, 20000));
+            PlayerLoop.RunFrames(30);
+            bool won = DataTools.custom == 1;
+            // Leaving the result counts the attempt, when it was won.
+            MVC.GetView<UICombatResults>().exit();
+            PlayerLoop.RunFrames(200);
+            Assert.Equal(won ? 1 : 0, PlayerPrefs.GetInt("Consume_GE"));
+            Town.NoErrors();
+        }
     }
 }
