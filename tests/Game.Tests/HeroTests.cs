@@ -77,5 +77,29 @@ namespace Game.Tests
             Assert.Equal(2, Create.Instance.SQLhero[id].lv);
             Town.NoErrors();
         }
+    
+        [Fact]
+        public void PuttingOnAWeaponTakesItFromTheBagAndSwapsBackTheOneWorn()
+        {
+            Town.Enter();
+            int id = Town.AddHero(2);
+            GameObject detail = PrefabsKey.Load(PrefabsKey.UIHeroDes);
+            MVC.SendEvent("EB_HeroDes", new BackpackArgs { table = 1, ID = id });
+            PlayerLoop.RunFrames(20);
+            HeroDesEq gear = detail.GetComponentInChildren<HeroDesEq>(true);
+            Create save = Create.Instance;
+            save.ModifySQL("equipment", new[] { "num" }, new[] { "2" }, "ID", "=", "1");
+            save.ModifySQL("equipment", new[] { "num" }, new[] { "1" }, "ID", "=", "2");
+
+            gear.PutOnEq(1, 1);
+            Assert.Equal(1, save.SQLhero[id].arms);
+            Assert.Equal(1, save.SQLequipment[1].num);
+            // The steel sword replaces the iron one, which goes back to the bag.
+            gear.PutOnEq(1, 2);
+            Assert.Equal(2, save.SQLhero[id].arms);
+            Assert.Equal(0, save.SQLequipment[2].num);
+            Assert.Equal(2, save.SQLequipment[1].num);
+            Town.NoErrors();
+        }
     }
 }
