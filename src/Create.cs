@@ -226,8 +226,8 @@ public class Create : Singleton<Create>
 					AboutHeroArgs about = DataTools.GetAboutHeroDes(hero.tableID);
 					hero.camp = about.m_camp;
 					hero.imagePic = about.imagePic;
-					SQLHero old = SQLhero.Values.FirstOrDefault(h => h.ID == hero.ID);
-					hero.currHp = old != null ? old.currHp : hero.currHp;
+					SQLHero old;
+					if (SQLhero.TryGetValue(hero.ID, out old)) hero.currHp = old.currHp;
 				}
 				List<int> order = SQLhero.Values.Select(h => h.ID).ToList();
 				SQLhero = heroes.OrderBy(h => order.Contains(h.ID) ? order.IndexOf(h.ID) : int.MaxValue).ThenBy(h => h.ID).ToDictionary(h => h.ID);

@@ -218,7 +218,7 @@ namespace UnityEngine
             T[] found = SceneGraph.Subtree(this).Where(g => includeInactive || g.activeInHierarchy || (g == this && isAsset))
                 .SelectMany(g => g.components).OfType<T>().ToArray();
             if (found.Length == 0 && blank && !destroyed && typeof(Component).IsAssignableFrom(typeof(T)) && !typeof(T).IsAbstract && !typeof(T).IsInterface)
-                found = Enumerable.Range(0, SceneGraph.WiredRowLength).Select(i => (T)(object)SceneGraph.BlankChild(transform, typeof(T).Name + i, typeof(T)).GetComponent(typeof(T))).ToArray();
+                found = SceneGraph.BlankRow(transform, typeof(T).Name, typeof(T)).Cast<T>().ToArray();
             return found;
         }
         public T GetComponentInParent<T>()

@@ -142,7 +142,7 @@ namespace UnityEngine
             finally { wiringDepth--; }
         }
         /// <summary>A row of blank parts for an array or list field, as the prefab's row of buttons, tabs or labels.</summary>
-        private static List<object> BlankRow(Transform holder, string name, Type et)
+        internal static List<object> BlankRow(Transform holder, string name, Type et)
         {
             List<object> parts = new List<object>();
             for (int i = 0; i < WiredRowLength; i++)

@@ -16,12 +16,7 @@ namespace Game.Tests
             int trials = PlayerPrefs.GetInt("Mission3");
             trial.OnClick_fighting_OK();
             PlayerLoop.RunFrames(5);
-            // The line-up: every listed hero is tapped in, then the fight starts.
-            UIHeroPlay lineUp = MVC.GetView<UIHeroPlay>();
-            foreach (UIComItem hero in lineUp.GetComponentsInChildren<UIComItem>(true).ToList())
-                hero.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
-            DataTools.custom = 0;
-            lineUp.OnClickPlay();
+            Town.StartFightWithAll();
             Assert.Equal(trials + 1, PlayerPrefs.GetInt("Mission3"));
 
             // The fight screen plays the rounds until one side falls or the rounds run out.
@@ -40,11 +35,7 @@ namespace Game.Tests
             PlayerPrefs.SetInt("Consume_GE", 0);
             ship.GetComponentsInChildren<ChallengeItem>(true).First().OnClickWhichGoldChallenge(1);
             PlayerLoop.RunFrames(5);
-            UIHeroPlay lineUp = MVC.GetView<UIHeroPlay>();
-            foreach (UIComItem hero in lineUp.GetComponentsInChildren<UIComItem>(true).ToList())
-                hero.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
-            DataTools.custom = 0;
-            lineUp.OnClickPlay();
+            Town.StartFightWithAll();
             Assert.True(PlayerLoop.RunUntil(() => DataTools.custom != 0, 20000));
             PlayerLoop.RunFrames(30);
             bool won = DataTools.custom == 1;

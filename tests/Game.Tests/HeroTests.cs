@@ -55,11 +55,7 @@ namespace Game.Tests
         {
             Town.Enter();
             int id = Town.AddHero(1);
-            // The hero page opens the detail screen for the tapped hero.
-            GameObject detail = PrefabsKey.Load(PrefabsKey.UIHeroDes);
-            MVC.SendEvent("EB_HeroDes", new BackpackArgs { table = 1, ID = id });
-            PlayerLoop.RunFrames(20);
-            HeroLv levels = detail.GetComponentInChildren<HeroLv>(true);
+            HeroLv levels = Town.HeroDetail(id).GetComponentInChildren<HeroLv>(true);
             PlayerPrefs.SetInt("S_War1", 5);
 
             // A stone is 100 experience; level 2 is reached with more than 200.
@@ -83,10 +79,7 @@ namespace Game.Tests
         {
             Town.Enter();
             int id = Town.AddHero(2);
-            GameObject detail = PrefabsKey.Load(PrefabsKey.UIHeroDes);
-            MVC.SendEvent("EB_HeroDes", new BackpackArgs { table = 1, ID = id });
-            PlayerLoop.RunFrames(20);
-            HeroDesEq gear = detail.GetComponentInChildren<HeroDesEq>(true);
+            HeroDesEq gear = Town.HeroDetail(id).GetComponentInChildren<HeroDesEq>(true);
             Create save = Create.Instance;
             save.ModifySQL("equipment", new[] { "num" }, new[] { "2" }, "ID", "=", "1");
             save.ModifySQL("equipment", new[] { "num" }, new[] { "1" }, "ID", "=", "2");

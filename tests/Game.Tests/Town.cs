@@ -67,6 +67,25 @@ namespace Game.Tests
             button.onClick.Invoke();
         }
 
+        /// <summary>The detail screen of a hero, opened as the hero page opens it.</summary>
+        public static GameObject HeroDetail(int id)
+        {
+            GameObject detail = PrefabsKey.Load(PrefabsKey.UIHeroDes);
+            MVC.SendEvent("EB_HeroDes", new BackpackArgs { table = 1, ID = id });
+            PlayerLoop.RunFrames(20);
+            return detail;
+        }
+
+        /// <summary>Every hero listed in the open line-up is tapped in and the fight starts.</summary>
+        public static void StartFightWithAll()
+        {
+            UIHeroPlay lineUp = MVC.GetView<UIHeroPlay>();
+            foreach (UIComItem hero in lineUp.GetComponentsInChildren<UIComItem>(true).ToList())
+                hero.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+            DataTools.custom = 0;
+            lineUp.OnClickPlay();
+        }
+
         /// <summary>A screen opened from the town as the player opens it, a few frames on.</summary>
         public static T Open<T>(Action<UILeader> click) where T : View
         {
