@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -44,6 +45,32 @@ namespace Game.Tests
             PlayerLoop.RunFrames(200);
             Assert.Equal(won ? 1 : 0, PlayerPrefs.GetInt("Consume_GE"));
             Town.NoErrors();
+        }
+
+        [Fact]
+        public void InTheOlderFightAFullEnergySkillStrikesEveryLivingEnemyAndSpendsTheEnergy()
+        {
+            List<GameObject> all = new[] { 1, 7, 8 }.Select(activity =>
+            {
+                Hero hero = new GameObject("hero" + activity).AddComponent<Hero>();
+                hero.Activity = activity;
+                hero.MaxHP = 1000;
+                hero.HP = 1000;
+                hero.Attract = new[] { -1, 100 };
+                hero.Skill = "A=150";
+                return hero.gameObject;
+            }).ToList();
+            Hero attacker = all[0].GetComponent<Hero>();
+            attacker.InitSkill(null, all);
+            attacker.Energy = 150;
+
+            SkillReturn result = attacker.AttEnegy(all);
+
+            // No defence, no crit chance: each enemy loses 150% of the attack and gains 15 energy.
+            Assert.Equal(new[] { 7, 8 }, result.isReturnAtt.Keys.OrderBy(id => id));
+            Assert.All(all.Skip(1), enemy => Assert.Equal(850, enemy.GetComponent<Hero>().HP));
+            Assert.All(all.Skip(1), enemy => Assert.Equal(85, enemy.GetComponent<Hero>().Energy));
+            Assert.Equal(0, attacker.Energy);
         }
     }
 }
