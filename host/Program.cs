@@ -38,7 +38,9 @@ public static class Program
         foreach (Dictionary<int, string[]> table in new[] { PanelLoading.InitPanel, PanelLoading.RunPanel, PanelLoading.FightPanel, PanelLoading.MapPanel })
             foreach (string[] panel in table.Values)
             {
-                Type view = panel[3] == null ? null : typeof(MVC).Assembly.GetType(panel[3]);
+                // The map's tile map holds its setting view: UILoading sends E_mapSetting as soon as
+                // it is made, and MapSetting takes its own object as the tile map.
+                Type view = panel[1] == "AutoTileMap" ? typeof(MapSetting) : panel[3] == null ? null : typeof(MVC).Assembly.GetType(panel[3]);
                 if (view != null) Resources.PrefabCarries(panel[2], view);
             }
         UILoading loading = PlayerLoop.PlaceInScene("LoadingUI", typeof(UILoading)).GetComponent<UILoading>();

@@ -250,6 +250,8 @@ namespace UnityEngine
             try
             {
                 GameObject prefab = new GameObject(name, true, true) { blank = true, inventsChildren = true };
+                // A prefab named as one of Unity's own tags (the Player) is held with that tag.
+                if (name == "Player" || name == "MainCamera") prefab.tag = name;
                 Type script;
                 if (!carried.TryGetValue(path, out script)) script = ScriptNamed(name) ?? ScriptNamed("UI" + name);
                 if (script != null) prefab.AddComponent(script);
