@@ -55,5 +55,29 @@ namespace Game.Tests
             Assert.Equal(3, PlayerPrefs.GetInt("jiuguan"));
             Town.NoErrors();
         }
+
+        [Fact]
+        public void AStaffedGoldMineProducesEachRoundAndTheTerritoryCollectsIt()
+        {
+            Town.Enter();
+            // The houses that give the workers and the gold mine are built.
+            PlayerPrefs.SetInt("BuildLV3", 1);
+            PlayerPrefs.SetInt("BuildLV15", 1);
+            UITerritory territory = Town.Open<UITerritory>(town => town.OnClickWorker());
+            territory.workers[0].addWorkers(3);
+            int coins = Saver.GetRes("S_Coins");
+
+            // A round of the mine (a minute, less the VIP's second) passes, a second a frame.
+            Time.timeScale = 60;
+            PlayerLoop.RunFrames(70);
+            Time.timeScale = 1;
+            territory.OnClickCharge();
+            // The game collects only while a network is reachable.
+            if (Application.internetReachability == NetworkReachability.NotReachable)
+                Assert.Equal(coins, Saver.GetRes("S_Coins"));
+            else
+                Assert.True(Saver.GetRes("S_Coins") >= coins + 300, coins + " then " + Saver.GetRes("S_Coins"));
+            Town.NoErrors();
+        }
     }
 }
