@@ -94,5 +94,23 @@ namespace Game.Tests
             Assert.Equal(2, save.SQLequipment[1].num);
             Town.NoErrors();
         }
+
+        [Fact]
+        public void EnoughPiecesInTheWarehouseSummonTheirHero()
+        {
+            Town.Enter();
+            UICangku warehouse = Town.Open<UICangku>(town => town.OnClickCangKu());
+            Assert.True(warehouse.gameObject.activeInHierarchy);
+            // Hero 3 has five stars: fifty of its pieces summon it.
+            SQLBackPack_HeroesPiecesArgs pieces = Create.Instance.SQLSureHeroesPieces[2];
+            Create.Instance.ModifySQL("SureHeroesPieces", new[] { "num" }, new[] { "60" }, "ID", "=", pieces.ID + "");
+            int heroes = Create.Instance.SQLhero.Values.Count(h => h.tableID == 3);
+            warehouse.OnClickItemHeroPie(pieces);
+            PlayerLoop.RunFrames(5);
+            Object.FindObjectsOfType<UIHeroPieParticulars>().Last().CallBtn.onClick.Invoke();
+            Assert.Equal(heroes + 1, Create.Instance.SQLhero.Values.Count(h => h.tableID == 3));
+            Assert.Equal(10, Create.Instance.SQLSureHeroesPieces[2].num);
+            Town.NoErrors();
+        }
     }
 }
