@@ -43,7 +43,8 @@ namespace UnityEngine
 
         internal void SetParentRaw(Transform p)
         {
-            if (parentTransform != null) parentTransform.children.Remove(this);
+            // By reference: a parent whose destruction is under way still holds its children.
+            if (!ReferenceEquals(parentTransform, null)) parentTransform.children.Remove(this);
             else SceneGraph.roots.Remove(gameObject);
             parentTransform = p;
             if (p != null)

@@ -67,5 +67,30 @@ namespace Game.Tests
             Assert.Equal(1, PlayerPrefs.GetInt("GetOR_Num"));
             Town.NoErrors();
         }
+
+        [Fact]
+        public void TheFirstDaysLoginRewardOfTheSevenDaysIsClaimedOnce()
+        {
+            UISevenDBoon sevenDays = Town.Open<UISevenDBoon>(town => town.OnClickSevenBoon());
+            // The player picks day one and its first tab.
+            sevenDays.DayToggle[0].GetComponent<UnityEngine.UI.Toggle>().isOn = true;
+            sevenDays.SelectDay(1);
+            PlayerLoop.RunFrames(10);
+            sevenDays.Show(1);
+            PlayerLoop.RunFrames(10);
+            int diamonds = Saver.GetRes("S_Diamond");
+            SevenDItem login = sevenDays.GetComponentsInChildren<SevenDItem>().Single();
+            Assert.True(login.Btn.interactable);
+            login.Btn.onClick.Invoke();
+            // Four rewards of three diamonds each.
+            Assert.Equal(diamonds + 12, Saver.GetRes("S_Diamond"));
+            Assert.Equal(1, Create.Instance.SQLSevenActivityState[1].state);
+            Assert.False(login.Btn.interactable);
+            // Leaving the screen hands its reward cells back to the pool.
+            PlayerLoop.RunFrames(10);
+            sevenDays.OnclickBack();
+            PlayerLoop.RunFrames(2);
+            Town.NoErrors();
+        }
     }
 }
