@@ -46,6 +46,8 @@ public static class Program
         // The town's warehouse button loads this prefab and sends EB_BackPack, which UICangku answers.
         Resources.PrefabCarries(PrefabsKey.UIWareHousePanal, typeof(UICangku));
         UILoading loading = PlayerLoop.PlaceInScene("LoadingUI", typeof(UILoading)).GetComponent<UILoading>();
+        // Its opening story is the prefab that holds OpeningAnimation.
+        loading.openingAnimation = Resources.Load<GameObject>("OpeningAnimation");
         PlayerLoop.PlaceInScene("Game", typeof(Game));
         return loading;
     }

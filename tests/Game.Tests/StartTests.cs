@@ -1,3 +1,4 @@
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -21,6 +22,17 @@ namespace Game.Tests
             Assert.Equal(15000, Town.StartCoins);
             // The town's Leader screen is registered.
             Assert.NotNull(MVC.GetView<UILeader>());
+        }
+
+        [Fact]
+        public void ANewPlayersTownOpensAfterTheThreePagesOfTheStoryAndTheGuideBegins()
+        {
+            Town.Enter();
+            OpenAnimInfo first = StaticData.Instance.OpenAnimInfo[1];
+            Assert.Equal(new[] { first.info1, first.info2, first.info3 }, Town.StoryPages);
+            Assert.True(Town.LeaderOpenedAfterStory);
+            Assert.Equal(1, Town.GuideStepAfterStory);
+            Assert.Equal("close", PlayerPrefs.GetString("openingAnimation"));
         }
     }
 }

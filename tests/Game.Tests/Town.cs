@@ -17,6 +17,10 @@ namespace Game.Tests
         public static readonly bool Reached;
         public static readonly List<string> StartErrors;
         public static readonly int StartCoins;
+        /// <summary>The new player's story: the first line of each page as shown, then whether the town and the guide's first step opened after it.</summary>
+        public static readonly List<string> StoryPages = new List<string>();
+        public static readonly bool LeaderOpenedAfterStory;
+        public static readonly int GuideStepAfterStory;
 
         static Town()
         {
@@ -28,6 +32,20 @@ namespace Game.Tests
             PlayerLoop.RunFrames(60);
             StartErrors = UnityEngine.Debug.Errors.ToList();
             StartCoins = PlayerPrefs.GetInt("S_Coins");
+
+            // The new player reads the three pages of the story, then skips the guide that follows.
+            OpeningAnimation story = UnityEngine.Object.FindObjectOfType<OpeningAnimation>();
+            for (int page = 0; story != null && page < 3; page++)
+            {
+                PlayerLoop.RunFrames(2);
+                StoryPages.Add(story.txt_info[0].text);
+                story.OnCilckNext();
+            }
+            PlayerLoop.RunFrames(5);
+            LeaderOpenedAfterStory = MVC.GetView<UILeader>().gameObject.activeInHierarchy;
+            GuideStepAfterStory = PlayerPrefs.GetString("BeginnerGuide") == "true" ? PlayerPrefs.GetInt("GuideId") : 0;
+            UnityEngine.Object.FindObjectsOfType<BeginnerGuide>().ToList().ForEach(guide => guide.Close());
+            StartErrors.AddRange(UnityEngine.Debug.Errors.Skip(StartErrors.Count));
         }
 
         /// <summary>Back to the town's save, with no errors logged yet.</summary>
