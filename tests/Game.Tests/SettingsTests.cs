@@ -28,5 +28,21 @@ namespace Game.Tests
             Assert.Equal("这里是第18个界面的说明。\n按提示操作即可。", help.txt_Info.text);
             Town.NoErrors();
         }
+
+        [Fact]
+        public void RatingTheGameFromTheSettingsGoesToTheStoreAndClosesThePrompt()
+        {
+            Town.Enter();
+            UISet settings = PrefabsKey.Load(PrefabsKey.UISet).GetComponent<UISet>();
+            PlayerLoop.RunFrames(2);
+            settings.OnClickEvaluate();
+            UIEvaluateAlert prompt = Object.FindObjectsOfType<UIEvaluateAlert>()[0];
+            UIAlertDialog dialog = prompt.GetComponentInParent<UIAlertDialog>();
+            Assert.True(dialog.gameObject.activeInHierarchy);
+            prompt.OnClickGoTo();
+            PlayerLoop.RunFrames(30);
+            Assert.False(dialog.gameObject.activeInHierarchy);
+            Town.NoErrors();
+        }
     }
 }
