@@ -45,6 +45,8 @@ namespace Game.Tests
             LeaderOpenedAfterStory = MVC.GetView<UILeader>().gameObject.activeInHierarchy;
             GuideStepAfterStory = PlayerPrefs.GetString("BeginnerGuide") == "true" ? PlayerPrefs.GetInt("GuideId") : 0;
             UnityEngine.Object.FindObjectsOfType<BeginnerGuide>().ToList().ForEach(guide => guide.Close());
+            // A frame writes the save, as tests that read another save folder read files.
+            PlayerLoop.RunFrames(1);
             StartErrors.AddRange(UnityEngine.Debug.Errors.Skip(StartErrors.Count));
         }
 
