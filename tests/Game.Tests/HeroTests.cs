@@ -112,5 +112,24 @@ namespace Game.Tests
             Assert.Equal(10, Create.Instance.SQLSureHeroesPieces[2].num);
             Town.NoErrors();
         }
+
+        [Fact]
+        public void AHeroAtItsRankLevelRanksUpForTheRowsCoinsAndStones()
+        {
+            Town.Enter();
+            int id = Town.AddHero(1);
+            Create.Instance.ModifySQL("Hero", new[] { "lv" }, new[] { "30" }, "ID", "=", id + "");
+            HeroLv levels = Town.HeroDetail(id).GetComponentInChildren<HeroLv>(true);
+            PlayerPrefs.SetInt("S_Coins", 10000);
+            PlayerPrefs.SetInt("S_War2", 50);
+            levels.OnClickAscendingOrder();
+            Object.FindObjectsOfType<RiseOrder>().Last().OnClickOk();
+            PlayerLoop.RunFrames(20);
+            // Row 30! asks 6000 gold and 30 rank stones.
+            Assert.Equal(1, Create.Instance.SQLhero[id].advance);
+            Assert.Equal(4000, Saver.GetRes("S_Coins"));
+            Assert.Equal(20, Saver.GetRes("S_War2"));
+            Town.NoErrors();
+        }
     }
 }
