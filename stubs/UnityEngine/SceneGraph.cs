@@ -32,8 +32,8 @@ namespace UnityEngine
             RectTransform rt = (RectTransform)Construct(typeof(RectTransform), g);
             rt.CopyFrom(old);
             Transform p = old.parentTransform;
-            int index = p == null ? -1 : p.children.IndexOf(old);
-            if (p != null) p.children[index] = rt;
+            int index = ReferenceEquals(p, null) ? -1 : p.children.IndexOf(old);
+            if (!ReferenceEquals(p, null)) p.children[index] = rt;
             rt.parentTransform = p;
             foreach (Transform c in old.children) { c.parentTransform = rt; rt.children.Add(c); }
             g.ReplaceTransform(rt);

@@ -11,6 +11,8 @@ namespace UnityEngine
     public class Transform : Component, IEnumerable
     {
         internal Transform parentTransform;
+        /// <summary>By reference: a parent whose destruction is under way still holds its children, as in Unity's OnDestroy.</summary>
+        private bool HasParent { get { return !ReferenceEquals(parentTransform, null); } }
         internal readonly List<Transform> children = new List<Transform>();
         internal Vector3 localPos;
         internal Quaternion localRot = Quaternion.identity;
@@ -21,7 +23,7 @@ namespace UnityEngine
             get { return parentTransform; }
             set { SetParent(value, true); }
         }
-        public Transform root { get { Transform t = this; while (t.parentTransform != null) t = t.parentTransform; return t; } }
+        public Transform root { get { Transform t = this; while (t.HasParent) t = t.parentTransform; return t; } }
         public int childCount { get { return children.Count; } }
         public bool hasChanged { get; set; }
 
@@ -43,11 +45,10 @@ namespace UnityEngine
 
         internal void SetParentRaw(Transform p)
         {
-            // By reference: a parent whose destruction is under way still holds its children.
-            if (!ReferenceEquals(parentTransform, null)) parentTransform.children.Remove(this);
+            if (HasParent) parentTransform.children.Remove(this);
             else SceneGraph.roots.Remove(gameObject);
             parentTransform = p;
-            if (p != null)
+            if (HasParent)
             {
                 p.children.Add(this);
                 gameObject.isAsset = p.gameObject.isAsset;
@@ -56,10 +57,10 @@ namespace UnityEngine
         }
 
         public Transform GetChild(int index) { return children[index]; }
-        public int GetSiblingIndex() { return parentTransform == null ? SceneGraph.roots.IndexOf(gameObject) : parentTransform.children.IndexOf(this); }
+        public int GetSiblingIndex() { return !HasParent ? SceneGraph.roots.IndexOf(gameObject) : parentTransform.children.IndexOf(this); }
         public void SetSiblingIndex(int index)
         {
-            if (parentTransform == null) return;
+            if (!HasParent) return;
             List<Transform> list = parentTransform.children;
             list.Remove(this);
             list.Insert(Math.Max(0, Math.Min(index, list.Count)), this);
@@ -94,17 +95,17 @@ namespace UnityEngine
 
         public Vector3 lossyScale
         {
-            get { return parentTransform == null ? localScl : Vector3.Scale(parentTransform.lossyScale, localScl); }
+            get { return !HasParent ? localScl : Vector3.Scale(parentTransform.lossyScale, localScl); }
         }
         public Quaternion rotation
         {
-            get { return parentTransform == null ? localRot : parentTransform.rotation * localRot; }
-            set { localRot = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
+            get { return !HasParent ? localRot : parentTransform.rotation * localRot; }
+            set { localRot = !HasParent ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
         }
         public Vector3 position
         {
-            get { return parentTransform == null ? localPos : parentTransform.TransformPoint(localPos); }
-            set { localPos = parentTransform == null ? value : parentTransform.InverseTransformPoint(value); }
+            get { return !HasParent ? localPos : parentTransform.TransformPoint(localPos); }
+            set { localPos = !HasParent ? value : parentTransform.InverseTransformPoint(value); }
         }
         public Vector3 right { get { return rotation * Vector3.right; } }
         public Vector3 up { get { return rotation * Vector3.up; } }
