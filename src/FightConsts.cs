@@ -121,7 +121,7 @@ public static class FightConsts
         {
             hurt = hurt * (150 + att.CritDamage[1]) / 100;
         }
-        r.hurtActivity[t.Activity] = (r.hurtActivity.ContainsKey(t.Activity) ? r.hurtActivity[t.Activity] : 0) + hurt;
+        Add(r.hurtActivity, t.Activity, hurt);
         r.isReturnAtt[t.Activity] = t.Hurt(hurt, att.Sunder[1], all, crit);
     }
 
