@@ -171,6 +171,11 @@ public class Create : Singleton<Create>
 		{
 			InsertIntoSQL(table, columns, values);
 		}
+		// A hero once owned shows in colour in the codex.
+		foreach (AboutHeroArgs hero in heroes)
+		{
+			ModifySQL("heroMap", new[] { "visible" }, new[] { "1" }, "id", "=", hero.m_id + string.Empty);
+		}
 	}
 
 	/// <summary> Adds one row keyed by name (an opened map). </summary>

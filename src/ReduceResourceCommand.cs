@@ -35,11 +35,11 @@ public class ReduceResourceCommand : Controller {
 				}
 				MVC.SendEvent ("S_UpdateRes", dic);
 //                外出招募暂时1只算一次钩子
-				if (dic.Keys.ToString () == "S_Diamond") {
+				if (dic.ContainsKey ("S_Diamond") && res.resNum["S_Diamond"] > 0) {
 					SQLSevenActivity sql_7 = Singleton <Game>.Instance .Create.SQLSevenActivity[1];
-					int xunBaoChallengs = dic["S_Diamond"];
+					int xunBaoChallengs = res.resNum["S_Diamond"];
 					//外出招募需要x钻石
-					Singleton <Game>.Instance .Create.ModifySQL("SevenActivity",new string[]{"ConsumeDiamond"},new string[]{string.Empty+(sql_7.xunBaoChallengs+xunBaoChallengs)},"ID","=",string.Empty+1);
+					Singleton <Game>.Instance .Create.ModifySQL("SevenActivity",new string[]{"ConsumeDiamond"},new string[]{string.Empty+(sql_7.consumeDiamond+xunBaoChallengs)},"ID","=",string.Empty+1);
 				}
 			}
 		} else {

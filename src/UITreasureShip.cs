@@ -717,7 +717,7 @@ public class UITreasureShip : View
 			var awards = new List<fAward>();
 			fAward zyAward = new fAward();
 			zyAward.kind = new List<int>();
-			zyAward.kind.Add((int) AwardType.RES);
+			zyAward.kind.Add(WarDefine.data_nine);
 			zyAward.kindId = new List<List<int>>();
 			zyAward.kindId.Add(new List<int>() {1});
 			zyAward.num = new List<int[]>();
@@ -731,7 +731,7 @@ public class UITreasureShip : View
 			{
 				fAward lingHun = new fAward();
 				lingHun.kind = new List<int>();
-				lingHun.kind.Add((int) AwardType.RES);
+				lingHun.kind.Add(WarDefine.data_nine);
 				lingHun.kindId = new List<List<int>>();
 				lingHun.kindId.Add(new List<int>() {2});
 				lingHun.num = new List<int[]>();

@@ -406,10 +406,7 @@ public class Util
                 }
             }
         }
-        // Integer division before multiplying drops the remainder below 100. Example: base 1234
-        // with a 10% bonus gives 12*110=1320, not 1357. With no bonus, the plain sum is returned,
-        // so a 0-99 total with a bonus would become 0.
-        return (value2 > 0) ? (((Singleton<Game>.Instance.Create.SQLhero[id].hp + value) / 100) * (100 + value2)) : (Singleton<Game>.Instance.Create.SQLhero[id].hp + value);
+        return (value2 > 0) ? (((Singleton<Game>.Instance.Create.SQLhero[id].hp + value) * (100 + value2)) / 100) : (Singleton<Game>.Instance.Create.SQLhero[id].hp + value);
     }
 
     /// <summary>
@@ -466,9 +463,7 @@ public class Util
                 }
             }
         }
-        // Example: base 250 with a 20% bonus gives 2*120=240, which is lower than the unbonused
-        // 250.
-        return (value2 > 0) ? (((Singleton<Game>.Instance.Create.SQLhero[id].att + value) / 100) * (100 + value2)) : (Singleton<Game>.Instance.Create.SQLhero[id].att + value);
+        return (value2 > 0) ? (((Singleton<Game>.Instance.Create.SQLhero[id].att + value) * (100 + value2)) / 100) : (Singleton<Game>.Instance.Create.SQLhero[id].att + value);
     }
 
     /// <summary>
