@@ -24,6 +24,12 @@ public class PanelLoading
 
 		RunPanel = new Dictionary<int, string[]>();
 		RunPanel.Add(1, new string[] { "UI", "Leader", "Prefabsnew/UI/Leader", "UILeader" });
+		RunPanel.Add(2, new string[] { "UI", "UIAllTopBar", "Prefabsnew/ConstPanel/UIAllTopBar", "UIAllTopBar" });
+		RunPanel.Add(3, new string[] { "Notify", "Notification", "Prefabs/ConstPanel/Notification", "UITips" });
+		RunPanel.Add(4, new string[] { "UITop", "showWindows", "Prefabs/ConstPanel/showWindows", "showWindows" });
+		RunPanel.Add(5, new string[] { "UI", "UIShopVIP", "Prefabs/RunPanel/UIShopVIP", "UIShopVIP" });
+		RunPanel.Add(6, new string[] { "UI", "UISignIn", "Prefabs/RunPanel/UISignIn", "UISignIn" });
+		RunPanel.Add(7, new string[] { "UI", "UIMarketing", "Prefabs/RunPanel/UIMarketing", "UIMarketing" });
 		// The BeginnerGuide prefab is also registered in MapPanel under id 12; keep both paths in
 		// sync.
 		RunPanel.Add(35, new string[] { "UITop", "BeginnerGuide", "Prefabs/ConstPanel/BeginnerGuide", "BeginnerGuide" });
@@ -32,6 +38,7 @@ public class PanelLoading
 		FightPanel.Add(2, new string[] { "NewUI", "FightEnding", "Prefabs/FightPanel/FightEnding", "UICombatResults" });
 		// Same path as PrefabsKey.FightEnding for entry 2.
 		FightPanel.Add(1, new string[] { "NewUI", "UIFight", "Prefabsnew/UI/Map/Fight/UIFight", "UIFight" });
+		FightPanel.Add(3, new string[] { "Notify", "Notification", "Prefabs/ConstPanel/Notification", "UITips" });
 		
 
 		MapPanel = new Dictionary<int, string[]>();
@@ -41,6 +48,8 @@ public class PanelLoading
 		// Same path as PrefabsKey.TaskLine.
 		MapPanel.Add(3, new string[] { "UI", "TaskLine", "Prefabsnew/UI/TaskLine/TaskLine", "TaskLine" });
 		MapPanel.Add(5, new string[] { "UITop", "UIplot", "Prefabs/MapPanel/UIplot", "UIplot" });
+		MapPanel.Add(4, new string[] { "Notify", "Notification", "Prefabs/ConstPanel/Notification", "UITips" });
+		MapPanel.Add(6, new string[] { "UITop", "UIMapBuy", "Prefabs/MapPanel/UIMapBuy", "UIMapBuy" });
 
 		MapPanel.Add (13, new string[]{ "UI", "SeerTemple", "Prefabs/RunPanel/SeerTemple", "UISeerTemple" });
 		MapPanel.Add (9, new string[]{ "UITop","UITreatment","Prefabs/MapPanel/UITreatment","UITreatment"});

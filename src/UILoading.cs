@@ -239,7 +239,7 @@ public class UILoading : View
                     {                        
                     }
 
-                    if (PanelLoading.RunPanel[itemAle][1] == "Notification")
+                    if (PanelLoading.RunPanel[itemAle][1] == "Notification" || PanelLoading.RunPanel[itemAle][1] == "UIAllTopBar")
                     {
                         prefab.SetActive(true);
                     }
