@@ -43,6 +43,8 @@ public static class Program
                 Type view = panel[1] == "AutoTileMap" ? typeof(MapSetting) : panel[3] == null ? null : typeof(MVC).Assembly.GetType(panel[3]);
                 if (view != null) Resources.PrefabCarries(panel[2], view);
             }
+        // The popup layer the panel tables list holds the toasts and the prompt box.
+        Resources.PrefabCarries("Prefabs/ConstPanel/Notification", typeof(UITips), typeof(UIPrompt1));
         // The town's warehouse button loads this prefab and sends EB_BackPack, which UICangku answers.
         Resources.PrefabCarries(PrefabsKey.UIWareHousePanal, typeof(UICangku));
         UILoading loading = PlayerLoop.PlaceInScene("LoadingUI", typeof(UILoading)).GetComponent<UILoading>();

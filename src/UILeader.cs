@@ -840,7 +840,7 @@ public class UILeader : View
 	//点击商城
 	public void OnClickShangCheng()
 	{
-		SendEvent ("E_UIShangCheng");
+		SendEvent ("E_UIShopVip");
 	}
 	//成就
 	public void OnClickChengJiu()

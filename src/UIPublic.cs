@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// 酒馆: the tavern screen. E_UIPublic opens it; renwuComeIn is 1 when the quest list opened it,
-/// and closing goes back there (E_UIDailyMission) instead of to the town.
+/// and closing goes back there (E_OpenRenWu) instead of to the town.
 /// </summary>
 public class UIPublic : View
 {
@@ -26,7 +26,7 @@ public class UIPublic : View
 	public void OnClickClose()
 	{
 		gameObject.SetActive(false);
-		SendEvent(renwuComeIn == 1 ? "E_UIDailyMission" : "E_OpenLeader");
+		SendEvent(renwuComeIn == 1 ? "E_OpenRenWu" : "E_OpenLeader");
 		renwuComeIn = 0;
 	}
 

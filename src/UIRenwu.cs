@@ -254,6 +254,7 @@ public class UIRenwu : View
             case "E_RenWuRefresh": LoadAllMission(); break;
             case "E_CloseRenWu": this.gameObject.SetActive(false); break;
             case "E_OpenRenWu": this.gameObject.SetActive(true); break;
+            case "E_AgainRenWu": UpdateMissionInfo(); break;
         }
     }
 
@@ -265,6 +266,7 @@ public class UIRenwu : View
         AttentionEvents.Add("E_RenWuRefresh");
         AttentionEvents.Add("E_CloseRenWu");
         AttentionEvents.Add("E_OpenRenWu");
+        AttentionEvents.Add("E_AgainRenWu");
     }
 
     /// <summary>
@@ -275,5 +277,6 @@ public class UIRenwu : View
         AttentionEvents.Remove("E_RenWuRefresh");
         AttentionEvents.Remove("E_CloseRenWu");
         AttentionEvents.Remove("E_OpenRenWu");
+        AttentionEvents.Remove("E_AgainRenWu");
     }
 }

@@ -320,17 +320,18 @@ public class UISignIn : View
     #region MVC
     public override void UnRegisterEvents()
     {
-
+        AttentionEvents.Remove("EB_SignIn");
     }
 
     public override void RegisterEvents()
     {
-  
+        AttentionEvents.Add("EB_SignIn");
     }
 
     public override void HandleEvent(string eventName, object data)
     {
-
+        if (eventName == "EB_SignIn")
+            Show();
     }
     #endregion
 

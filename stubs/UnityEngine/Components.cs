@@ -127,15 +127,19 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
+        // Plays on awake for its duration, from when this instance is made (a clone starts anew: the
+        // holder is not copied); Stop and Pause end it.
+        private readonly float[] playedAt = { Time.time };
+        private bool stopped;
+        public bool isPlaying { get { return !stopped && (loop || Time.time < playedAt[0] + duration); } }
         public bool isStopped { get { return !isPlaying; } }
         public bool loop { get; set; }
         public float duration { get; set; } = 1f;
-        public void Play() { isPlaying = true; }
+        public void Play() { playedAt[0] = Time.time; stopped = false; }
         public void Play(bool withChildren) { Play(); }
-        public void Stop() { isPlaying = false; }
+        public void Stop() { stopped = true; }
         public void Stop(bool withChildren) { Stop(); }
-        public void Pause() { isPlaying = false; }
+        public void Pause() { stopped = true; }
         public void Clear() { }
         public void Simulate(float t) { }
     }

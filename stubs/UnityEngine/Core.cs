@@ -252,19 +252,19 @@ namespace UnityEngine
                 GameObject prefab = new GameObject(name, true, true) { blank = true, inventsChildren = true };
                 // A prefab named as one of Unity's own tags (the Player) is held with that tag.
                 if (name == "Player" || name == "MainCamera") prefab.tag = name;
-                Type script;
-                if (!carried.TryGetValue(path, out script)) script = ScriptNamed(name) ?? ScriptNamed("UI" + name);
-                if (script != null) prefab.AddComponent(script);
+                Type[] held;
+                if (!carried.TryGetValue(path, out held)) held = new[] { ScriptNamed(name) ?? ScriptNamed("UI" + name) };
+                foreach (Type script in held) if (script != null) prefab.AddComponent(script);
                 return prefab;
             }
             finally { SceneGraph.buildingAsset = was; }
         }
 
         private static readonly Dictionary<string, Type> scripts = new Dictionary<string, Type>();
-        private static readonly Dictionary<string, Type> carried = new Dictionary<string, Type>();
+        private static readonly Dictionary<string, Type[]> carried = new Dictionary<string, Type[]>();
 
         /// <summary>The host's word on what a prefab holds, where the project declares it (its panel tables).</summary>
-        public static void PrefabCarries(string path, Type script) { carried[path] = script; }
+        public static void PrefabCarries(string path, params Type[] scripts) { carried[path] = scripts; }
         internal static Type ScriptNamed(string name)
         {
             Type t;

@@ -190,6 +190,8 @@ namespace UnityEngine
         public Component GetComponent(Type type)
         {
             foreach (Component c in components) if (type.IsInstanceOfType(c) && !c.destroyed) return c;
+            // An abstract UI graphic on a blank part is the plain image a prefab would hold.
+            if (type.IsAbstract && type.IsAssignableFrom(typeof(UI.Image))) type = typeof(UI.Image);
             if (blank && !destroyed && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !type.IsInterface)
                 return AddComponent(type);
             return null;
