@@ -45,6 +45,8 @@ public static class Program
             }
         // The popup layer the panel tables list holds the toasts and the prompt box.
         Resources.PrefabCarries("Prefabs/ConstPanel/Notification", typeof(UITips), typeof(UIPrompt1));
+        // The travelling merchant's prefab is the market's vehicle.
+        Resources.Load<GameObject>("map/bussness").GetComponent<mapObj>().ee = CreativeSpore.RpgMapEditor.eVehicleType.bussness;
         // The town's warehouse button loads this prefab and sends EB_BackPack, which UICangku answers.
         Resources.PrefabCarries(PrefabsKey.UIWareHousePanal, typeof(UICangku));
         UILoading loading = PlayerLoop.PlaceInScene("LoadingUI", typeof(UILoading)).GetComponent<UILoading>();

@@ -52,11 +52,11 @@ namespace CreativeSpore.RpgMapEditor
         public AutoTileMapSerializeData Data = new AutoTileMapSerializeData();
     }
 
-    /// <summary>The tile set: which tile marks a monster's cell and which one clears it.</summary>
+    /// <summary>The tile set: which tile marks a monster's cell and which one clears it (a spawn cell still, drawn empty).</summary>
     public class AutoTileset : UnityEngine.Object
     {
         public int monsterIdx = 1;
-        public int monsterNullIdx = 0;
+        public int monsterNullIdx = 2;
     }
 
     public class AutoTileMap : MonoBehaviour
@@ -96,10 +96,10 @@ namespace CreativeSpore.RpgMapEditor
             blocked = Enumerable.Range(0, cells).Select(i => i < data.Collision.Length && data.Collision[i] != '0').ToArray();
             revealed = new bool[cells];
             monsterPos.Clear();
-            int monster = Tileset != null ? Tileset.monsterIdx : new AutoTileset().monsterIdx;
+            AutoTileset tiles = Tileset ?? new AutoTileset();
             if (LayerNum < layers.Count)
                 for (int i = 0; i < cells; i++)
-                    if (layers[LayerNum][i] == monster) monsterPos.Add(new[] { i % MapTileWidth, i / MapTileWidth });
+                    if (layers[LayerNum][i] == tiles.monsterIdx || layers[LayerNum][i] == tiles.monsterNullIdx) monsterPos.Add(new[] { i % MapTileWidth, i / MapTileWidth });
         }
 
         /// <summary>Writes the tiles back into MapData.</summary>

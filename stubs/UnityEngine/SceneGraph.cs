@@ -112,6 +112,8 @@ namespace UnityEngine
             {
                 Transform panel = null;
                 Func<Transform> holder = () => panel ?? (panel = BlankChild(mb.transform, "Panel", typeof(Transform)));
+                // The object's own component serves one field at most; the others get parts of their own.
+                HashSet<Component> taken = new HashSet<Component>();
                 foreach (FieldInfo f in GameFields(mb.GetType()).Where(IsSerialized).ToList())
                 {
                     Type ft = f.FieldType;
@@ -120,7 +122,8 @@ namespace UnityEngine
                         f.SetValue(mb, BlankChild(holder(), f.Name, typeof(Transform)).gameObject);
                     else if (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract)
                     {
-                        Component same = typeof(Transform).IsAssignableFrom(ft) ? null : mb.gameObject.components.FirstOrDefault(x => ft.IsInstanceOfType(x) && x != mb);
+                        Component same = typeof(Transform).IsAssignableFrom(ft) ? null : mb.gameObject.components.FirstOrDefault(x => ft.IsInstanceOfType(x) && x != mb && !taken.Contains(x));
+                        if (same != null) taken.Add(same);
                         Transform child = same != null ? null : BlankChild(holder(), f.Name, ft);
                         f.SetValue(mb, same ?? (ft == typeof(Transform) || ft == typeof(RectTransform) ? child : child.GetComponent(ft)));
                     }
@@ -149,6 +152,13 @@ namespace UnityEngine
             {
                 Transform part = BlankChild(holder, name + i, et == typeof(GameObject) ? typeof(Transform) : et);
                 parts.Add(et == typeof(GameObject) ? (object)part.gameObject : et == typeof(Transform) || et == typeof(RectTransform) ? part : (object)part.GetComponent(et));
+            }
+            // A row of toggles is a tab bar, which a prefab holds in a group with its first tab on.
+            if (et == typeof(UI.Toggle))
+            {
+                UI.ToggleGroup bar = ((UI.Toggle)parts[0]).gameObject.AddComponent<UI.ToggleGroup>();
+                ((UI.Toggle)parts[0]).Set(true, false);
+                foreach (UI.Toggle tab in parts) tab.group = bar;
             }
             return parts;
         }

@@ -256,7 +256,8 @@ namespace UnityEngine.UI
 
     public class ToggleGroup : UIBehaviour
     {
-        private readonly List<Toggle> toggles = new List<Toggle>();
+        // Not readonly: a cloned group keeps its (remapped) toggles.
+        private List<Toggle> toggles = new List<Toggle>();
         public bool allowSwitchOff { get; set; }
         public void RegisterToggle(Toggle t) { if (!toggles.Contains(t)) toggles.Add(t); }
         public void UnregisterToggle(Toggle t) { toggles.Remove(t); }
