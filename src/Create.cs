@@ -69,6 +69,7 @@ public class Create : Singleton<Create>
 		Seed("achievement", data.AchievementInfo.Keys);
 		Seed("College", data.CollegeInfo.Keys);
 		Seed("SevenActivityState", data.ActivityInfo.Values.SelectMany(d => d.Values).SelectMany(l => l).Select(a => a.id));
+		Seed("AtivittyState", data.GeneralActivitiesInfo.Values.SelectMany(l => l).Select(a => a.id));
 		Seed("SQLActivity", new[] { 1 });
 		Seed("SevenActivity", new[] { 1 });
 		Seed("taskLine", new[] { 1 });

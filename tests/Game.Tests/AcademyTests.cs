@@ -7,31 +7,44 @@ namespace Game.Tests
     public class AcademyTests
     {
         [Fact]
-        public void AResearchCostsItsLevelsPriceLocksItsKindAndRaisesTheLevelWhenDone()
+        public void TheLineUpResearchCostsItsPriceAndOnceDoneALineUpTakesTwoHeroes()
         {
+            Town.Enter();
+            Town.AddHero(1);
+            Town.AddHero(2);
+            Town.AddHero(3);
+            // The academy is built from the castle screen.
+            Town.Open<UIOffice>(town => town.OnClickOffce()).UpgradeOk(14);
             UISchool academy = Town.Open<UISchool>(town => town.OnClickXueYuan());
-            academy.Toggles[0].isOn = true;
-            academy.TabShow(1);
-            CollegeInfo woodcutting = StaticData.Instance.CollegeInfo[1];
+            academy.Toggles[1].isOn = true;
+            academy.TabShow(2);
+            int coins = Saver.GetRes("S_Coins");
             int lv = Create.Instance.SQLCollege[1].lv;
-            PlayerPrefs.SetInt("S_Coins", 1000);
-            PlayerPrefs.DeleteKey("SchStudyLock1");
 
-            academy.schComItems[0].OnClickWidow(1);
-            UISchWidow window = Object.FindObjectsOfType<UISchWidow>().Last();
-            window.Research(woodcutting, 1);
-            Assert.Equal(1000 - woodcutting.price[lv], Saver.GetRes("S_Coins"));
-            Assert.Equal(1, PlayerPrefs.GetInt("SchStudyLock1"));
+            // The production tab lists the line-up research first; the player taps it and studies.
+            academy.schComItems[0].Btn.onClick.Invoke();
+            Object.FindObjectsOfType<UISchWidow>().Last().Btn.onClick.Invoke();
+            Assert.Equal(coins - StaticData.Instance.CollegeInfo[1].price[lv], Saver.GetRes("S_Coins"));
             // A second research of the same kind waits for the first.
-            window.Research(StaticData.Instance.CollegeInfo[2], 1);
-            Assert.Equal(1000 - woodcutting.price[lv], Saver.GetRes("S_Coins"));
+            Object.FindObjectsOfType<UISchWidow>().Last().Research(StaticData.Instance.CollegeInfo[3], 2);
+            Assert.Equal(coins - StaticData.Instance.CollegeInfo[1].price[lv], Saver.GetRes("S_Coins"));
 
-            // Its study time passes.
-            long started = long.Parse(PlayerPrefs.GetString("SchStartTime_1"));
-            PlayerPrefs.SetString("SchStartTime_1", (started - 100000) + "");
-            PlayerLoop.RunFrames(40);
+            // Its minute of study passes.
+            Time.timeScale = 60;
+            PlayerLoop.RunFrames(100);
+            Time.timeScale = 1;
             Assert.Equal(lv + 1, Create.Instance.SQLCollege[1].lv);
-            Assert.Equal(0, PlayerPrefs.GetInt("SchStudyLock1"));
+
+            // A trial's line-up now takes two of the three heroes.
+            UITrial trial = Town.Open<UITrial>(town => town.OnClickShiLian());
+            trial.OnClick_fighting_OK();
+            PlayerLoop.RunFrames(5);
+            UIHeroPlay lineUp = MVC.GetView<UIHeroPlay>();
+            foreach (UIComItem hero in lineUp.GetComponentsInChildren<UIComItem>(true).ToList())
+                hero.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+            Assert.Equal(1 + lv + 1, lineUp.heroIds.Values.Count(id => id > 0));
+            lineUp.OnClickBack();
+            trial.OnClickTrial();
             Town.NoErrors();
         }
     }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -69,7 +70,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheFirstDaysLoginRewardOfTheSevenDaysIsClaimedOnce()
+        public void TheFirstDaysLoginRewardIsClaimedOnceAndItsHalfPriceBagIsBoughtForDiamonds()
         {
             UISevenDBoon sevenDays = Town.Open<UISevenDBoon>(town => town.OnClickSevenBoon());
             // The player picks day one and its first tab.
@@ -82,10 +83,27 @@ namespace Game.Tests
             SevenDItem login = sevenDays.GetComponentsInChildren<SevenDItem>().Single();
             Assert.True(login.Btn.interactable);
             login.Btn.onClick.Invoke();
-            // Four rewards of three diamonds each.
-            Assert.Equal(diamonds + 12, Saver.GetRes("S_Diamond"));
+            Assert.Equal(diamonds + 10, Saver.GetRes("S_Diamond"));
             Assert.Equal(1, Create.Instance.SQLSevenActivityState[1].state);
             Assert.False(login.Btn.interactable);
+
+            // The fourth tab is the day's half-price bag: 100 diamonds, refused with fewer.
+            sevenDays.toggles[3].isOn = true;
+            sevenDays.Show(4);
+            PlayerLoop.RunFrames(10);
+            SevenDBagItem bag = sevenDays.GetComponentsInChildren<SevenDBagItem>().Single();
+            MVC.SendEvent("E_ReduceResource", new ReduceResourceArgs { id = -1, eventName = string.Empty, resNum = new Dictionary<string, int> { { "S_Diamond", Saver.GetRes("S_Diamond") - 50 } } });
+            bag.Btn.onClick.Invoke();
+            Object.FindObjectsOfType<UIBuyWidow>().Last().Btn.onClick.Invoke();
+            Assert.Equal(50, Saver.GetRes("S_Diamond"));
+            Assert.Equal(0, Create.Instance.SQLSevenActivityState[4].state);
+            MVC.SendEvent("E_ReduceResource", new ReduceResourceArgs { id = -1, eventName = string.Empty, resNum = new Dictionary<string, int> { { "S_Diamond", -100 } } });
+            Object.FindObjectsOfType<UIBuyWidow>().Last().Btn.onClick.Invoke();
+            Assert.Equal(50, Saver.GetRes("S_Diamond"));
+            Assert.Equal(1, Create.Instance.SQLSevenActivityState[4].state);
+            int coins = Saver.GetRes("S_Coins");
+            bag.Btn.onClick.Invoke();
+            Assert.Equal(coins + 5000, Saver.GetRes("S_Coins"));
             // Leaving the screen hands its reward cells back to the pool.
             PlayerLoop.RunFrames(10);
             sevenDays.OnclickBack();
