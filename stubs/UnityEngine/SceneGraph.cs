@@ -15,6 +15,8 @@ namespace UnityEngine
         private static int wiringDepth;
         /// <summary>How many blank parts an array field gets.</summary>
         internal const int WiredRowLength = 10;
+        /// <summary>How many blank pieces an array of art gets (a level's icons, a sheet's frames).</summary>
+        private const int ArtRowLength = 16;
         private const int MaxWiringDepth = 5;
 
         internal static Component Construct(Type type, GameObject owner)
@@ -127,6 +129,13 @@ namespace UnityEngine
                         Transform child = same != null ? null : BlankChild(holder(), f.Name, ft);
                         f.SetValue(mb, same ?? (ft == typeof(Transform) || ft == typeof(RectTransform) ? child : child.GetComponent(ft)));
                     }
+                    else if (ft.IsArray && IsArt(ft.GetElementType()))
+                    {
+                        // A row of art (sprites, materials, clips) is blank art, as Resources gives it.
+                        Array art = Array.CreateInstance(ft.GetElementType(), ArtRowLength);
+                        for (int i = 0; i < art.Length; i++) art.SetValue(Resources.Load(mb.GetType().Name + "/" + f.Name + "_" + i, ft.GetElementType()), i);
+                        f.SetValue(mb, art);
+                    }
                     else if (ft.IsArray && IsUnityRef(ft.GetElementType()))
                     {
                         List<object> parts = BlankRow(holder(), f.Name, ft.GetElementType());
@@ -140,6 +149,10 @@ namespace UnityEngine
                         foreach (object part in BlankRow(holder(), f.Name, ft.GetGenericArguments()[0])) list.Add(part);
                         f.SetValue(mb, list);
                     }
+                    // An unset serializable plain object (an engine type such as RectOffset, or a
+                    // [Serializable] class) is a default instance, as Unity deserializes it.
+                    else if (IsPlainSerializable(ft))
+                        f.SetValue(mb, Activator.CreateInstance(ft));
                 }
             }
             finally { wiringDepth--; }
@@ -163,6 +176,13 @@ namespace UnityEngine
             return parts;
         }
         private static bool IsUnityRef(Type t) { return t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t); }
+        private static bool IsArt(Type t) { return typeof(Object).IsAssignableFrom(t) && !IsUnityRef(t) && !t.IsAbstract; }
+        private static bool IsPlainSerializable(Type t)
+        {
+            return t.IsClass && !t.IsAbstract && t != typeof(string) && !typeof(Object).IsAssignableFrom(t) && !typeof(System.Delegate).IsAssignableFrom(t)
+                && !(t.IsGenericType && t.GetGenericTypeDefinition() == typeof(Dictionary<,>))
+                && (t.IsSerializable || t.Assembly == typeof(SceneGraph).Assembly) && t.GetConstructor(Type.EmptyTypes) != null;
+        }
 
         internal static void AwakeAndEnable(MonoBehaviour mb)
         {

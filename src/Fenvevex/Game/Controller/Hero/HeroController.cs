@@ -21,7 +21,7 @@ namespace Fenvevex.Game.Controller.Hero{
                     // back to HeroBackPack as LOAD_HERO_DATA_DESC_RES with the list in Data.
                     Loom.RunAsync(() => {
                         List<DBHero> heros = HeroService.Instance.ListDesc();
-                        HeroBackPack.Instance.SendMsg("LOAD_HERO_DATA_DESC_RES", new Msg.Hero.HeroMsg() { Data = heros });
+                        BaseGame<HeroBackPack>.Instance.SendMsg("LOAD_HERO_DATA_DESC_RES", new Msg.Hero.HeroMsg() { Data = heros });
                     });
                     break;
             }
