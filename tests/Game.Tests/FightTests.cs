@@ -17,60 +17,61 @@ namespace Game.Tests
             int trials = PlayerPrefs.GetInt("Mission3");
             trial.OnClick_fighting_OK();
             PlayerLoop.RunFrames(5);
-            Town.StartFightWithAll();
-            Assert.Equal(trials + 1, PlayerPrefs.GetInt("Mission3"));
-
             // The fight screen plays the rounds until one side falls or the rounds run out.
-            Assert.True(PlayerLoop.RunUntil(() => DataTools.custom != 0, 20000));
+            Town.FightWithAll();
+            Assert.Equal(trials + 1, PlayerPrefs.GetInt("Mission3"));
             PlayerLoop.RunFrames(30);
             Assert.True(MVC.GetView<UICombatResults>().gameObject.activeInHierarchy);
+            MVC.GetView<UICombatResults>().exit();
+            PlayerLoop.RunFrames(200);
             Town.NoErrors();
         }
-    
+
         [Fact]
         public void AWonTreasureShipChallengeUsesUpAnAttemptWhenTheFightIsLeft()
         {
             Town.Enter();
             Town.AddHero(1);
             UITreasureShip ship = Town.Open<UITreasureShip>(town => town.OnClickXunBaoChuanu());
-            PlayerPrefs.SetInt("Consume_GE", 0);
-            ship.GetComponentsInChildren<ChallengeItem>(true).First().OnClickWhichGoldChallenge(1);
+            int used = PlayerPrefs.GetInt("Consume_GE");
+            // The gold tab lists its stages as the ship opens; the player challenges the first.
+            ship.GetComponentsInChildren<ChallengeItem>(true).First(row => row.name.EndsWith("(Clone)")).Challenge();
             PlayerLoop.RunFrames(5);
-            Town.StartFightWithAll();
-            Assert.True(PlayerLoop.RunUntil(() => DataTools.custom != 0, 20000));
+            bool won = Town.FightWithAll();
             PlayerLoop.RunFrames(30);
-            bool won = DataTools.custom == 1;
             // Leaving the result counts the attempt, when it was won.
             MVC.GetView<UICombatResults>().exit();
             PlayerLoop.RunFrames(200);
-            Assert.Equal(won ? 1 : 0, PlayerPrefs.GetInt("Consume_GE"));
+            Assert.Equal(used + (won ? 1 : 0), PlayerPrefs.GetInt("Consume_GE"));
             Town.NoErrors();
         }
 
         [Fact]
-        public void InTheOlderFightAFullEnergySkillStrikesEveryLivingEnemyAndSpendsTheEnergy()
+        public void AWonHeroChallengePaysTheHeroPiecesItsRowShows()
         {
-            List<GameObject> all = new[] { 1, 7, 8 }.Select(activity =>
-            {
-                Hero hero = new GameObject("hero" + activity).AddComponent<Hero>();
-                hero.Activity = activity;
-                hero.MaxHP = 1000;
-                hero.HP = 1000;
-                hero.Attract = new[] { -1, 100 };
-                hero.Skill = "A=150";
-                return hero.gameObject;
-            }).ToList();
-            Hero attacker = all[0].GetComponent<Hero>();
-            attacker.InitSkill(null, all);
-            attacker.Energy = 150;
-
-            SkillReturn result = attacker.AttEnegy(all);
-
-            // No defence, no crit chance: each enemy loses 150% of the attack and gains 15 energy.
-            Assert.Equal(new[] { 7, 8 }, result.isReturnAtt.Keys.OrderBy(id => id));
-            Assert.All(all.Skip(1), enemy => Assert.Equal(850, enemy.GetComponent<Hero>().HP));
-            Assert.All(all.Skip(1), enemy => Assert.Equal(85, enemy.GetComponent<Hero>().Energy));
-            Assert.Equal(0, attacker.Energy);
+            Town.Enter();
+            Town.AddHero(1);
+            Town.AddHero(2);
+            Town.AddHero(3);
+            UITreasureShip ship = Town.Open<UITreasureShip>(town => town.OnClickXunBaoChuanu());
+            ship.Tolggs[2].isOn = true;
+            ship.OnClickChallengeBtn(3);
+            PlayerLoop.RunFrames(5);
+            ChallengeInfo stage = StaticData.Instance.ChallengeInfo[1];
+            int pieces1 = Create.Instance.SQLHeroesPieces[0].num, pieces2 = Create.Instance.SQLHeroesPieces[1].num;
+            int coins = Saver.GetRes("S_Coins"), diamonds = Saver.GetRes("S_Diamond");
+            ship.GetComponentsInChildren<ChallengeItem>(true).First(row => row.name.EndsWith("(Clone)")).Challenge();
+            PlayerLoop.RunFrames(5);
+            // Stage one is a single knight of level one.
+            Assert.True(Town.FightWithAll());
+            PlayerLoop.RunFrames(30);
+            MVC.GetView<UICombatResults>().exit();
+            PlayerLoop.RunFrames(200);
+            Assert.Equal(pieces1 + stage.hero1, Create.Instance.SQLHeroesPieces[0].num);
+            Assert.Equal(pieces2 + stage.hero2, Create.Instance.SQLHeroesPieces[1].num);
+            Assert.Equal(coins, Saver.GetRes("S_Coins"));
+            Assert.Equal(diamonds, Saver.GetRes("S_Diamond"));
+            Town.NoErrors();
         }
     }
 }

@@ -22,6 +22,7 @@ namespace Game.Tests
             page.tabs[1].isOn = true;
             page.ShowHero(1);
             Assert.Equal(camp1, list.items.Count);
+            page.OnclickBack();
             Town.NoErrors();
         }
 
@@ -31,7 +32,11 @@ namespace Game.Tests
             Town.Enter();
             int key = Town.AddHero(3);
             SQLHero hero = Create.Instance.SQLhero[key];
-            Create.Instance.ModifySQL("Hero", new[] { "arms" }, new[] { "1" }, "ID", "=", hero.ID + "");
+            // The hero wears an iron sword, put on in its detail screen.
+            Saver.getKindAdd(8, 1, 1, false);
+            GameObject detail = Town.HeroDetail(key);
+            detail.GetComponentInChildren<HeroDesEq>(true).PutOnEq(1, 1);
+            detail.GetComponent<UIHeroDes>().OnClickHide();
             int arms = Create.Instance.SQLequipment[1].num;
             int war1 = Saver.GetRes("S_War1");
 
@@ -49,16 +54,19 @@ namespace Game.Tests
             Assert.Equal(war1 + 50, Saver.GetRes("S_War1"));
             Town.NoErrors();
         }
-    
+
         [Fact]
         public void HeroSoulStonesRaiseTheLevelOfTheHeroShownInDetail()
         {
             Town.Enter();
             int id = Town.AddHero(1);
-            HeroLv levels = Town.HeroDetail(id).GetComponentInChildren<HeroLv>(true);
-            PlayerPrefs.SetInt("S_War1", 5);
+            GameObject detail = Town.HeroDetail(id);
+            HeroLv levels = detail.GetComponentInChildren<HeroLv>(true);
+            Town.Grant("S_War1", 3);
+            int stones = Saver.GetRes("S_War1");
 
-            // A stone is 100 experience; level 2 is reached with more than 200.
+            // One stone a tap; a stone is 100 experience, and level 2 is reached with more than 200.
+            while (levels.useExpNum[0] != 1) levels.OnClickUseNum(0);
             UnityEngine.UI.Button feed = levels.expStone[0].GetComponent<UnityEngine.UI.Button>();
             for (int stone = 0; stone < 2; stone++)
             {
@@ -69,66 +77,173 @@ namespace Game.Tests
             Assert.Equal(200, Create.Instance.SQLhero[id].exp);
             feed.onClick.Invoke();
             PlayerLoop.RunFrames(5);
-            Assert.Equal(2, Saver.GetRes("S_War1"));
+            Assert.Equal(stones - 3, Saver.GetRes("S_War1"));
             Assert.Equal(2, Create.Instance.SQLhero[id].lv);
+            detail.GetComponent<UIHeroDes>().OnClickHide();
             Town.NoErrors();
         }
-    
+
         [Fact]
         public void PuttingOnAWeaponTakesItFromTheBagAndSwapsBackTheOneWorn()
         {
             Town.Enter();
             int id = Town.AddHero(2);
-            HeroDesEq gear = Town.HeroDetail(id).GetComponentInChildren<HeroDesEq>(true);
+            GameObject detail = Town.HeroDetail(id);
+            HeroDesEq gear = detail.GetComponentInChildren<HeroDesEq>(true);
             Create save = Create.Instance;
-            save.ModifySQL("equipment", new[] { "num" }, new[] { "2" }, "ID", "=", "1");
-            save.ModifySQL("equipment", new[] { "num" }, new[] { "1" }, "ID", "=", "2");
+            Saver.getKindAdd(8, 1, 1, false);
+            Saver.getKindAdd(8, 2, 1, false);
+            int iron = save.SQLequipment[1].num, steel = save.SQLequipment[2].num;
 
             gear.PutOnEq(1, 1);
             Assert.Equal(1, save.SQLhero[id].arms);
-            Assert.Equal(1, save.SQLequipment[1].num);
+            Assert.Equal(iron - 1, save.SQLequipment[1].num);
             // The steel sword replaces the iron one, which goes back to the bag.
             gear.PutOnEq(1, 2);
             Assert.Equal(2, save.SQLhero[id].arms);
-            Assert.Equal(0, save.SQLequipment[2].num);
-            Assert.Equal(2, save.SQLequipment[1].num);
+            Assert.Equal(steel - 1, save.SQLequipment[2].num);
+            Assert.Equal(iron, save.SQLequipment[1].num);
+            detail.GetComponent<UIHeroDes>().OnClickHide();
             Town.NoErrors();
         }
 
         [Fact]
-        public void EnoughPiecesInTheWarehouseSummonTheirHero()
+        public void PiecesInTheWarehouseSummonTheirHeroWhoThenShowsInColourInTheCodex()
         {
             Town.Enter();
             UICangku warehouse = Town.Open<UICangku>(town => town.OnClickCangKu());
             Assert.True(warehouse.gameObject.activeInHierarchy);
             // Hero 3 has five stars: fifty of its pieces summon it.
+            Saver.getKindAdd(10, 3, 50, false);
             SQLBackPack_HeroesPiecesArgs pieces = Create.Instance.SQLSureHeroesPieces[2];
-            Create.Instance.ModifySQL("SureHeroesPieces", new[] { "num" }, new[] { "60" }, "ID", "=", pieces.ID + "");
+            int held = pieces.num;
             int heroes = Create.Instance.SQLhero.Values.Count(h => h.tableID == 3);
             warehouse.OnClickItemHeroPie(pieces);
             PlayerLoop.RunFrames(5);
             Object.FindObjectsOfType<UIHeroPieParticulars>().Last().CallBtn.onClick.Invoke();
             Assert.Equal(heroes + 1, Create.Instance.SQLhero.Values.Count(h => h.tableID == 3));
-            Assert.Equal(10, Create.Instance.SQLSureHeroesPieces[2].num);
+            Assert.Equal(held - 50, Create.Instance.SQLSureHeroesPieces[2].num);
+
+            // Each twenty random three-star pieces summon one of the three-star heroes.
+            Saver.getKindAdd(9, 1, 20, false);
+            int threeStars = Create.Instance.SQLhero.Values.Count(h => h.star == 3), random = Create.Instance.SQLHeroesPieces[0].num;
+            warehouse.OnClickItemHeroPie(Create.Instance.SQLHeroesPieces[0]);
+            PlayerLoop.RunFrames(5);
+            Object.FindObjectsOfType<UIHeroPieParticulars>().Last().CallBtn.onClick.Invoke();
+            Assert.Equal(threeStars + random / 20, Create.Instance.SQLhero.Values.Count(h => h.star == 3));
+            Assert.Equal(random % 20, Create.Instance.SQLHeroesPieces[0].num);
+            warehouse.OnclickBack();
+
+            // The codex's camp of hero 3 shows it in colour; hero 6, never owned, stays grey.
+            UIHeroPage page = Town.Open<UIHeroPage>(town => town.OnClickHero());
+            page.OnClickHeroMap();
+            UIHeroMap codex = Object.FindObjectsOfType<UIHeroMap>().Last();
+            PlayerLoop.RunFrames(1);
+            codex.tabs[2].isOn = true;
+            codex.ShowHeroMap(3);
+            PlayerLoop.RunFrames(2);
+            UIComItemArgs[] shown = codex.scroll.items.Cast<UIComItemArgs>().ToArray();
+            Assert.Equal(new[] { false, true }, shown.Select(item => item.iconDisabled).ToArray());
+            page.OnclickBack();
             Town.NoErrors();
         }
 
         [Fact]
-        public void AHeroAtItsRankLevelRanksUpForTheRowsCoinsAndStones()
+        public void AHeroRaisedToItsRankLevelRanksUpForTheRowsCoinsAndStones()
         {
             Town.Enter();
             int id = Town.AddHero(1);
-            Create.Instance.ModifySQL("Hero", new[] { "lv" }, new[] { "30" }, "ID", "=", id + "");
-            HeroLv levels = Town.HeroDetail(id).GetComponentInChildren<HeroLv>(true);
-            PlayerPrefs.SetInt("S_Coins", 10000);
-            PlayerPrefs.SetInt("S_War2", 50);
+            GameObject detail = Town.HeroDetail(id);
+            HeroLv levels = detail.GetComponentInChildren<HeroLv>(true);
+            // A hundred stones a tap, until the hero stops at its rank level 30.
+            Town.Grant("S_War1", 1000);
+            while (levels.useExpNum[0] != 100) levels.OnClickUseNum(0);
+            for (int tap = 0; tap < 10 && Create.Instance.SQLhero[id].lv < 30; tap++)
+            {
+                levels.expStone[0].GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+                PlayerLoop.RunFrames(5);
+            }
+            Assert.Equal(30, Create.Instance.SQLhero[id].lv);
+            Town.Grant("S_Coins", 6000);
+            Town.Grant("S_War2", 30);
+            int coins = Saver.GetRes("S_Coins"), stones = Saver.GetRes("S_War2");
             levels.OnClickAscendingOrder();
             Object.FindObjectsOfType<RiseOrder>().Last().OnClickOk();
             PlayerLoop.RunFrames(20);
             // Row 30! asks 6000 gold and 30 rank stones.
             Assert.Equal(1, Create.Instance.SQLhero[id].advance);
-            Assert.Equal(4000, Saver.GetRes("S_Coins"));
-            Assert.Equal(20, Saver.GetRes("S_War2"));
+            Assert.Equal(coins - 6000, Saver.GetRes("S_Coins"));
+            Assert.Equal(stones - 30, Saver.GetRes("S_War2"));
+            detail.GetComponent<UIHeroDes>().OnClickHide();
+            Town.NoErrors();
+        }
+
+        [Fact]
+        public void AFourStarHeroRisesAStarFeedingAnotherOfItsCampAndStars()
+        {
+            Town.Enter();
+            int id = Town.AddHero(2);
+            int fed = Town.AddHero(5);
+            GameObject detail = Town.HeroDetail(id);
+            HeroRisingStars stars = detail.GetComponentInChildren<HeroRisingStars>(true);
+            stars.Init(DataTools.GetAboutHeroDes(2), 1, id);
+            Assert.True(stars.updStarPanle.activeSelf);
+            // The slot asks for one four-star hero of camp 2; the player picks the other one.
+            stars.ress.GetComponentsInChildren<UIComItem>(true).Last().GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+            UIBackPageEq picker = Object.FindObjectsOfType<UIBackPageEq>().Last();
+            picker.content.GetComponentsInChildren<UIComItem>(true).Select(item => item.GetComponent<UnityEngine.UI.Button>()).Last().onClick.Invoke();
+            stars.OnclickUpdStar();
+            Object.FindObjectsOfType<UIRisingStarsAlert>().Last().btn_ok.onClick.Invoke();
+            // The screen shows the risen hero half a second on.
+            PlayerLoop.RunFrames(60);
+            Assert.Equal(5, Create.Instance.SQLhero[id].star);
+            Assert.False(Create.Instance.SQLhero.ContainsKey(fed));
+            detail.GetComponent<UIHeroDes>().OnClickHide();
+            Town.NoErrors();
+        }
+        [Fact]
+        public void AFullBeginnersSuitRaisesTheHerosAttackByItsBonus()
+        {
+            Town.Enter();
+            int id = Town.AddHero(1);
+            int bare = Util.GetHeroAttack(id);
+            // The iron sword, cloth armour, leather boots and copper ring of the beginner's suit.
+            int[] suit = { 1, 4, 5, 6 };
+            GameObject detail = Town.HeroDetail(id);
+            HeroDesEq gear = detail.GetComponentInChildren<HeroDesEq>(true);
+            foreach (int piece in suit)
+            {
+                Saver.getKindAdd(8, piece, 1, false);
+                gear.PutOnEq(StaticData.Instance.EquipmentInfo[piece].type, piece);
+            }
+            int worn = bare + suit.Sum(piece => StaticData.Instance.EquipmentInfo[piece].attack);
+            // Two, three and four pieces add 0, 5 and 10 percent of attack.
+            Assert.Equal(worn * 115 / 100, Util.GetHeroAttack(id));
+            detail.GetComponent<UIHeroDes>().OnClickHide();
+            Town.NoErrors();
+        }
+
+        [Fact]
+        public void TheHeroBackpackListsTheDatabasesHeroesAndOpensOnesDetail()
+        {
+            Town.Enter();
+            Town.AddHero(2);
+            // The backpack module opens on its host's call.
+            Fenvevex.Game.BaseGame<Fenvevex.Game.View.Hero.HeroBackPack>.Instance.SendMsg(Fenvevex.Game.MsgKey.HeroMsgKey.HERO_OPEN_BACKPACK);
+            PlayerLoop.RunFrames(30);
+            Fenvevex.Game.UI.Hero.UIHeroBackPack backpack = Object.FindObjectsOfType<Fenvevex.Game.UI.Hero.UIHeroBackPack>().Last();
+            Fenvevex.Game.UI.Item.UIItem[] rows = backpack.GetComponentsInChildren<Fenvevex.Game.UI.Item.UIItem>(true);
+            Assert.Equal(Create.Instance.SQLhero.Count, rows.Length);
+            Assert.StartsWith(Create.Instance.SQLhero.Count + "/", backpack.packNum.text);
+            // A row opens that hero's detail.
+            rows[0].OnClick();
+            PlayerLoop.RunFrames(20);
+            UIHeroDes detail = MVC.GetView<UIHeroDes>();
+            Assert.True(detail.gameObject.activeInHierarchy);
+            detail.OnClickHide();
+            backpack.BackClick();
+            PlayerLoop.RunFrames(5);
+            Assert.True(Town.View<UILeader>().gameObject.activeInHierarchy);
             Town.NoErrors();
         }
     }

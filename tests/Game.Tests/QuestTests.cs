@@ -9,37 +9,53 @@ namespace Game.Tests
         [Fact]
         public void AFinishedQuestPaysItsRewardOnceWhenClaimed()
         {
-            UIRenwu quests = Town.Open<UIRenwu>(town => town.onClickDailyMission());
-            // Quest 6 (alchemy) is open from the start; three alchemies finish it.
-            PlayerPrefs.SetInt("Mission6", 3);
-            PlayerPrefs.SetInt("MissionOk6", 0);
-            quests.LoadAllMission();
+            // Quest 6 (alchemy) is open from the start; three alchemies for diamonds finish it.
+            UIGoldPointing alchemy = Town.Open<UIGoldPointing>(town => town.OnClickGoldPointing());
+            Town.Grant("S_Diamond", 60);
+            Spine.AnimationState furnace = alchemy.GetGold.GetComponent<Spine.Unity.SkeletonAnimation>().state;
+            for (int i = 0; i < 3; i++)
+            {
+                // The player taps again once the furnace is idle and the button live.
+                Assert.True(PlayerLoop.RunUntil(() => alchemy.btn_2.GetComponent<UnityEngine.UI.Button>().enabled && (furnace.GetCurrent(0) == null || furnace.GetCurrent(0).Animation.Name == "idl"), 2000));
+                alchemy.OnCilckBtn2();
+            }
+            Assert.True(PlayerLoop.RunUntil(() => alchemy.btn_2.GetComponent<UnityEngine.UI.Button>().enabled && furnace.GetCurrent(0).Animation.Name == "idl", 2000));
+            alchemy.Hide();
             PlayerLoop.RunFrames(5);
-            UIRenwuItem row = quests.GetComponentsInChildren<UIRenwuItem>(true).First(r => r.btnTxt.text == "领取");
+            UIRenwu quests = Town.Open<UIRenwu>(town => town.onClickDailyMission());
+            UIRenwuItem row = quests.GetComponentsInChildren<UIRenwuItem>(true).First(r => r.Tital.text.Contains(StaticData.Instance.MissionInfo[6].describe));
+            Assert.Equal("领取", row.btnTxt.text);
             int coins = Saver.GetRes("S_Coins");
             row.Btn.onClick.Invoke();
             PlayerLoop.RunFrames(5);
             Assert.Equal(coins + 1000, Saver.GetRes("S_Coins"));
             Assert.Equal(3, PlayerPrefs.GetInt("MissionOk6"));
-            // Claimed rows show as claimed.
-            Assert.DoesNotContain(quests.GetComponentsInChildren<UIRenwuItem>(true), r => r.btnTxt.text == "领取");
+            // The claimed row shows as claimed.
+            Assert.NotEqual("领取", quests.GetComponentsInChildren<UIRenwuItem>(true).First(r => r.Tital.text.Contains(StaticData.Instance.MissionInfo[6].describe)).btnTxt.text);
             Town.NoErrors();
         }
-    
+
         [Fact]
         public void AnAchievementPaysTheRewardOfTheTierReachedAndMovesToTheNext()
         {
+            // Building anything records the castle's level for the first achievement.
+            UIOffice office = Town.Open<UIOffice>(town => town.OnClickOffce());
+            Town.Grant("S_Coins", 2000);
+            Town.Grant("S_Iron", 500);
+            Town.Grant("S_Food", 500);
+            office.UpgradeOk(2);
+            PlayerLoop.RunFrames(40);
+            office.onClickHide();
             UIChengjiu achievements = Town.Open<UIChengjiu>(town => town.OnClickChengJiu());
             Create save = Create.Instance;
-            save.ModifySQL("achievement", new[] { "num", "complete" }, new[] { "3", "0" }, "ID", "=", "2");
             achievements.btnState();
-            int index = save.SQLAchi.FindIndex(a => a.ID == 2);
-            // Tier 1 needs 1, tier 2 needs 5: three reach the first only.
+            int index = save.SQLAchi.FindIndex(a => a.ID == 1);
+            // Tier 1 needs castle level 1, tier 2 level 5.
             Assert.Equal(1, save.SQLAchi[index].btn_state);
             int diamonds = Saver.GetRes("S_Diamond");
             achievements.OnClick(index);
             Assert.Equal(diamonds + 10, Saver.GetRes("S_Diamond"));
-            index = save.SQLAchi.FindIndex(a => a.ID == 2);
+            index = save.SQLAchi.FindIndex(a => a.ID == 1);
             Assert.Equal(1, save.SQLAchi[index].complete);
             Assert.Equal(2, save.SQLAchi[index].btn_state);
             Town.NoErrors();

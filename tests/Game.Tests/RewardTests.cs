@@ -12,23 +12,28 @@ namespace Game.Tests
         public void PaidAlchemyTurnsTwentyDiamondsIntoTwiceTheCoins()
         {
             UIGoldPointing alchemy = Town.Open<UIGoldPointing>(town => town.OnClickGoldPointing());
-            PlayerPrefs.SetInt("S_Diamond", 30);
-            PlayerPrefs.SetInt("GetGoldNum", 0);
+            Spine.AnimationState furnace = alchemy.GetGold.GetComponent<Spine.Unity.SkeletonAnimation>().state;
+            Assert.True(PlayerLoop.RunUntil(() => alchemy.btn_2.GetComponent<UnityEngine.UI.Button>().enabled && (furnace.GetCurrent(0) == null || furnace.GetCurrent(0).Animation.Name == "idl"), 2000));
+            Town.Grant("S_Diamond", 20);
+            int diamonds = Saver.GetRes("S_Diamond");
             int coins = Saver.GetRes("S_Coins");
             int goldDays = Create.Instance.SQLSevenActivity[1].getGold;
             alchemy.OnCilckBtn2();
-            Assert.Equal(10, Saver.GetRes("S_Diamond"));
+            Assert.Equal(diamonds - 20, Saver.GetRes("S_Diamond"));
             Assert.True(Saver.GetRes("S_Coins") > coins);
             Assert.Equal(goldDays + 1, Create.Instance.SQLSevenActivity[1].getGold);
             // The furnace plays its one-shot clip, then goes back to idle.
-            Spine.AnimationState furnace = alchemy.GetGold.GetComponent<Spine.Unity.SkeletonAnimation>().state;
             Assert.Equal("add", furnace.GetCurrent(0).Animation.Name);
-            // With 10 diamonds left nothing more is bought.
             PlayerLoop.RunFrames(200);
             Assert.Equal("idl", furnace.GetCurrent(0).Animation.Name);
+            // With 10 diamonds left nothing more is bought.
+            MVC.SendEvent("E_ReduceResource", new ReduceResourceArgs { id = -1, eventName = string.Empty, resNum = new Dictionary<string, int> { { "S_Diamond", Saver.GetRes("S_Diamond") - 10 } } });
             coins = Saver.GetRes("S_Coins");
             alchemy.OnCilckBtn2();
             Assert.Equal(coins, Saver.GetRes("S_Coins"));
+            Assert.Equal(10, Saver.GetRes("S_Diamond"));
+            Assert.True(PlayerLoop.RunUntil(() => alchemy.btn_2.GetComponent<UnityEngine.UI.Button>().enabled && furnace.GetCurrent(0).Animation.Name == "idl", 2000));
+            alchemy.Hide();
             Town.NoErrors();
         }
 
@@ -36,10 +41,11 @@ namespace Game.Tests
         public void AWishSpendsACoinAndShowsTheAwardAfterTheWheelStops()
         {
             UILuckyRoll wheel = Town.Open<UILuckyRoll>(town => town.OnClickLuckyRoll());
-            PlayerPrefs.SetInt("S_Wishing", 1);
+            Town.Grant("S_Wishing", 1);
+            int coins = Saver.GetRes("S_Wishing");
             int spins = Create.Instance.SQLSevenActivity[1].luckyRoulette;
             wheel.OnClickOne();
-            Assert.Equal(0, Saver.GetRes("S_Wishing"));
+            Assert.Equal(coins - 1, Saver.GetRes("S_Wishing"));
             Assert.Equal(spins + 1, Create.Instance.SQLSevenActivity[1].luckyRoulette);
             PlayerLoop.RunFrames(150);
             Assert.True(wheel.Img_Panels[0].activeSelf);
@@ -51,21 +57,25 @@ namespace Game.Tests
         {
             Town.View<UILeader>().OnClickOnlineReward();
             UIOnLineAward award = Object.FindObjectsOfType<UIOnLineAward>().Last();
-            PlayerPrefs.SetInt("GetOR_Num", 0);
-            // Step 1 waits five minutes from the stamp.
-            Saver.SetTimerStamp("E_OnlineReward");
-            PlayerLoop.RunFrames(2);
-            Assert.False(award.Btn.interactable);
-            PlayerPrefs.SetInt("E_OnlineReward", PlayerPrefs.GetInt("E_OnlineReward") - 301);
-            PlayerLoop.RunFrames(2);
+            // The first step is five minutes after the town first opened.
+            Assert.Equal(0, PlayerPrefs.GetInt("GetOR_Num"));
+            Town.Pass(300);
             Assert.True(award.Btn.interactable);
-
             int coins = Saver.GetRes("S_Coins");
             int food = Saver.GetRes("S_Food");
             award.OnClickOnLineAward();
             Assert.Equal(coins + 1000, Saver.GetRes("S_Coins"));
             Assert.Equal(food + 500, Saver.GetRes("S_Food"));
             Assert.Equal(1, PlayerPrefs.GetInt("GetOR_Num"));
+            // The claim closes the window; opened again, the second step waits ten minutes from it.
+            PlayerLoop.RunFrames(60);
+            Assert.Empty(Object.FindObjectsOfType<UIOnLineAward>());
+            Town.View<UILeader>().OnClickOnlineReward();
+            award = Object.FindObjectsOfType<UIOnLineAward>().Last();
+            PlayerLoop.RunFrames(2);
+            Assert.False(award.Btn.interactable);
+            Town.Pass(600);
+            Assert.True(award.Btn.interactable);
             Town.NoErrors();
         }
 

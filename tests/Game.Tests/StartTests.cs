@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -33,6 +34,11 @@ namespace Game.Tests
             Assert.True(Town.LeaderOpenedAfterStory);
             Assert.Equal(1, Town.GuideStepAfterStory);
             Assert.Equal("close", PlayerPrefs.GetString("openingAnimation"));
+            // The guide led the player through the town tour, step after step, to its last step,
+            // building the territory on the way.
+            Assert.Equal(Enumerable.Range(1, 25), Town.GuideSteps);
+            Assert.Equal(0, StaticData.Instance.BeginGuideInfo[25].goOn);
+            Assert.True(PlayerPrefs.GetInt("BuildLV1") >= 1);
         }
     }
 }

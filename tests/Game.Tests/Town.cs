@@ -44,10 +44,50 @@ namespace Game.Tests
             PlayerLoop.RunFrames(5);
             LeaderOpenedAfterStory = MVC.GetView<UILeader>().gameObject.activeInHierarchy;
             GuideStepAfterStory = PlayerPrefs.GetString("BeginnerGuide") == "true" ? PlayerPrefs.GetInt("GuideId") : 0;
+            FollowTheGuide();
+            // The guide's later parts are skipped, as the player may.
             UnityEngine.Object.FindObjectsOfType<BeginnerGuide>().ToList().ForEach(guide => guide.Close());
-            // A frame writes the save, as tests that read another save folder read files.
-            PlayerLoop.RunFrames(1);
+            // The town's day-start work (half a second on) is done, and a frame writes the save, as
+            // tests that read another save folder read files.
+            PlayerLoop.RunFrames(60);
             StartErrors.AddRange(UnityEngine.Debug.Errors.Skip(StartErrors.Count));
+        }
+
+        /// <summary>The guide's steps as the new player was led through them, to where it ended.</summary>
+        public static readonly List<int> GuideSteps = new List<int>();
+
+        /// <summary>The new player follows the guide's town tour: a tap on each dialogue, and on each button it points at.</summary>
+        private static void FollowTheGuide()
+        {
+            UILeader town = MVC.GetView<UILeader>();
+            BeginnerGuide guide = MVC.GetView<BeginnerGuide>();
+            Dictionary<int, Action> buttons = new Dictionary<int, Action>
+            {
+                { 2, () => town.OnClickOffce() },
+                { 3, () => MVC.GetView<UIOffice>().BuildUpgrade(1) },
+                { 4, () => UnityEngine.Object.FindObjectsOfType<UIOfficeUpdAlert>().Last().OnClickOk() },
+                { 5, () => MVC.GetView<UIOffice>().onClickHide() },
+                { 6, () => town.OnClickWorker() },
+                { 7, () => MVC.GetView<UITerritory>().workers[0].addWorkers(1) },
+                { 8, () => MVC.GetView<UITerritory>().OnClickCharge() },
+                { 9, () => MVC.GetView<UITerritory>().OnClickTerritory() },
+                { 10, () => town.OnClickGoldPointing() },
+                { 11, () => UnityEngine.Object.FindObjectsOfType<UIGoldPointing>().Last().OnCilckFreeBtn() },
+                // The furnace's roll is watched to its end before leaving.
+                { 12, () => { PlayerLoop.RunFrames(120); UnityEngine.Object.FindObjectsOfType<UIGoldPointing>().Last().Hide(); } },
+                { 13, () => town.OnClickShiChang() },
+                // The market keeps its fifth slot for the guide.
+                { 14, () => MVC.GetView<UIBazaar>().GetComponentsInChildren<BazaarItem>(true).ElementAt(4).btn_Buy.onClick.Invoke() },
+                { 15, () => UnityEngine.Object.FindObjectsOfType<UIBazaarWidow>().Last().Btn.onClick.Invoke() },
+                { 16, () => MVC.GetView<UIBazaar>().onClickHide() },
+            };
+            while (PlayerPrefs.GetString("BeginnerGuide") == "true" && guide.gameObject.activeInHierarchy && GuideSteps.Count < 40)
+            {
+                int step = PlayerPrefs.GetInt("GuideId");
+                GuideSteps.Add(step);
+                if (buttons.ContainsKey(step)) buttons[step](); else guide.OnClickOutside();
+                PlayerLoop.RunFrames(60);
+            }
         }
 
         /// <summary>Back to the town's save, with no errors logged yet.</summary>
@@ -96,14 +136,42 @@ namespace Game.Tests
             return detail;
         }
 
-        /// <summary>Every hero listed in the open line-up is tapped in and the fight starts.</summary>
-        public static void StartFightWithAll()
+        /// <summary>Every hero listed in the open line-up is tapped in, the fight starts and is played to the end the fight screen shows; whether it was won.</summary>
+        public static bool FightWithAll()
         {
             UIHeroPlay lineUp = MVC.GetView<UIHeroPlay>();
             foreach (UIComItem hero in lineUp.GetComponentsInChildren<UIComItem>(true).ToList())
                 hero.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
-            DataTools.custom = 0;
             lineUp.OnClickPlay();
+            Xunit.Assert.True(PlayerLoop.RunUntil(() => MVC.GetView<UIFight>() != null && !MVC.GetView<UIFight>().FightOk, 600));
+            Xunit.Assert.True(PlayerLoop.RunUntil(() => MVC.GetView<UIFight>().FightOk, 20000));
+            return DataTools.custom == 1;
+        }
+
+        /// <summary>Taps a treasure-ship row's challenge button.</summary>
+        public static void Challenge(this ChallengeItem row)
+        {
+            ((UnityEngine.UI.Button)typeof(ChallengeItem).GetField("Btn_Challenge", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(row)).onClick.Invoke();
+        }
+
+        /// <summary>The texts of the toasts the popup layer shows now.</summary>
+        public static List<string> Toasts()
+        {
+            return MVC.GetView<UITips>().GetComponentsInChildren<playEndDelete>().SelectMany(toast => toast.GetComponentsInChildren<UnityEngine.UI.Text>(true)).Select(text => text.text).Where(text => !string.IsNullOrEmpty(text)).ToList();
+        }
+
+        /// <summary>The player gains these resources, as the game's grants give them (a negative spend).</summary>
+        public static void Grant(string resource, int amount)
+        {
+            MVC.SendEvent("E_ReduceResource", new ReduceResourceArgs { id = -1, eventName = string.Empty, resNum = new Dictionary<string, int> { { resource, -amount } } });
+        }
+
+        /// <summary>Game time passes: the given seconds at sixty times the speed, a frame at a time.</summary>
+        public static void Pass(int seconds)
+        {
+            Time.timeScale = 60;
+            PlayerLoop.RunFrames(seconds + 10);
+            Time.timeScale = 1;
         }
 
         /// <summary>A screen opened from the town as the player opens it, a few frames on.</summary>

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -11,47 +12,37 @@ namespace Game.Tests
         public void SpendingTakesResourcesOnlyWhenAllAreThere()
         {
             Town.Enter();
-            PlayerPrefs.SetInt("S_Coins", 1000);
-            PlayerPrefs.SetInt("S_Food", 10);
+            int coins = Saver.GetRes("S_Coins"), food = Saver.GetRes("S_Food");
             MVC.SendEvent("E_ReduceResource", new ReduceResourceArgs { id = -1, eventName = string.Empty, resNum = new Dictionary<string, int> { { "S_Coins", 300 } } });
-            Assert.Equal(700, Saver.GetRes("S_Coins"));
+            Assert.Equal(coins - 300, Saver.GetRes("S_Coins"));
             // Too little food: nothing is taken, the coins stay.
-            MVC.SendEvent("E_ReduceResource", new ReduceResourceArgs { id = -1, eventName = string.Empty, resNum = new Dictionary<string, int> { { "S_Coins", 300 }, { "S_Food", 50 } } });
-            Assert.Equal(700, Saver.GetRes("S_Coins"));
-            Assert.Equal(10, Saver.GetRes("S_Food"));
+            MVC.SendEvent("E_ReduceResource", new ReduceResourceArgs { id = -1, eventName = string.Empty, resNum = new Dictionary<string, int> { { "S_Coins", 300 }, { "S_Food", food + 1 } } });
+            Assert.Equal(coins - 300, Saver.GetRes("S_Coins"));
+            Assert.Equal(food, Saver.GetRes("S_Food"));
             Town.NoErrors();
         }
 
         [Fact]
-        public void BuildingUpgradesSpendTheRowsCostUntilTheCastleLevelGates()
+        public void BuildingUpgradesSpendTheRowsCostUntilTheCastleLevelGatesAndTheTownShowsTheBuilding()
         {
             UIOffice office = Town.Open<UIOffice>(town => town.OnClickOffce());
-            PlayerPrefs.SetInt("S_Coins", 5000);
-            PlayerPrefs.SetInt("S_Iron", 5000);
-            PlayerPrefs.SetInt("S_Food", 5000);
-            PlayerPrefs.SetInt("OfficeLv", 1);
-            PlayerPrefs.SetInt("BuildLV4", 0);
-            office.UpgradeOk(4);
-            Assert.Equal(1, PlayerPrefs.GetInt("BuildLV4"));
-            Assert.Equal(4500, Saver.GetRes("S_Coins"));
-            office.UpgradeOk(4);
-            Assert.Equal(2, PlayerPrefs.GetInt("BuildLV4"));
-            // Level 2 of the tavern needs castle level 2.
-            office.UpgradeOk(4);
-            Assert.Equal(2, PlayerPrefs.GetInt("BuildLV4"));
-            Town.NoErrors();
-        }
-
-        [Fact]
-        public void TheTownRevealsABuildingOnceItIsBuilt()
-        {
-            UILeader leader = Town.View<UILeader>();
-            PlayerPrefs.SetInt("jiuguan", 0);
-            PlayerPrefs.SetInt("BuildLV4", 0);
-            leader.ShowBuild();
-            Assert.Equal(0, PlayerPrefs.GetInt("jiuguan"));
-            PlayerPrefs.SetInt("BuildLV4", 1);
-            leader.ShowBuild();
+            Town.Grant("S_Coins", 5000);
+            Town.Grant("S_Iron", 5000);
+            Town.Grant("S_Food", 5000);
+            // The tavern is raised until a row asks for a castle level above the castle's.
+            for (int step = 0; step < 4; step++)
+            {
+                int lv = PlayerPrefs.GetInt("BuildLV4"), coins = Saver.GetRes("S_Coins");
+                BuildingInfo1 row = StaticData.Instance.BuildingInfo1["4_" + lv];
+                bool gated = row.unlock > PlayerPrefs.GetInt("OfficeLv", 1);
+                office.UpgradeOk(4);
+                Assert.Equal(gated ? lv : lv + 1, PlayerPrefs.GetInt("BuildLV4"));
+                Assert.Equal(gated ? coins : coins - row.golds, Saver.GetRes("S_Coins"));
+                if (gated) break;
+            }
+            // Once built, the town shows the tavern.
+            office.onClickHide();
+            Town.View<UILeader>().ShowBuild();
             Assert.Equal(3, PlayerPrefs.GetInt("jiuguan"));
             Town.NoErrors();
         }
@@ -59,24 +50,116 @@ namespace Game.Tests
         [Fact]
         public void AStaffedGoldMineProducesEachRoundAndTheTerritoryCollectsIt()
         {
-            Town.Enter();
-            // The houses that give the workers and the gold mine are built.
-            PlayerPrefs.SetInt("BuildLV3", 1);
-            PlayerPrefs.SetInt("BuildLV15", 1);
+            // The houses that give the workers and the gold mine are built from the castle screen.
+            UIOffice office = Town.Open<UIOffice>(town => town.OnClickOffce());
+            Town.Grant("S_Coins", 2000);
+            Town.Grant("S_Iron", 500);
+            Town.Grant("S_Food", 500);
+            if (PlayerPrefs.GetInt("BuildLV3") == 0) office.UpgradeOk(3);
+            if (PlayerPrefs.GetInt("BuildLV15") == 0) office.UpgradeOk(15);
+            office.onClickHide();
             UITerritory territory = Town.Open<UITerritory>(town => town.OnClickWorker());
             territory.workers[0].addWorkers(3);
             int coins = Saver.GetRes("S_Coins");
 
-            // A round of the mine (a minute, less the VIP's second) passes, a second a frame.
-            Time.timeScale = 60;
-            PlayerLoop.RunFrames(70);
-            Time.timeScale = 1;
+            // A round of the mine (a minute, less the VIP's second) passes.
+            Town.Pass(60);
             territory.OnClickCharge();
             // The game collects only while a network is reachable.
             if (Application.internetReachability == NetworkReachability.NotReachable)
                 Assert.Equal(coins, Saver.GetRes("S_Coins"));
             else
                 Assert.True(Saver.GetRes("S_Coins") >= coins + 300, coins + " then " + Saver.GetRes("S_Coins"));
+            territory.OnClickTerritory();
+            Town.NoErrors();
+        }
+
+        [Fact]
+        public void TheTownsTopBarShowsTheFiguresAsTheyChangeAndOpensTheSettings()
+        {
+            UIAllTopBar bar = Town.View<UIAllTopBar>();
+            Assert.True(bar.gameObject.activeInHierarchy);
+            Assert.Equal(Saver.scienceNum(Saver.GetRes("S_Coins")), bar.golds.text);
+            Town.Grant("S_Coins", 1234);
+            Assert.Equal(Saver.scienceNum(Saver.GetRes("S_Coins")), bar.golds.text);
+            MVC.SendEvent("E_ReduceResource", new ReduceResourceArgs { id = -1, eventName = string.Empty, resNum = new Dictionary<string, int> { { "S_Diamond", 1 } } });
+            Assert.Equal(Saver.scienceNum(Saver.GetRes("S_Diamond")), bar.diamond.text);
+            // Its settings button opens the settings over the town, which stays behind them.
+            bar.OnClickSet();
+            UISet settings = Object.FindObjectsOfType<UISet>()[0];
+            Assert.True(settings.gameObject.activeInHierarchy);
+            settings.Hide();
+            PlayerLoop.RunFrames(10);
+            Assert.False(settings.gameObject.activeInHierarchy);
+            Assert.True(Town.View<UILeader>().gameObject.activeInHierarchy);
+            Town.NoErrors();
+        }
+        [Fact]
+        public void TheSignInOpensFromTheTownPaysTheDayOnceAndShowsARewardsDetails()
+        {
+            Town.View<UILeader>().SignIn();
+            UISignIn signIn = MVC.GetView<UISignIn>();
+            Assert.True(signIn.gameObject.activeInHierarchy);
+            // Each unlocked day is paid once, with a toast; then the button is off.
+            int day = PlayerPrefs.GetInt("SignInGetDay");
+            Assert.True(signIn.btn_Sign.interactable);
+            for (int claims = 0; signIn.btn_Sign.interactable && claims < 5; claims++, day++)
+            {
+                SignInInfo row = StaticData.Instance.SignInInfo[day + 1];
+                int diamonds = Saver.GetRes("S_Diamond");
+                signIn.OnClickSign();
+                if (row.type == 1) Assert.Equal(diamonds + row.num, Saver.GetRes("S_Diamond"));
+                Assert.Contains("获得物品", Town.Toasts());
+                Assert.Equal(day + 1, PlayerPrefs.GetInt("SignInGetDay"));
+            }
+            Assert.False(signIn.btn_Sign.interactable);
+            Assert.Equal(PlayerPrefs.GetInt("dayNum_CanGet"), PlayerPrefs.GetInt("SignInGetDay"));
+            // A reward's cell opens the item window.
+            Create.Instance.SignInMaps[1].GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+            Assert.True(MVC.GetView<showWindows>().gameObject.activeInHierarchy);
+            MVC.SendEvent("EB_Buy");
+            signIn.Hide();
+            Town.NoErrors();
+        }
+
+        [Fact]
+        public void TheActivityScreenListsTheActivitiesOnNowPaysAClaimOnceSignsInAndReturnsToTheTown()
+        {
+            UILeader town = Town.View<UILeader>();
+            town.OnClickWoderfulActivit();
+            PlayerLoop.RunFrames(5);
+            UIWoderfulActivi activities = MVC.GetView<UIWoderfulActivi>();
+            Assert.False(town.gameObject.activeInHierarchy);
+            // Every activity on now is listed, the first top-up bag as its own kind of row.
+            Assert.Single(activities.TabViewPoint.GetComponentsInChildren<UIActiviBagItem>());
+            Assert.Equal(StaticData.Instance.GeneralActivitiesInfo.Values.Sum(kind => kind.Count) - 1, activities.TabViewPoint.GetComponentsInChildren<UIWActiviItem>().Length);
+
+            // The heroes' welcome gift is claimed once; its row then refuses.
+            UIWActiviItem welcome = activities.TabViewPoint.GetComponentsInChildren<UIWActiviItem>().Single(row => row.TxtTitle.text == "英雄降临见面礼");
+            Assert.True(welcome.Btn.interactable);
+            int coins = Saver.GetRes("S_Coins");
+            welcome.Btn.onClick.Invoke();
+            Assert.Equal(coins + 1000, Saver.GetRes("S_Coins"));
+            PlayerLoop.RunFrames(10);
+            welcome = activities.TabViewPoint.GetComponentsInChildren<UIWActiviItem>().Single(row => row.TxtTitle.text == "英雄降临见面礼");
+            Assert.False(welcome.Btn.interactable);
+
+            // The activity sign-in pays today's day once.
+            UnityEngine.UI.Button today = activities.SignInPoint.GetComponentsInChildren<UnityEngine.UI.Button>().SingleOrDefault(day => day.interactable);
+            if (today != null)
+            {
+                int signed = PlayerPrefs.GetInt("SignInGetDay");
+                today.onClick.Invoke();
+                Assert.Equal(signed + 1, PlayerPrefs.GetInt("SignInGetDay"));
+                Assert.Equal(1, PlayerPrefs.GetInt("isSignIn"));
+                PlayerLoop.RunFrames(10);
+            }
+            Assert.DoesNotContain(activities.SignInPoint.GetComponentsInChildren<UnityEngine.UI.Button>(), day => day.interactable);
+
+            activities.OnclickBack();
+            PlayerLoop.RunFrames(5);
+            Assert.True(town.gameObject.activeInHierarchy);
+            Assert.Null(MVC.GetView<UIWoderfulActivi>());
             Town.NoErrors();
         }
     }
