@@ -52,9 +52,10 @@ namespace Game.Tests
             walker.AutoMove(0, 1);
             Assert.True(PlayerLoop.RunUntil(() => MVC.GetView<UISeerTemple>().gameObject.activeInHierarchy, 3000));
             UISeerTemple temple = MVC.GetView<UISeerTemple>();
-            temple.Tog[0].isOn = true;
-            temple.CampGroupSwitch(0);
+            // It opens on its tab of every camp, listing the heroes.
             PlayerLoop.RunFrames(5);
+            Assert.True(temple.Tog[0].isOn);
+            Assert.True(temple.ItemGrid.childCount > 0);
             temple.ItemGrid.GetChild(0).GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
             temple.OnClickReplacement();
             temple.GetOk();
