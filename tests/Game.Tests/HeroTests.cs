@@ -124,14 +124,18 @@ namespace Game.Tests
             Assert.Equal(heroes + 1, Create.Instance.SQLhero.Values.Count(h => h.tableID == 3));
             Assert.Equal(held - 50, Create.Instance.SQLSureHeroesPieces[2].num);
 
-            // Each twenty random three-star pieces summon one of the three-star heroes.
-            Saver.getKindAdd(9, 1, 20, false);
-            int threeStars = Create.Instance.SQLhero.Values.Count(h => h.star == 3), random = Create.Instance.SQLHeroesPieces[0].num;
-            warehouse.OnClickItemHeroPie(Create.Instance.SQLHeroesPieces[0]);
-            PlayerLoop.RunFrames(5);
-            Object.FindObjectsOfType<UIHeroPieParticulars>().Last().CallBtn.onClick.Invoke();
-            Assert.Equal(threeStars + random / 20, Create.Instance.SQLhero.Values.Count(h => h.star == 3));
-            Assert.Equal(random % 20, Create.Instance.SQLHeroesPieces[0].num);
+            // Random pieces of three and four stars summon heroes 1 and 2 (the heroes of those stars
+            // that summons draw), one for each twenty or thirty pieces.
+            for (int kind = 0; kind < 2; kind++)
+            {
+                Saver.getKindAdd(9, kind + 1, 20 + 10 * kind, false);
+                int drawn = Create.Instance.SQLhero.Values.Count(h => h.tableID == kind + 1), random = Create.Instance.SQLHeroesPieces[kind].num;
+                warehouse.OnClickItemHeroPie(Create.Instance.SQLHeroesPieces[kind]);
+                PlayerLoop.RunFrames(5);
+                Object.FindObjectsOfType<UIHeroPieParticulars>().Last().CallBtn.onClick.Invoke();
+                Assert.Equal(drawn + random / (20 + 10 * kind), Create.Instance.SQLhero.Values.Count(h => h.tableID == kind + 1));
+                Assert.Equal(random % (20 + 10 * kind), Create.Instance.SQLHeroesPieces[kind].num);
+            }
             warehouse.OnclickBack();
 
             // The codex's camp of hero 3 shows it in colour; hero 6, never owned, stays grey.
