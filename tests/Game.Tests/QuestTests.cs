@@ -12,14 +12,13 @@ namespace Game.Tests
             // Quest 6 (alchemy) is open from the start; three alchemies for diamonds finish it.
             UIGoldPointing alchemy = Town.Open<UIGoldPointing>(town => town.OnClickGoldPointing());
             Town.Grant("S_Diamond", 60);
-            Spine.AnimationState furnace = alchemy.GetGold.GetComponent<Spine.Unity.SkeletonAnimation>().state;
             for (int i = 0; i < 3; i++)
             {
                 // The player taps again once the furnace is idle and the button live.
-                Assert.True(PlayerLoop.RunUntil(() => alchemy.btn_2.GetComponent<UnityEngine.UI.Button>().enabled && (furnace.GetCurrent(0) == null || furnace.GetCurrent(0).Animation.Name == "idl"), 2000));
+                Town.AwaitFurnace(alchemy);
                 alchemy.OnCilckBtn2();
             }
-            Assert.True(PlayerLoop.RunUntil(() => alchemy.btn_2.GetComponent<UnityEngine.UI.Button>().enabled && furnace.GetCurrent(0).Animation.Name == "idl", 2000));
+            Town.AwaitFurnace(alchemy);
             alchemy.Hide();
             PlayerLoop.RunFrames(5);
             UIRenwu quests = Town.Open<UIRenwu>(town => town.onClickDailyMission());

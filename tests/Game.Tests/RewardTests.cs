@@ -13,7 +13,7 @@ namespace Game.Tests
         {
             UIGoldPointing alchemy = Town.Open<UIGoldPointing>(town => town.OnClickGoldPointing());
             Spine.AnimationState furnace = alchemy.GetGold.GetComponent<Spine.Unity.SkeletonAnimation>().state;
-            Assert.True(PlayerLoop.RunUntil(() => alchemy.btn_2.GetComponent<UnityEngine.UI.Button>().enabled && (furnace.GetCurrent(0) == null || furnace.GetCurrent(0).Animation.Name == "idl"), 2000));
+            Town.AwaitFurnace(alchemy);
             Town.Grant("S_Diamond", 20);
             int diamonds = Saver.GetRes("S_Diamond");
             int coins = Saver.GetRes("S_Coins");
@@ -27,12 +27,12 @@ namespace Game.Tests
             PlayerLoop.RunFrames(200);
             Assert.Equal("idl", furnace.GetCurrent(0).Animation.Name);
             // With 10 diamonds left nothing more is bought.
-            MVC.SendEvent("E_ReduceResource", new ReduceResourceArgs { id = -1, eventName = string.Empty, resNum = new Dictionary<string, int> { { "S_Diamond", Saver.GetRes("S_Diamond") - 10 } } });
+            Town.Spend("S_Diamond", Saver.GetRes("S_Diamond") - 10);
             coins = Saver.GetRes("S_Coins");
             alchemy.OnCilckBtn2();
             Assert.Equal(coins, Saver.GetRes("S_Coins"));
             Assert.Equal(10, Saver.GetRes("S_Diamond"));
-            Assert.True(PlayerLoop.RunUntil(() => alchemy.btn_2.GetComponent<UnityEngine.UI.Button>().enabled && furnace.GetCurrent(0).Animation.Name == "idl", 2000));
+            Town.AwaitFurnace(alchemy);
             alchemy.Hide();
             Town.NoErrors();
         }
@@ -102,12 +102,12 @@ namespace Game.Tests
             sevenDays.Show(4);
             PlayerLoop.RunFrames(10);
             SevenDBagItem bag = sevenDays.GetComponentsInChildren<SevenDBagItem>().Single();
-            MVC.SendEvent("E_ReduceResource", new ReduceResourceArgs { id = -1, eventName = string.Empty, resNum = new Dictionary<string, int> { { "S_Diamond", Saver.GetRes("S_Diamond") - 50 } } });
+            Town.Spend("S_Diamond", Saver.GetRes("S_Diamond") - 50);
             bag.Btn.onClick.Invoke();
             Object.FindObjectsOfType<UIBuyWidow>().Last().Btn.onClick.Invoke();
             Assert.Equal(50, Saver.GetRes("S_Diamond"));
             Assert.Equal(0, Create.Instance.SQLSevenActivityState[4].state);
-            MVC.SendEvent("E_ReduceResource", new ReduceResourceArgs { id = -1, eventName = string.Empty, resNum = new Dictionary<string, int> { { "S_Diamond", -100 } } });
+            Town.Grant("S_Diamond", 100);
             Object.FindObjectsOfType<UIBuyWidow>().Last().Btn.onClick.Invoke();
             Assert.Equal(50, Saver.GetRes("S_Diamond"));
             Assert.Equal(1, Create.Instance.SQLSevenActivityState[4].state);

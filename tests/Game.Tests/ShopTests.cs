@@ -37,7 +37,7 @@ namespace Game.Tests
             Assert.Contains("获得物品！", Town.Toasts());
 
             // With less gold than the price, another buy is refused.
-            MVC.SendEvent("E_ReduceResource", new ReduceResourceArgs { id = -1, eventName = string.Empty, resNum = new Dictionary<string, int> { { "S_Coins", Saver.GetRes("S_Coins") - (row.resGolds - 1) } } });
+            Town.Spend("S_Coins", Saver.GetRes("S_Coins") - (row.resGolds - 1));
             slot.btn_Buy.onClick.Invoke();
             Object.FindObjectsOfType<UIBazaarWidow>().Last().Btn.onClick.Invoke();
             Assert.Equal(row.resGolds - 1, Saver.GetRes("S_Coins"));
@@ -145,7 +145,7 @@ namespace Game.Tests
             Object.FindObjectsOfType<UIShopAlert>().Last().OnClickBuy();
             Assert.Equal(diamonds - 50, Saver.GetRes("S_Diamond"));
             Assert.True(Saver.GetRes("S_Wishing") > wishes);
-            MVC.SendEvent("E_ReduceResource", new ReduceResourceArgs { id = -1, eventName = string.Empty, resNum = new Dictionary<string, int> { { "S_Diamond", Saver.GetRes("S_Diamond") - 49 } } });
+            Town.Spend("S_Diamond", Saver.GetRes("S_Diamond") - 49);
             wishes = Saver.GetRes("S_Wishing");
             good.Btn.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
             Object.FindObjectsOfType<UIShopAlert>().Last().OnClickBuy();

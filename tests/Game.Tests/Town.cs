@@ -160,10 +160,23 @@ namespace Game.Tests
             return MVC.GetView<UITips>().GetComponentsInChildren<playEndDelete>().SelectMany(toast => toast.GetComponentsInChildren<UnityEngine.UI.Text>(true)).Select(text => text.text).Where(text => !string.IsNullOrEmpty(text)).ToList();
         }
 
+        /// <summary>The player spends this much of a resource through the game's E_ReduceResource, refused when it is short.</summary>
+        public static void Spend(string resource, int amount)
+        {
+            MVC.SendEvent("E_ReduceResource", new ReduceResourceArgs { id = -1, eventName = string.Empty, resNum = new Dictionary<string, int> { { resource, amount } } });
+        }
+
         /// <summary>The player gains these resources, as the game's grants give them (a negative spend).</summary>
         public static void Grant(string resource, int amount)
         {
-            MVC.SendEvent("E_ReduceResource", new ReduceResourceArgs { id = -1, eventName = string.Empty, resNum = new Dictionary<string, int> { { resource, -amount } } });
+            Spend(resource, -amount);
+        }
+
+        /// <summary>Frames run until the alchemy furnace is idle and its paid button live, as the player waits to tap again.</summary>
+        public static void AwaitFurnace(UIGoldPointing alchemy)
+        {
+            Spine.AnimationState furnace = alchemy.GetGold.GetComponent<Spine.Unity.SkeletonAnimation>().state;
+            Xunit.Assert.True(PlayerLoop.RunUntil(() => alchemy.btn_2.GetComponent<UnityEngine.UI.Button>().enabled && (furnace.GetCurrent(0) == null || furnace.GetCurrent(0).Animation.Name == "idl"), 2000));
         }
 
         /// <summary>Game time passes: the given seconds at sixty times the speed, a frame at a time.</summary>

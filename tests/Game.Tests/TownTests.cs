@@ -13,7 +13,7 @@ namespace Game.Tests
         {
             Town.Enter();
             int coins = Saver.GetRes("S_Coins"), food = Saver.GetRes("S_Food");
-            MVC.SendEvent("E_ReduceResource", new ReduceResourceArgs { id = -1, eventName = string.Empty, resNum = new Dictionary<string, int> { { "S_Coins", 300 } } });
+            Town.Spend("S_Coins", 300);
             Assert.Equal(coins - 300, Saver.GetRes("S_Coins"));
             // Too little food: nothing is taken, the coins stay.
             MVC.SendEvent("E_ReduceResource", new ReduceResourceArgs { id = -1, eventName = string.Empty, resNum = new Dictionary<string, int> { { "S_Coins", 300 }, { "S_Food", food + 1 } } });
@@ -82,7 +82,7 @@ namespace Game.Tests
             Assert.Equal(Saver.scienceNum(Saver.GetRes("S_Coins")), bar.golds.text);
             Town.Grant("S_Coins", 1234);
             Assert.Equal(Saver.scienceNum(Saver.GetRes("S_Coins")), bar.golds.text);
-            MVC.SendEvent("E_ReduceResource", new ReduceResourceArgs { id = -1, eventName = string.Empty, resNum = new Dictionary<string, int> { { "S_Diamond", 1 } } });
+            Town.Spend("S_Diamond", 1);
             Assert.Equal(Saver.scienceNum(Saver.GetRes("S_Diamond")), bar.diamond.text);
             // Its settings button opens the settings over the town, which stays behind them.
             bar.OnClickSet();
