@@ -47,13 +47,7 @@ public class UIWoderfulActivi : View
 				if (PlayerPrefs.GetInt ("IsStar" + info.id) != 1) {
 					continue;
 				}
-				GameObject go = PrefabsKey.Load (type == 1 ? PrefabsKey.UIActiviBagItem : PrefabsKey.UIWActiviItem);
-				go.transform.SetParent (TabViewPoint);
-				go.transform.localScale = Vector3.one;
-				go.transform.localPosition = Vector3.zero;
-				if (!go.activeSelf) {
-					go.SetActive (true);
-				}
+				GameObject go = Place (type == 1 ? PrefabsKey.UIActiviBagItem : PrefabsKey.UIWActiviItem, TabViewPoint);
 				if (type == 1) {
 					go.GetComponent<UIActiviBagItem> ().Init (info);
 				} else {
@@ -78,13 +72,7 @@ public class UIWoderfulActivi : View
 			if (wheel < int.Parse (round[0]) || wheel > int.Parse (round[1])) {
 				continue;
 			}
-			GameObject go = PrefabsKey.Load (PrefabsKey.UIActiviSignInItem);
-			go.transform.SetParent (SignInPoint);
-			go.transform.localScale = Vector3.one;
-			go.transform.localPosition = Vector3.zero;
-			if (!go.activeSelf) {
-				go.SetActive (true);
-			}
+			GameObject go = Place (PrefabsKey.UIActiviSignInItem, SignInPoint);
 			UIActiviSignInItem item = go.GetComponent<UIActiviSignInItem> ();
 			UIComItemArgs args = new UIComItemArgs ();
 			switch (info.type) {
@@ -114,6 +102,19 @@ public class UIWoderfulActivi : View
 			}
 			day++;
 		}
+	}
+
+	/// <summary>An item of the list, made from its prefab and shown under its parent.</summary>
+	GameObject Place (string key, Transform parent)
+	{
+		GameObject go = PrefabsKey.Load (key);
+		go.transform.SetParent (parent);
+		go.transform.localScale = Vector3.one;
+		go.transform.localPosition = Vector3.zero;
+		if (!go.activeSelf) {
+			go.SetActive (true);
+		}
+		return go;
 	}
 
 	void ClearChild (Transform parent)
