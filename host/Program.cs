@@ -47,6 +47,8 @@ public static class Program
         Resources.PrefabCarries("Prefabs/ConstPanel/Notification", typeof(UITips), typeof(UIPrompt1));
         // The travelling merchant's prefab is the market's vehicle.
         Resources.Load<GameObject>("map/bussness").GetComponent<mapObj>().ee = CreativeSpore.RpgMapEditor.eVehicleType.bussness;
+        // The shop's tab bar is saved with no tab on: the shop turns its first tab on as it opens.
+        foreach (UnityEngine.UI.Toggle tab in Resources.Load<GameObject>(PrefabsKey.UIShop).GetComponent<UIShop>().toggles) tab.SetIsOnWithoutNotify(false);
         // The town's warehouse button loads this prefab and sends EB_BackPack, which UICangku answers.
         Resources.PrefabCarries(PrefabsKey.UIWareHousePanal, typeof(UICangku));
         UILoading loading = PlayerLoop.PlaceInScene("LoadingUI", typeof(UILoading)).GetComponent<UILoading>();

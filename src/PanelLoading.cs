@@ -49,7 +49,6 @@ public class PanelLoading
 		MapPanel.Add(3, new string[] { "UI", "TaskLine", "Prefabsnew/UI/TaskLine/TaskLine", "TaskLine" });
 		MapPanel.Add(5, new string[] { "UITop", "UIplot", "Prefabs/MapPanel/UIplot", "UIplot" });
 		MapPanel.Add(4, new string[] { "Notify", "Notification", "Prefabs/ConstPanel/Notification", "UITips" });
-		MapPanel.Add(6, new string[] { "UITop", "UIMapBuy", "Prefabs/MapPanel/UIMapBuy", "UIMapBuy" });
 
 		MapPanel.Add (13, new string[]{ "UI", "SeerTemple", "Prefabs/RunPanel/SeerTemple", "UISeerTemple" });
 		MapPanel.Add (9, new string[]{ "UITop","UITreatment","Prefabs/MapPanel/UITreatment","UITreatment"});

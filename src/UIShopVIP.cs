@@ -97,6 +97,7 @@ public class UIShopVIP : View
             pre1.transform.localScale = Vector3.one;
             int id = i;
             pre1.GetComponent<UIShopYueKa>().Init(id);
+            pre1.GetComponent<UIShopYueKa>().Rerefsh = () => { DestroyMonthCard(); VIPLevel(); };
         }
     }
 

@@ -60,7 +60,8 @@ public class UIWoderfulActivi : View
 
 	/// <summary>
 	/// One item a day of the month (the SignInInfo rows whose "from_to" round covers the current
-	/// one): claimed days are marked, and the next day can be claimed once a day (isSignIn).
+	/// one): claimed days are marked, and the next day can be claimed while the claimed days are
+	/// fewer than the unlocked ones (dayNum_CanGet), as in the sign-in screen.
 	/// </summary>
 	void LoadSignIn ()
 	{
@@ -89,7 +90,7 @@ public class UIWoderfulActivi : View
 			args.btnNum = info.num.ToString ();
 			item.Item.Init (args);
 			item.ImgFinish.gameObject.SetActive (day < signDay);
-			bool canSign = day == signDay && PlayerPrefs.GetInt ("isSignIn") == 0;
+			bool canSign = day == signDay && signDay < PlayerPrefs.GetInt ("dayNum_CanGet", 1);
 			item.FX_date.SetActive (canSign);
 			Button btn = go.GetComponent<Button> ();
 			btn.onClick.RemoveAllListeners ();

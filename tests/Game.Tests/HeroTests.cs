@@ -111,34 +111,47 @@ namespace Game.Tests
         public void PiecesInTheWarehouseSummonTheirHeroWhoThenShowsInColourInTheCodex()
         {
             Town.Enter();
+            // The codex's camp of heroes 3 and 6 shows hero 6, never owned, in grey.
+            Assert.True(CodexOfCampThree()[1]);
             UICangku warehouse = Town.Open<UICangku>(town => town.OnClickCangKu());
             Assert.True(warehouse.gameObject.activeInHierarchy);
-            // Hero 3 has five stars: fifty of its pieces summon it.
-            Saver.getKindAdd(10, 3, 50, false);
-            SQLBackPack_HeroesPiecesArgs pieces = Create.Instance.SQLSureHeroesPieces[2];
-            int held = pieces.num;
-            int heroes = Create.Instance.SQLhero.Values.Count(h => h.tableID == 3);
-            warehouse.OnClickItemHeroPie(pieces);
-            PlayerLoop.RunFrames(5);
-            Object.FindObjectsOfType<UIHeroPieParticulars>().Last().CallBtn.onClick.Invoke();
-            Assert.Equal(heroes + 1, Create.Instance.SQLhero.Values.Count(h => h.tableID == 3));
-            Assert.Equal(held - 50, Create.Instance.SQLSureHeroesPieces[2].num);
+            // A hero's own pieces summon that hero: twenty, thirty or fifty of them for three, four or five stars.
+            for (int hero = 3; hero <= 6; hero++)
+            {
+                int cost = new[] { 20, 30, 50 }[DataTools.GetAboutHeroDes(hero).m_star - 3];
+                Saver.getKindAdd(10, hero, cost, false);
+                SQLBackPack_HeroesPiecesArgs pieces = Create.Instance.SQLSureHeroesPieces[hero - 1];
+                int held = pieces.num;
+                int heroes = Create.Instance.SQLhero.Values.Count(h => h.tableID == hero);
+                warehouse.OnClickItemHeroPie(pieces);
+                PlayerLoop.RunFrames(5);
+                Object.FindObjectsOfType<UIHeroPieParticulars>().Last().CallBtn.onClick.Invoke();
+                Assert.Equal(heroes + 1, Create.Instance.SQLhero.Values.Count(h => h.tableID == hero));
+                Assert.Equal(held - cost, Create.Instance.SQLSureHeroesPieces[hero - 1].num);
+            }
 
-            // Random pieces of three and four stars summon heroes 1 and 2 (the heroes of those stars
-            // that summons draw), one for each twenty or thirty pieces.
+            // Random pieces of three and four stars summon heroes of that star, one for each twenty
+            // or thirty pieces.
             for (int kind = 0; kind < 2; kind++)
             {
                 Saver.getKindAdd(9, kind + 1, 20 + 10 * kind, false);
-                int drawn = Create.Instance.SQLhero.Values.Count(h => h.tableID == kind + 1), random = Create.Instance.SQLHeroesPieces[kind].num;
+                int drawn = Create.Instance.SQLhero.Values.Count(h => h.star == kind + 3), random = Create.Instance.SQLHeroesPieces[kind].num;
                 warehouse.OnClickItemHeroPie(Create.Instance.SQLHeroesPieces[kind]);
                 PlayerLoop.RunFrames(5);
                 Object.FindObjectsOfType<UIHeroPieParticulars>().Last().CallBtn.onClick.Invoke();
-                Assert.Equal(drawn + random / (20 + 10 * kind), Create.Instance.SQLhero.Values.Count(h => h.tableID == kind + 1));
+                Assert.Equal(drawn + random / (20 + 10 * kind), Create.Instance.SQLhero.Values.Count(h => h.star == kind + 3));
                 Assert.Equal(random % (20 + 10 * kind), Create.Instance.SQLHeroesPieces[kind].num);
             }
             warehouse.OnclickBack();
 
-            // The codex's camp of hero 3 shows it in colour; hero 6, never owned, stays grey.
+            // Both now show in colour.
+            Assert.Equal(new[] { false, false }, CodexOfCampThree());
+            Town.NoErrors();
+        }
+
+        /// <summary>Whether each hero of camp 3 shows grey in the codex, opened from the hero page.</summary>
+        private static bool[] CodexOfCampThree()
+        {
             UIHeroPage page = Town.Open<UIHeroPage>(town => town.OnClickHero());
             page.OnClickHeroMap();
             UIHeroMap codex = Object.FindObjectsOfType<UIHeroMap>().Last();
@@ -146,10 +159,9 @@ namespace Game.Tests
             codex.tabs[2].isOn = true;
             codex.ShowHeroMap(3);
             PlayerLoop.RunFrames(2);
-            UIComItemArgs[] shown = codex.scroll.items.Cast<UIComItemArgs>().ToArray();
-            Assert.Equal(new[] { false, true }, shown.Select(item => item.iconDisabled).ToArray());
+            bool[] grey = codex.scroll.items.Cast<UIComItemArgs>().Select(item => item.iconDisabled).ToArray();
             page.OnclickBack();
-            Town.NoErrors();
+            return grey;
         }
 
         [Fact]

@@ -109,6 +109,14 @@ namespace Game.Tests
             PlayerLoop.RunFrames(5);
             Assert.NotEqual(3, PlayerPrefs.GetInt("MonthCard"));
             Assert.Equal(diamonds, Saver.GetRes("S_Diamond"));
+
+            // A payment delivered for it grants the card, and the list is drawn again once.
+            Object.FindObjectsOfType<LorrofenUtil>().First().PayResult(string.Empty);
+            PlayerLoop.RunFrames(10);
+            Assert.Equal(3, PlayerPrefs.GetInt("MonthCard"));
+            Assert.True(Saver.GetRes("S_Diamond") > diamonds);
+            Assert.Equal(StaticData.Instance.MonthCardInfo.Count, shop.GroupItem.GetComponentsInChildren<UIShopYueKa>(true).Length);
+            Town.NoErrors();
             Town.View<UILeader>().OnClickShopVip();
             Assert.False(shop.gameObject.activeInHierarchy);
             Town.NoErrors();
@@ -133,6 +141,8 @@ namespace Game.Tests
         public void AStoreGoodIsBoughtForDiamondsAndRefusedWithout()
         {
             UIShop shop = Town.Open<UIShop>(town => town.OnClickStore());
+            // It opens on its diamond packs.
+            Assert.Equal(StaticData.Instance.MonthCardInfo.Values.Count(row => row.id > 4), shop.TabViewPoint.GetComponentsInChildren<UIShopItem>(true).Length);
             // The goods for diamonds are on the second tab.
             shop.toggles[1].isOn = true;
             shop.ShowTab(1);

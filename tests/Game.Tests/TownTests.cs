@@ -144,17 +144,15 @@ namespace Game.Tests
             welcome = activities.TabViewPoint.GetComponentsInChildren<UIWActiviItem>().Single(row => row.TxtTitle.text == "英雄降临见面礼");
             Assert.False(welcome.Btn.interactable);
 
-            // The activity sign-in pays today's day once.
-            UnityEngine.UI.Button today = activities.SignInPoint.GetComponentsInChildren<UnityEngine.UI.Button>().SingleOrDefault(day => day.interactable);
-            if (today != null)
+            // The activity sign-in pays the days unlocked and not yet claimed, as the sign-in screen does, then no more.
+            for (int tap = 0; tap < 5; tap++)
             {
-                int signed = PlayerPrefs.GetInt("SignInGetDay");
-                today.onClick.Invoke();
-                Assert.Equal(signed + 1, PlayerPrefs.GetInt("SignInGetDay"));
-                Assert.Equal(1, PlayerPrefs.GetInt("isSignIn"));
+                UnityEngine.UI.Button day = activities.SignInPoint.GetComponentsInChildren<UnityEngine.UI.Button>().SingleOrDefault(button => button.interactable);
+                if (day == null) break;
+                day.onClick.Invoke();
                 PlayerLoop.RunFrames(10);
             }
-            Assert.DoesNotContain(activities.SignInPoint.GetComponentsInChildren<UnityEngine.UI.Button>(), day => day.interactable);
+            Assert.Equal(PlayerPrefs.GetInt("dayNum_CanGet", 1), PlayerPrefs.GetInt("SignInGetDay"));
 
             activities.OnclickBack();
             PlayerLoop.RunFrames(5);
