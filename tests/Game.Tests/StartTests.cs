@@ -35,10 +35,13 @@ namespace Game.Tests
             Assert.Equal(1, Town.GuideStepAfterStory);
             Assert.Equal("close", PlayerPrefs.GetString("openingAnimation"));
             // The guide led the player through the town tour, step after step, to its last step,
-            // building the territory on the way.
+            // building the territory, the farm, the houses and the market and staffing the farm
+            // on the way; back in the town, its heroes part opened.
             Assert.Equal(Enumerable.Range(1, 25), Town.GuideSteps);
             Assert.Equal(0, StaticData.Instance.BeginGuideInfo[25].goOn);
-            Assert.True(PlayerPrefs.GetInt("BuildLV1") >= 1);
+            Assert.All(new[] { 1, 2, 3, 5 }, kind => Assert.True(PlayerPrefs.GetInt("BuildLV" + kind) >= 1));
+            Assert.True(Saver.GetWorkersworkers("2").Last() >= 1);
+            Assert.Equal(26, Town.GuideStepOnReturn);
         }
     }
 }

@@ -21,6 +21,7 @@ namespace Game.Tests
         public static readonly List<string> StoryPages = new List<string>();
         public static readonly bool LeaderOpenedAfterStory;
         public static readonly int GuideStepAfterStory;
+        public static readonly int GuideStepOnReturn;
 
         static Town()
         {
@@ -45,6 +46,12 @@ namespace Game.Tests
             LeaderOpenedAfterStory = MVC.GetView<UILeader>().gameObject.activeInHierarchy;
             GuideStepAfterStory = PlayerPrefs.GetString("BeginnerGuide") == "true" ? PlayerPrefs.GetInt("GuideId") : 0;
             FollowTheGuide();
+            // Back in the town after the tour (from the castle), the guide's next part opens by its title.
+            MVC.GetView<UILeader>().OnClickOffce();
+            PlayerLoop.RunFrames(5);
+            MVC.GetView<UIOffice>().onClickHide();
+            PlayerLoop.RunFrames(30);
+            GuideStepOnReturn = PlayerPrefs.GetString("BeginnerGuide") == "true" ? PlayerPrefs.GetInt("GuideId") : 0;
             // The guide's later parts are skipped, as the player may.
             UnityEngine.Object.FindObjectsOfType<BeginnerGuide>().ToList().ForEach(guide => guide.Close());
             // The town's day-start work (half a second on) is done, and a frame writes the save, as
@@ -56,7 +63,7 @@ namespace Game.Tests
         /// <summary>The guide's steps as the new player was led through them, to where it ended.</summary>
         public static readonly List<int> GuideSteps = new List<int>();
 
-        /// <summary>The new player follows the guide's town tour: a tap on each dialogue, and on each button it points at.</summary>
+        /// <summary>The new player follows the guide's town tour: a tap on each dialogue, and on each button it points at, which is shown.</summary>
         private static void FollowTheGuide()
         {
             UILeader town = MVC.GetView<UILeader>();
@@ -64,22 +71,30 @@ namespace Game.Tests
             Dictionary<int, Action> buttons = new Dictionary<int, Action>
             {
                 { 2, () => town.OnClickOffce() },
-                { 3, () => MVC.GetView<UIOffice>().BuildUpgrade(1) },
+                // The castle's rows to build: the territory, the farm and the houses each head the
+                // list in turn, and the market follows the tavern.
+                { 3, () => Tap(OfficeRow(0, 1).m_But) },
                 { 4, () => UnityEngine.Object.FindObjectsOfType<UIOfficeUpdAlert>().Last().OnClickOk() },
-                { 5, () => MVC.GetView<UIOffice>().onClickHide() },
-                { 6, () => town.OnClickWorker() },
-                { 7, () => MVC.GetView<UITerritory>().workers[0].addWorkers(1) },
-                { 8, () => MVC.GetView<UITerritory>().OnClickCharge() },
-                { 9, () => MVC.GetView<UITerritory>().OnClickTerritory() },
-                { 10, () => town.OnClickGoldPointing() },
-                { 11, () => UnityEngine.Object.FindObjectsOfType<UIGoldPointing>().Last().OnCilckFreeBtn() },
+                { 5, () => Tap(OfficeRow(0, 2).m_But) },
+                { 6, () => UnityEngine.Object.FindObjectsOfType<UIOfficeUpdAlert>().Last().OnClickOk() },
+                { 7, () => Tap(OfficeRow(0, 3).m_But) },
+                { 8, () => UnityEngine.Object.FindObjectsOfType<UIOfficeUpdAlert>().Last().OnClickOk() },
+                { 9, () => Tap(OfficeRow(1, 5).m_But) },
+                { 10, () => UnityEngine.Object.FindObjectsOfType<UIOfficeUpdAlert>().Last().OnClickOk() },
+                { 11, () => MVC.GetView<UIOffice>().onClickHide() },
+                { 12, () => { Shown(town.lingdi[0].GetComponent<UnityEngine.UI.Button>()); town.OnClickWorker(); } },
+                // The farm's row, the second, shows its plus button.
+                { 13, () => { Territory_workersArgs farm = MVC.GetView<UITerritory>().workers[1]; Xunit.Assert.True(farm.btn_workersAdd.activeInHierarchy); farm.addWorkers(1); } },
+                { 15, () => MVC.GetView<UITerritory>().OnClickTerritory() },
+                { 16, () => town.OnClickGoldPointing() },
+                { 17, () => UnityEngine.Object.FindObjectsOfType<UIGoldPointing>().Last().OnCilckFreeBtn() },
                 // The furnace's roll is watched to its end before leaving.
-                { 12, () => { PlayerLoop.RunFrames(120); UnityEngine.Object.FindObjectsOfType<UIGoldPointing>().Last().Hide(); } },
-                { 13, () => town.OnClickShiChang() },
+                { 18, () => { PlayerLoop.RunFrames(120); UnityEngine.Object.FindObjectsOfType<UIGoldPointing>().Last().Hide(); } },
+                { 19, () => { Shown(town.shichang[0].GetComponent<UnityEngine.UI.Button>()); town.OnClickShiChang(); } },
                 // The market keeps its fifth slot for the guide.
-                { 14, () => MVC.GetView<UIBazaar>().GetComponentsInChildren<BazaarItem>(true).ElementAt(4).btn_Buy.onClick.Invoke() },
-                { 15, () => UnityEngine.Object.FindObjectsOfType<UIBazaarWidow>().Last().Btn.onClick.Invoke() },
-                { 16, () => MVC.GetView<UIBazaar>().onClickHide() },
+                { 20, () => Tap(MVC.GetView<UIBazaar>().GetComponentsInChildren<BazaarItem>(true).Where(slot => slot.name.EndsWith("(Clone)")).ElementAt(4).btn_Buy) },
+                { 21, () => Tap(UnityEngine.Object.FindObjectsOfType<UIBazaarWidow>().Last().Btn) },
+                { 22, () => MVC.GetView<UIBazaar>().onClickHide() },
             };
             while (PlayerPrefs.GetString("BeginnerGuide") == "true" && guide.gameObject.activeInHierarchy && GuideSteps.Count < 40)
             {
@@ -88,6 +103,25 @@ namespace Game.Tests
                 if (buttons.ContainsKey(step)) buttons[step](); else guide.OnClickOutside();
                 PlayerLoop.RunFrames(60);
             }
+        }
+
+        /// <summary>The castle's building row at this place in its list, which must be of this kind.</summary>
+        private static BuildTtem OfficeRow(int place, int kind)
+        {
+            BuildTtem row = MVC.GetView<UIOffice>().GroupItem.transform.GetChild(place).GetComponent<BuildTtem>();
+            Xunit.Assert.Equal(kind, row.type);
+            return row;
+        }
+
+        private static void Shown(UnityEngine.UI.Button button)
+        {
+            Xunit.Assert.True(button.enabled && button.gameObject.activeInHierarchy, button.name + " is not shown");
+        }
+
+        private static void Tap(UnityEngine.UI.Button button)
+        {
+            Shown(button);
+            button.onClick.Invoke();
         }
 
         /// <summary>Back to the town's save, with no errors logged yet.</summary>
