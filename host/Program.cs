@@ -49,6 +49,9 @@ public static class Program
         Resources.Load<GameObject>("map/bussness").GetComponent<mapObj>().ee = CreativeSpore.RpgMapEditor.eVehicleType.bussness;
         // The shop's tab bar is saved with no tab on: the shop turns its first tab on as it opens.
         foreach (UnityEngine.UI.Toggle tab in Resources.Load<GameObject>(PrefabsKey.UIShop).GetComponent<UIShop>().toggles) tab.SetIsOnWithoutNotify(false);
+        // The map's hero pick lists the heroes in a scroll view whose content hangs from its top, as
+        // the prefab holds it, so the list opens on its first rows.
+        Resources.Load<GameObject>(PrefabsKey.UIMapHero).GetComponent<UIMapHero>().scrollUtil.content.pivot = new Vector2(0.5f, 1);
         // The town's warehouse button loads this prefab and sends EB_BackPack, which UICangku answers.
         Resources.PrefabCarries(PrefabsKey.UIWareHousePanal, typeof(UICangku));
         UILoading loading = PlayerLoop.PlaceInScene("LoadingUI", typeof(UILoading)).GetComponent<UILoading>();

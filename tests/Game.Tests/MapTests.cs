@@ -75,44 +75,79 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheStoryPointsFightOnTheFirstMapIsWonAndItsTaskIsClaimed()
+        public void TheTaskLineLeadsThroughTheStoryPointsOfTheFirstFiveMapsAndStopsAtALockedOne()
         {
             Town.Enter();
-            Town.AddHero(3);
-            player walker = EnterTheFirstMap();
-            // The story point stands in the road's east alcove; its story opens as the player arrives.
-            walker.AutoMove(11, 2);
-            Assert.True(PlayerLoop.RunUntil(() => MVC.GetView<UIplot>().gameObject.activeInHierarchy, 3000));
-            UIplot story = MVC.GetView<UIplot>();
-            for (int line = 0; line < 2; line++)
+            // The player's three heroes, trained with soul stones in their detail screens, are the
+            // ones picked for each map.
+            foreach (int id in new[] { Town.AddHero(1), Town.AddHero(2), Town.AddHero(3) }) Train(id, 25);
+            for (int task = 1; task <= 16; task++)
             {
-                PlayerLoop.RunFrames(40);
-                story.isNext();
-            }
-            // The story's last line leads to the line-up against the story's monsters.
-            PlayerLoop.RunFrames(60);
-            Assert.True(Town.FightWithAll());
-            PlayerLoop.RunFrames(30);
-            MVC.GetView<UICombatResults>().exit();
-            // Back on the map, the story's closing line is told.
-            string closing = StaticData.Instance.PlotInfo.Values.Single(line => line.Victory == 2).Dialogue;
-            Assert.True(PlayerLoop.RunUntil(() => story.gameObject.activeInHierarchy && story.showText.text == closing, 600));
-            story.isNext();
-            PlayerLoop.RunFrames(60);
+                TaskLineInfo row = StaticData.Instance.TaskLineInfo[task];
+                Assert.Equal(row.describe, Town.View<TaskLine>().txt.text);
+                if (task == 4)
+                {
+                    // The second map, opened by the first one's last story, is set out for from the map screen.
+                    UIMap screen = Town.Open<UIMap>(town => town.OnClickZhengZhan());
+                    screen.parentTrans.GetComponentsInChildren<Checkpoint>().Single(flag => flag.number.text == "1-2").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+                }
+                else
+                    Town.View<TaskLine>().Btn1.onClick.Invoke();
+                player walker = SetOut(hero => int.Parse(hero.lv.text) >= 25);
+                Assert.Equal(row.map, Saver.Checkpoint);
+                int[] portal = (int[])walker.currLocal.Clone();
 
-            // The task line's first task, this story, is done and paid.
-            Assert.Equal(1, Create.Instance.SQLTaskLine[1].oneMowu);
-            int coins = Saver.GetRes("S_Coins");
-            MVC.GetView<TaskLine>().Btn.onClick.Invoke();
-            Assert.Equal(coins + 5000, Saver.GetRes("S_Coins"));
-            Assert.Equal(1, Create.Instance.SQLTaskLine[1].getNum);
-            // Back at the portal, the fight's spoils go home and the result window leads to the town.
-            GameObject.FindGameObjectWithTag("Player").GetComponent<player>().AutoMove(1, 1);
-            Assert.True(PlayerLoop.RunUntil(() => MVC.GetView<getWindow>().gameObject.activeInHierarchy, 3000));
-            MVC.GetView<getWindow>().clickSure();
-            Assert.True(PlayerLoop.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 1, 3000));
-            PlayerLoop.RunFrames(60);
+                // The task's story point opens its story as the player arrives; its last line leads
+                // to the fight, and the closing line is told back on the map.
+                string[] point = row.point.Split('|');
+                walker.AutoMove(int.Parse(point[0]), int.Parse(point[1]));
+                Assert.True(PlayerLoop.RunUntil(() => MVC.GetView<UIplot>().gameObject.activeInHierarchy, 3000));
+                UIplot story = MVC.GetView<UIplot>();
+                for (int line = 0; line < 2; line++)
+                {
+                    PlayerLoop.RunFrames(40);
+                    story.isNext();
+                }
+                PlayerLoop.RunFrames(60);
+                Assert.True(Town.FightWithAll());
+                PlayerLoop.RunFrames(30);
+                MVC.GetView<UICombatResults>().exit();
+                Assert.True(PlayerLoop.RunUntil(() => story.gameObject.activeInHierarchy && StaticData.Instance.PlotInfo.Values.Any(line => line.Victory == 2 && line.Dialogue == story.showText.text), 600));
+                story.isNext();
+                PlayerLoop.RunFrames(60);
+
+                // The task is done and paid once.
+                int coins = Saver.GetRes("S_Coins");
+                MVC.GetView<TaskLine>().Btn.onClick.Invoke();
+                Assert.Equal(coins + int.Parse(row.award.Split('|')[0].Split('_')[1]), Saver.GetRes("S_Coins"));
+                Assert.Equal(task, Create.Instance.SQLTaskLine[1].getNum);
+                // Back at the portal, the spoils go home and the result window leads to the town.
+                GameObject.FindGameObjectWithTag("Player").GetComponent<player>().AutoMove(portal[0], portal[1]);
+                Assert.True(PlayerLoop.RunUntil(() => MVC.GetView<getWindow>().gameObject.activeInHierarchy, 3000));
+                MVC.GetView<getWindow>().clickSure();
+                Assert.True(PlayerLoop.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 1, 3000));
+                PlayerLoop.RunFrames(60);
+            }
+            // Task 17 is on map a, which nothing has unlocked.
+            Town.View<TaskLine>().Btn1.onClick.Invoke();
+            Assert.Contains("请先解锁地图！", Town.Toasts());
             Town.NoErrors();
+        }
+
+        /// <summary>A hero is fed soul stones a hundred at a tap in its detail screen, to the level given.</summary>
+        private static void Train(int id, int level)
+        {
+            GameObject detail = Town.HeroDetail(id);
+            HeroLv levels = detail.GetComponentInChildren<HeroLv>(true);
+            Town.Grant("S_War1", 3000);
+            while (levels.useExpNum[0] != 100) levels.OnClickUseNum(0);
+            for (int tap = 0; tap < 30 && Create.Instance.SQLhero[id].lv < level; tap++)
+            {
+                levels.expStone[0].GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+                PlayerLoop.RunFrames(5);
+            }
+            detail.GetComponent<UIHeroDes>().OnClickHide();
+            PlayerLoop.RunFrames(5);
         }
 
         [Fact]
@@ -166,13 +201,18 @@ namespace Game.Tests
         {
             UIMap map = Town.Open<UIMap>(town => town.OnClickZhengZhan());
             map.MapChoose("1");
+            return SetOut();
+        }
+
+        /// <summary>In the hero pick that opened, the player picks the tab of every camp and each hero it lists (or those chosen), then sets out.</summary>
+        private static player SetOut(System.Func<UIComItem, bool> chosen = null)
+        {
             PlayerLoop.RunFrames(30);
-            // The player picks the tab of every camp and each hero it lists, then sets out.
             UIMapHero mapHero = MVC.GetView<UIMapHero>();
             mapHero.toglles[0].isOn = true;
             mapHero.LoadHero(0);
             PlayerLoop.RunFrames(30);
-            foreach (UIComItem item in mapHero.scrollUtil.content.GetComponentsInChildren<UIComItem>(true).ToList())
+            foreach (UIComItem item in mapHero.scrollUtil.content.GetComponentsInChildren<UIComItem>(true).Where(item => chosen == null || chosen(item)).ToList())
                 item.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
             mapHero.ToPlay();
             Assert.True(PlayerLoop.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 3, 3000));
