@@ -127,6 +127,7 @@ namespace Game.Tests
                 MVC.GetView<getWindow>().clickSure();
                 Assert.True(PlayerLoop.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 1, 3000));
                 PlayerLoop.RunFrames(60);
+                Town.NoErrors();
             }
             // Task 17 is on map a, which nothing has unlocked.
             Town.View<TaskLine>().Btn1.onClick.Invoke();
