@@ -68,19 +68,21 @@ namespace Game.Tests
         {
             UILeader town = MVC.GetView<UILeader>();
             BeginnerGuide guide = MVC.GetView<BeginnerGuide>();
+            // The building dialog's OK, after each building's row.
+            Action ok = () => UnityEngine.Object.FindObjectsOfType<UIOfficeUpdAlert>().Last().OnClickOk();
             Dictionary<int, Action> buttons = new Dictionary<int, Action>
             {
                 { 2, () => town.OnClickOffce() },
                 // The castle's rows to build: the territory, the farm and the houses each head the
                 // list in turn, and the market follows the tavern.
                 { 3, () => Tap(OfficeRow(0, 1).m_But) },
-                { 4, () => UnityEngine.Object.FindObjectsOfType<UIOfficeUpdAlert>().Last().OnClickOk() },
+                { 4, ok },
                 { 5, () => Tap(OfficeRow(0, 2).m_But) },
-                { 6, () => UnityEngine.Object.FindObjectsOfType<UIOfficeUpdAlert>().Last().OnClickOk() },
+                { 6, ok },
                 { 7, () => Tap(OfficeRow(0, 3).m_But) },
-                { 8, () => UnityEngine.Object.FindObjectsOfType<UIOfficeUpdAlert>().Last().OnClickOk() },
+                { 8, ok },
                 { 9, () => Tap(OfficeRow(1, 5).m_But) },
-                { 10, () => UnityEngine.Object.FindObjectsOfType<UIOfficeUpdAlert>().Last().OnClickOk() },
+                { 10, ok },
                 { 11, () => MVC.GetView<UIOffice>().onClickHide() },
                 { 12, () => { Shown(town.lingdi[0].GetComponent<UnityEngine.UI.Button>()); town.OnClickWorker(); } },
                 // The farm's row, the second, shows its plus button.

@@ -149,9 +149,13 @@ namespace Game.Tests
             {
                 UnityEngine.UI.Button day = activities.SignInPoint.GetComponentsInChildren<UnityEngine.UI.Button>().SingleOrDefault(button => button.interactable);
                 if (day == null) break;
+                int signed = PlayerPrefs.GetInt("SignInGetDay");
                 day.onClick.Invoke();
+                Assert.Equal(signed + 1, PlayerPrefs.GetInt("SignInGetDay"));
+                Assert.Equal(1, PlayerPrefs.GetInt("isSignIn"));
                 PlayerLoop.RunFrames(10);
             }
+            Assert.DoesNotContain(activities.SignInPoint.GetComponentsInChildren<UnityEngine.UI.Button>(), day => day.interactable);
             Assert.Equal(PlayerPrefs.GetInt("dayNum_CanGet", 1), PlayerPrefs.GetInt("SignInGetDay"));
 
             activities.OnclickBack();
