@@ -49,9 +49,18 @@ public static class Program
         Resources.Load<GameObject>("map/bussness").GetComponent<mapObj>().ee = CreativeSpore.RpgMapEditor.eVehicleType.bussness;
         // The shop's tab bar is saved with no tab on: the shop turns its first tab on as it opens.
         foreach (UnityEngine.UI.Toggle tab in Resources.Load<GameObject>(PrefabsKey.UIShop).GetComponent<UIShop>().toggles) tab.SetIsOnWithoutNotify(false);
-        // The map's hero pick lists the heroes in a scroll view whose content hangs from its top, as
-        // the prefab holds it, so the list opens on its first rows.
-        Resources.Load<GameObject>(PrefabsKey.UIMapHero).GetComponent<UIMapHero>().scrollUtil.content.pivot = new Vector2(0.5f, 1);
+        // The hero lists (the map's hero pick, the line-up, the hero page, the codex) are scroll views
+        // as their prefabs hold them: the view's size in maskSize, the content hung from its top, and
+        // the view's value change loading the rows it reaches. Each opens on a view's worth of rows.
+        foreach (ScrollUtil list in new[] { Resources.Load<GameObject>(PrefabsKey.UIMapHero).GetComponent<UIMapHero>().scrollUtil, Resources.Load<GameObject>(PrefabsKey.UIHeroPlay).GetComponent<UIHeroPlay>().scrollUtil,
+            Resources.Load<GameObject>(PrefabsKey.UIHeroPage).GetComponent<UIHeroPage>().scrollUtil, Resources.Load<GameObject>(PrefabsKey.UIHeroMap).GetComponent<UIHeroMap>().scroll })
+        {
+            list.maskSize = new Vector2(200, 300);
+            list.content.pivot = new Vector2(0.5f, 1);
+            UnityEngine.UI.ScrollRect view = list.gameObject.AddComponent<UnityEngine.UI.ScrollRect>();
+            view.content = list.content;
+            UnityEditor.Events.UnityEventTools.AddPersistentListener(view.onValueChanged, list.ScrollEvent);
+        }
         // The town's warehouse button loads this prefab and sends EB_BackPack, which UICangku answers.
         Resources.PrefabCarries(PrefabsKey.UIWareHousePanal, typeof(UICangku));
         UILoading loading = PlayerLoop.PlaceInScene("LoadingUI", typeof(UILoading)).GetComponent<UILoading>();

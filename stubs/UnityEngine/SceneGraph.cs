@@ -319,7 +319,14 @@ namespace UnityEngine
                 if (f.IsStatic || f.IsInitOnly) continue;
                 if (!engineType && !IsSerialized(f)) continue;
                 if (typeof(System.Delegate).IsAssignableFrom(f.FieldType)) continue;
-                if (typeof(UnityEngine.Events.UnityEventBase).IsAssignableFrom(f.FieldType)) continue;
+                if (typeof(UnityEngine.Events.UnityEventBase).IsAssignableFrom(f.FieldType))
+                {
+                    // An event's saved calls are made on the copy's objects.
+                    UnityEngine.Events.UnityEventBase saved = (UnityEngine.Events.UnityEventBase)f.GetValue(from), copy = (UnityEngine.Events.UnityEventBase)f.GetValue(to);
+                    if (saved != null && copy != null)
+                        foreach (System.Delegate call in saved.persistent) copy.persistent.Add(System.Delegate.CreateDelegate(call.GetType(), Remap(call.Target, map), call.Method));
+                    continue;
+                }
                 if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(Dictionary<,>)) continue;
                 f.SetValue(to, Remap(f.GetValue(from), map));
             }

@@ -185,6 +185,36 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheLastHeroOfAListLongerThanItsViewIsReachedByADragAndSetsOut()
+        {
+            Town.Enter();
+            while (Create.Instance.SQLhero.Count <= 8) Town.AddHero(1);
+            Town.Open<UIMap>(town => town.OnClickZhengZhan()).MapChoose("1");
+            PlayerLoop.RunFrames(30);
+            ScrollUtil list = MVC.GetView<UIMapHero>().scrollUtil;
+            int last = list.items.Count - 1, firstHero = Create.Instance.SQLhero.Keys.First(), lastHero = Create.Instance.SQLhero.Keys.Last();
+            // The view opens on its first rows; the player picks the first hero, then drags the list
+            // up a row at a time until the last one shows, and picks it.
+            Assert.True(list.ShowItems.ContainsKey(0) && !list.ShowItems.ContainsKey(last));
+            list.ShowItems[0].GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+            UnityEngine.UI.ScrollRect view = list.GetComponent<UnityEngine.UI.ScrollRect>();
+            for (int drag = 0; drag < last && !list.ShowItems.ContainsKey(last); drag++)
+                view.OnDrag(new UnityEngine.EventSystems.PointerEventData(null) { delta = new Vector2(0, 100) });
+            list.ShowItems[last].GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+            MVC.GetView<UIMapHero>().ToPlay();
+            Assert.Equal(new[] { firstHero, lastHero }, Saver.LoadWitch("mapAllHero").Keys.OrderBy(id => id == lastHero));
+            Assert.True(PlayerLoop.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 3, 3000));
+            PlayerLoop.RunFrames(100);
+            player walker = GameObject.FindGameObjectWithTag("Player").GetComponent<player>();
+            walker.AutoMove(3, 1);
+            PlayerLoop.RunFrames(200);
+            walker.AutoMove(1, 1);
+            Assert.True(PlayerLoop.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 1, 3000));
+            PlayerLoop.RunFrames(60);
+            Town.NoErrors();
+        }
+
+        [Fact]
         public void ALockedMapsDetailShowsItsMonstersAndStory()
         {
             UIMap map = Town.Open<UIMap>(town => town.OnClickZhengZhan());
