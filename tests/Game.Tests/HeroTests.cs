@@ -200,6 +200,15 @@ namespace Game.Tests
             Town.Enter();
             int id = Town.AddHero(2);
             int fed = Town.AddHero(5);
+            RiseAStar(id);
+            Assert.Equal(5, Create.Instance.SQLhero[id].star);
+            Assert.False(Create.Instance.SQLhero.ContainsKey(fed));
+            Town.NoErrors();
+        }
+
+        /// <summary>A four-star hero of camp 2 rises a star in its detail screen, fed the last other four-star hero of its camp listed.</summary>
+        public static void RiseAStar(int id)
+        {
             GameObject detail = Town.HeroDetail(id);
             HeroRisingStars stars = detail.GetComponentInChildren<HeroRisingStars>(true);
             stars.Init(DataTools.GetAboutHeroDes(2), 1, id);
@@ -212,10 +221,7 @@ namespace Game.Tests
             Object.FindObjectsOfType<UIRisingStarsAlert>().Last().btn_ok.onClick.Invoke();
             // The screen shows the risen hero half a second on.
             PlayerLoop.RunFrames(60);
-            Assert.Equal(5, Create.Instance.SQLhero[id].star);
-            Assert.False(Create.Instance.SQLhero.ContainsKey(fed));
             detail.GetComponent<UIHeroDes>().OnClickHide();
-            Town.NoErrors();
         }
         [Fact]
         public void AFullBeginnersSuitRaisesTheHerosAttackByItsBonus()

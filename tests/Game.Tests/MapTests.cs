@@ -37,18 +37,20 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheSeerTempleOnTheMapSwapsAHeroForAnotherOfItsStarsAndCamp()
+        public void TheSeerTempleOnTheMapSwapsAMageRaisedToFiveStarsForAFiveStarHeroOfItsCamp()
         {
             Town.Enter();
-            Town.AddHero(2);
+            int mage = Town.AddHero(2);
+            Town.AddHero(5);
+            HeroTests.RiseAStar(mage);
             player walker = EnterTheFirstMap();
             int[] portal = (int[])walker.currLocal.Clone();
             Dictionary<int, int> kinds = Create.Instance.SQLhero.ToDictionary(h => h.Key, h => h.Value.tableID);
             Town.Grant("S_Seer", 200);
             int seer = Saver.GetRes("S_Seer");
 
-            // The temple stands at the road's west end; on its tab of every camp the player picks
-            // the first hero it lists.
+            // The temple stands at the road's west end; on its tab of every camp, listing the
+            // four- and five-star heroes, the player picks the mage.
             walker.AutoMove(0, 1);
             Assert.True(PlayerLoop.RunUntil(() => MVC.GetView<UISeerTemple>().gameObject.activeInHierarchy, 3000));
             UISeerTemple temple = MVC.GetView<UISeerTemple>();
@@ -56,15 +58,16 @@ namespace Game.Tests
             PlayerLoop.RunFrames(5);
             Assert.True(temple.Tog[0].isOn);
             Assert.True(temple.ItemGrid.childCount > 0);
-            temple.ItemGrid.GetChild(0).GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+            int row = Create.Instance.SQLhero.Where(h => h.Value.star == 4 || h.Value.star == 5).Select(h => h.Key).ToList().IndexOf(mage);
+            temple.ItemGrid.GetChild(row).GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
             temple.OnClickReplacement();
             temple.GetOk();
 
-            int swapped = kinds.Keys.Single(id => Create.Instance.SQLhero[id].tableID != kinds[id]);
-            AboutHeroArgs before = DataTools.GetAboutHeroDes(kinds[swapped]), after = DataTools.GetAboutHeroDes(Create.Instance.SQLhero[swapped].tableID);
-            Assert.Equal(before.m_star, after.m_star);
-            Assert.Equal(before.m_camp, after.m_camp);
-            Assert.Equal(seer - (before.m_star == 4 ? 20 : 100), Saver.GetRes("S_Seer"));
+            Assert.Equal(new[] { mage }, kinds.Keys.Where(id => Create.Instance.SQLhero[id].tableID != kinds[id]));
+            AboutHeroArgs after = DataTools.GetAboutHeroDes(Create.Instance.SQLhero[mage].tableID);
+            Assert.Equal(5, after.m_star);
+            Assert.Equal(2, after.m_camp);
+            Assert.Equal(seer - 100, Saver.GetRes("S_Seer"));
 
             // With nothing gathered, the portal leads straight to the town.
             temple.OnClickSeerTemple();
