@@ -78,16 +78,24 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheTaskLineLeadsThroughTheStoryPointsOfTheFirstFiveMapsAndStopsAtALockedOne()
+        public void TheTaskLineLeadsThroughTheStoryPointsOfTheFiveMapsAndOnToTheBoughtMapA()
         {
             Town.Enter();
             // The player's three heroes, trained with soul stones in their detail screens, are the
             // ones picked for each map.
             foreach (int id in new[] { Town.AddHero(1), Town.AddHero(2), Town.AddHero(3) }) Train(id, 25);
-            for (int task = 1; task <= 16; task++)
+            for (int task = 1; task <= 20; task++)
             {
                 TaskLineInfo row = StaticData.Instance.TaskLineInfo[task];
                 Assert.Equal(row.describe, Town.View<TaskLine>().txt.text);
+                if (task == 17)
+                {
+                    // Task 17 is on map a, which is locked until the player buys it in the store.
+                    Town.View<TaskLine>().Btn1.onClick.Invoke();
+                    Assert.Contains("请先解锁地图！", Town.Toasts());
+                    Town.Grant("S_Diamond", StaticData.Instance.StoreInfo.Values.Single(good => good.Prop.EndsWith("|a")).price);
+                    BuyInTheStore("a");
+                }
                 if (task == 4)
                 {
                     // The second map, opened by the first one's last story, is set out for from the map screen.
@@ -132,10 +140,62 @@ namespace Game.Tests
                 PlayerLoop.RunFrames(60);
                 Town.NoErrors();
             }
-            // Task 17 is on map a, which nothing has unlocked.
+            // Task 21 is on map b, not bought.
             Town.View<TaskLine>().Btn1.onClick.Invoke();
             Assert.Contains("请先解锁地图！", Town.Toasts());
             Town.NoErrors();
+        }
+
+        [Fact]
+        public void TheMazeIsBoughtOnceInTheStoreForDiamondsAndItsFlagOpensTheHeroPick()
+        {
+            Town.Enter();
+            Town.AddHero(1);
+            StoreInfo maze = StaticData.Instance.StoreInfo.Values.Single(good => good.Prop == "0|5|maze");
+            // With a diamond short it is refused, and nothing unlocks.
+            Town.Spend("S_Diamond", Saver.GetRes("S_Diamond") - (maze.price - 1));
+            Assert.Equal("钻石不足！", BuyInTheStore("maze"));
+            Assert.Equal(maze.price - 1, Saver.GetRes("S_Diamond"));
+            Assert.False(Create.Instance.SQLMap.ContainsKey("maze"));
+            Town.Grant("S_Diamond", 1);
+            Assert.Equal("成功解锁地图无尽迷宫!", BuyInTheStore("maze"));
+            Assert.Equal(0, Saver.GetRes("S_Diamond"));
+            // Its row now shows it bought.
+            UIShop shop = Town.Open<UIShop>(town => town.OnClickStore());
+            shop.showTab(1);
+            PlayerLoop.RunFrames(5);
+            UIShopItem row = shop.TabViewPoint.GetComponentsInChildren<UIShopItem>().Single(item => item.TxtTitle.text == maze.name);
+            Assert.Equal("已购买", row.Finish.text);
+            Assert.False(row.Btn.interactable);
+            shop.OnclickBack();
+
+            // Its flag on the map screen opens the hero pick, and the heroes set out into it.
+            UIMap map = Town.Open<UIMap>(town => town.OnClickZhengZhan());
+            map.parentTrans.GetComponentsInChildren<Checkpoint>().Single(flag => flag.number.text == DataTools.MapId("maze")).GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+            player walker = SetOut();
+            Assert.Equal("maze", Saver.Checkpoint);
+            walker.AutoMove(3, 1);
+            PlayerLoop.RunFrames(200);
+            walker.AutoMove(1, 1);
+            Assert.True(PlayerLoop.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 1, 3000));
+            PlayerLoop.RunFrames(60);
+            Town.NoErrors();
+        }
+
+        /// <summary>The player buys this map from the store's goods tab, confirming the price; the toast it answers.</summary>
+        private static string BuyInTheStore(string map)
+        {
+            UIShop shop = Town.Open<UIShop>(town => town.OnClickStore());
+            shop.showTab(1);
+            PlayerLoop.RunFrames(5);
+            string name = StaticData.Instance.StoreInfo.Values.Single(good => good.Prop.EndsWith("|" + map)).name;
+            shop.TabViewPoint.GetComponentsInChildren<UIShopItem>().Single(item => item.TxtTitle.text == name).Btn.onClick.Invoke();
+            Object.FindObjectsOfType<UIShopAlert>().Last().OnClickBuy();
+            string toast = Town.Toasts().Last();
+            PlayerLoop.RunFrames(5);
+            shop.OnclickBack();
+            PlayerLoop.RunFrames(5);
+            return toast;
         }
 
         /// <summary>A hero is fed soul stones a hundred at a tap in its detail screen, to the level given.</summary>
