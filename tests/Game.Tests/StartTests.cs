@@ -34,14 +34,19 @@ namespace Game.Tests
             Assert.True(Town.LeaderOpenedAfterStory);
             Assert.Equal(1, Town.GuideStepAfterStory);
             Assert.Equal("close", PlayerPrefs.GetString("openingAnimation"));
-            // The guide led the player through the town tour, step after step, to its last step,
+            // The guide led the player through the town tour, step after step, to its last step (25),
             // building the territory, the farm, the houses and the market and staffing the farm
             // on the way; back in the town, its heroes part opened.
-            Assert.Equal(Enumerable.Range(1, 25), Town.GuideSteps);
             Assert.Equal(0, StaticData.Instance.BeginGuideInfo[25].goOn);
             Assert.All(new[] { 1, 2, 3, 5 }, kind => Assert.True(PlayerPrefs.GetInt("BuildLV" + kind) >= 1));
             Assert.True(Saver.GetWorkersworkers("2").Last() >= 1);
             Assert.Equal(26, Town.GuideStepOnReturn);
+            // It then led the player, who has no hero, through its heroes part to the hero gift and
+            // the warehouse's summon, through the buildings part, and through the map part onto
+            // the first map with the summoned hero.
+            Assert.Equal(Enumerable.Range(1, 63), Town.GuideSteps);
+            Assert.Equal(3, Create.Instance.SQLhero[Town.FirstHero].star);
+            Assert.Equal(new[] { Town.FirstHero }, Town.SetOutWith);
         }
     }
 }

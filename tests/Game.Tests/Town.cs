@@ -47,13 +47,48 @@ namespace Game.Tests
             GuideStepAfterStory = PlayerPrefs.GetString("BeginnerGuide") == "true" ? PlayerPrefs.GetInt("GuideId") : 0;
             FollowTheGuide();
             // Back in the town after the tour (from the castle), the guide's next part opens by its title.
-            MVC.GetView<UILeader>().OnClickOffce();
+            UILeader town = MVC.GetView<UILeader>();
+            town.OnClickOffce();
             PlayerLoop.RunFrames(5);
             MVC.GetView<UIOffice>().onClickHide();
             PlayerLoop.RunFrames(30);
             GuideStepOnReturn = PlayerPrefs.GetString("BeginnerGuide") == "true" ? PlayerPrefs.GetInt("GuideId") : 0;
-            // The guide's later parts are skipped, as the player may.
+            // The heroes part ends sending the player, who has no hero, to the activities' hero
+            // gift and the warehouse's summon; back in the town from the gift, the buildings part
+            // opens.
+            FollowTheGuide();
+            town.OnClickWoderfulActivit();
+            PlayerLoop.RunFrames(5);
+            UIWoderfulActivi activities = MVC.GetView<UIWoderfulActivi>();
+            Tap(activities.TabViewPoint.GetComponentsInChildren<UIWActiviItem>().Single(row => row.TxtTitle.text == "英雄降临见面礼").Btn);
+            PlayerLoop.RunFrames(10);
+            activities.OnclickBack();
+            PlayerLoop.RunFrames(30);
+            FollowTheGuide();
+            // In the warehouse the gift's pieces, the only ones held, summon a hero; back in the
+            // town, the map part opens and sets out with that hero.
+            town.OnClickCangKu();
+            PlayerLoop.RunFrames(5);
+            UICangku warehouse = MVC.GetView<UICangku>();
+            warehouse.showTab(3);
+            PlayerLoop.RunFrames(10);
+            Tap(warehouse.tabViewPoint.GetComponentsInChildren<UIComItem>().Single().GetComponent<UnityEngine.UI.Button>());
+            PlayerLoop.RunFrames(5);
+            Tap(UnityEngine.Object.FindObjectsOfType<UIHeroPieParticulars>().Last().CallBtn);
+            FirstHero = Create.Instance.SQLhero.Keys.SingleOrDefault();
+            warehouse.OnclickBack();
+            PlayerLoop.RunFrames(30);
+            FollowTheGuide();
+            SetOutWith = PlayerLoop.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 3, 3000) ? Saver.LoadWitch("mapAllHero").Keys.ToList() : null;
+            PlayerLoop.RunFrames(100);
+            // The guide's later parts are skipped, as the player may, and with nothing gathered
+            // the portal leads back to the town.
             UnityEngine.Object.FindObjectsOfType<BeginnerGuide>().ToList().ForEach(guide => guide.Close());
+            player walker = GameObject.FindGameObjectWithTag("Player").GetComponent<player>();
+            walker.AutoMove(3, 1);
+            PlayerLoop.RunFrames(200);
+            walker.AutoMove(1, 1);
+            PlayerLoop.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 1, 3000);
             // The town's day-start work (half a second on) is done, and a frame writes the save, as
             // tests that read another save folder read files.
             PlayerLoop.RunFrames(60);
@@ -62,8 +97,11 @@ namespace Game.Tests
 
         /// <summary>The guide's steps as the new player was led through them, to where it ended.</summary>
         public static readonly List<int> GuideSteps = new List<int>();
+        /// <summary>The hero the new player summoned on the guide's word, and the heroes the guide's map part set out with.</summary>
+        public static readonly int FirstHero;
+        public static readonly List<int> SetOutWith;
 
-        /// <summary>The new player follows the guide's town tour: a tap on each dialogue, and on each button it points at, which is shown.</summary>
+        /// <summary>The new player follows the part of the guide that is open: a tap on each dialogue, and on each button it points at, which is shown.</summary>
         private static void FollowTheGuide()
         {
             UILeader town = MVC.GetView<UILeader>();
@@ -97,8 +135,18 @@ namespace Game.Tests
                 { 20, () => Tap(MVC.GetView<UIBazaar>().GetComponentsInChildren<BazaarItem>(true).Where(slot => slot.name.EndsWith("(Clone)")).ElementAt(4).btn_Buy) },
                 { 21, () => Tap(UnityEngine.Object.FindObjectsOfType<UIBazaarWidow>().Last().Btn) },
                 { 22, () => MVC.GetView<UIBazaar>().onClickHide() },
+                // The heroes part shows the hero page, the buildings part the castle.
+                { 27, () => town.OnClickHero() },
+                { 29, () => MVC.GetView<UIHeroPage>().OnclickBack() },
+                { 39, () => town.OnClickOffce() },
+                { 41, () => MVC.GetView<UIOffice>().onClickHide() },
+                // The map part: the map screen, the first map's flag, the hero in the hero pick, and off.
+                { 58, () => town.OnClickZhengZhan() },
+                { 59, () => Tap(MVC.GetView<UIMap>().parentTrans.GetComponentsInChildren<Checkpoint>().Single(flag => flag.number.text == DataTools.MapId("1")).GetComponent<UnityEngine.UI.Button>()) },
+                { 60, () => Tap(MVC.GetView<UIMapHero>().scrollUtil.content.GetComponentsInChildren<UIComItem>().Single().GetComponent<UnityEngine.UI.Button>()) },
+                { 63, () => MVC.GetView<UIMapHero>().OnClickToPlay() },
             };
-            while (PlayerPrefs.GetString("BeginnerGuide") == "true" && guide.gameObject.activeInHierarchy && GuideSteps.Count < 40)
+            for (int taps = 0; PlayerPrefs.GetString("BeginnerGuide") == "true" && guide.gameObject.activeInHierarchy && taps < 40; taps++)
             {
                 int step = PlayerPrefs.GetInt("GuideId");
                 GuideSteps.Add(step);

@@ -134,15 +134,10 @@ namespace Game.Tests
             Assert.Single(activities.TabViewPoint.GetComponentsInChildren<UIActiviBagItem>());
             Assert.Equal(StaticData.Instance.GeneralActivitiesInfo.Values.Sum(kind => kind.Count) - 1, activities.TabViewPoint.GetComponentsInChildren<UIWActiviItem>().Length);
 
-            // The heroes' welcome gift is claimed once; its row then refuses.
+            // The heroes' welcome gift, claimed once as the guide led the new player to it, refuses.
             UIWActiviItem welcome = activities.TabViewPoint.GetComponentsInChildren<UIWActiviItem>().Single(row => row.TxtTitle.text == "英雄降临见面礼");
-            Assert.True(welcome.Btn.interactable);
-            int coins = Saver.GetRes("S_Coins");
-            welcome.Btn.onClick.Invoke();
-            Assert.Equal(coins + 1000, Saver.GetRes("S_Coins"));
-            PlayerLoop.RunFrames(10);
-            welcome = activities.TabViewPoint.GetComponentsInChildren<UIWActiviItem>().Single(row => row.TxtTitle.text == "英雄降临见面礼");
             Assert.False(welcome.Btn.interactable);
+            Assert.Equal("已领取", welcome.TxtFinish.text);
 
             // The activity sign-in pays the days unlocked and not yet claimed, as the sign-in screen does, then no more.
             for (int tap = 0; tap < 5; tap++)
