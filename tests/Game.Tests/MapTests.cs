@@ -174,11 +174,7 @@ namespace Game.Tests
             map.parentTrans.GetComponentsInChildren<Checkpoint>().Single(flag => flag.number.text == DataTools.MapId("maze")).GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
             player walker = SetOut();
             Assert.Equal("maze", Saver.Checkpoint);
-            walker.AutoMove(3, 1);
-            PlayerLoop.RunFrames(200);
-            walker.AutoMove(1, 1);
-            Assert.True(PlayerLoop.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 1, 3000));
-            PlayerLoop.RunFrames(60);
+            Assert.True(Town.WalkHome(walker));
             Town.NoErrors();
         }
 
@@ -268,12 +264,7 @@ namespace Game.Tests
             Assert.Equal(new[] { firstHero, lastHero }, Saver.LoadWitch("mapAllHero").Keys.OrderBy(id => id == lastHero));
             Assert.True(PlayerLoop.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 3, 3000));
             PlayerLoop.RunFrames(100);
-            player walker = GameObject.FindGameObjectWithTag("Player").GetComponent<player>();
-            walker.AutoMove(3, 1);
-            PlayerLoop.RunFrames(200);
-            walker.AutoMove(1, 1);
-            Assert.True(PlayerLoop.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 1, 3000));
-            PlayerLoop.RunFrames(60);
+            Assert.True(Town.WalkHome(GameObject.FindGameObjectWithTag("Player").GetComponent<player>()));
             Town.NoErrors();
         }
 

@@ -84,11 +84,7 @@ namespace Game.Tests
             // The guide's later parts are skipped, as the player may, and with nothing gathered
             // the portal leads back to the town.
             UnityEngine.Object.FindObjectsOfType<BeginnerGuide>().ToList().ForEach(guide => guide.Close());
-            player walker = GameObject.FindGameObjectWithTag("Player").GetComponent<player>();
-            walker.AutoMove(3, 1);
-            PlayerLoop.RunFrames(200);
-            walker.AutoMove(1, 1);
-            PlayerLoop.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 1, 3000);
+            WalkHome(GameObject.FindGameObjectWithTag("Player").GetComponent<player>());
             // The town's day-start work (half a second on) is done, and a frame writes the save, as
             // tests that read another save folder read files.
             PlayerLoop.RunFrames(60);
@@ -261,6 +257,17 @@ namespace Game.Tests
         {
             Spine.AnimationState furnace = alchemy.GetGold.GetComponent<Spine.Unity.SkeletonAnimation>().state;
             Xunit.Assert.True(PlayerLoop.RunUntil(() => alchemy.btn_2.GetComponent<UnityEngine.UI.Button>().enabled && (furnace.GetCurrent(0) == null || furnace.GetCurrent(0).Animation.Name == "idl"), 2000));
+        }
+
+        /// <summary>The player steps off the portal and back onto it, which with nothing gathered leads straight to the town; whether the town was reached.</summary>
+        public static bool WalkHome(player walker)
+        {
+            walker.AutoMove(3, 1);
+            PlayerLoop.RunFrames(200);
+            walker.AutoMove(1, 1);
+            bool home = PlayerLoop.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 1, 3000);
+            PlayerLoop.RunFrames(60);
+            return home;
         }
 
         /// <summary>Game time passes: the given seconds at sixty times the speed, a frame at a time.</summary>
