@@ -169,17 +169,11 @@ namespace Game.Tests
         {
             Town.Enter();
             int id = Town.AddHero(1);
+            // Fed soul stones, the hero stops at its rank level 30.
+            Town.Train(id, 30);
+            Assert.Equal(30, Create.Instance.SQLhero[id].lv);
             GameObject detail = Town.HeroDetail(id);
             HeroLv levels = detail.GetComponentInChildren<HeroLv>(true);
-            // A hundred stones a tap, until the hero stops at its rank level 30.
-            Town.Grant("S_War1", 1000);
-            while (levels.useExpNum[0] != 100) levels.OnClickUseNum(0);
-            for (int tap = 0; tap < 10 && Create.Instance.SQLhero[id].lv < 30; tap++)
-            {
-                levels.expStone[0].GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
-                PlayerLoop.RunFrames(5);
-            }
-            Assert.Equal(30, Create.Instance.SQLhero[id].lv);
             Town.Grant("S_Coins", 6000);
             Town.Grant("S_War2", 30);
             int coins = Saver.GetRes("S_Coins"), stones = Saver.GetRes("S_War2");

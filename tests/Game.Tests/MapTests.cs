@@ -83,7 +83,7 @@ namespace Game.Tests
             Town.Enter();
             // The player's three heroes, trained with soul stones in their detail screens, are the
             // ones picked for each map.
-            foreach (int id in new[] { Town.AddHero(1), Town.AddHero(2), Town.AddHero(3) }) Train(id, 25);
+            foreach (int id in new[] { Town.AddHero(1), Town.AddHero(2), Town.AddHero(3) }) Town.Train(id, 25);
             for (int task = 1; task <= 20; task++)
             {
                 TaskLineInfo row = StaticData.Instance.TaskLineInfo[task];
@@ -100,7 +100,7 @@ namespace Game.Tests
                 {
                     // The second map, opened by the first one's last story, is set out for from the map screen.
                     UIMap screen = Town.Open<UIMap>(town => town.OnClickZhengZhan());
-                    screen.parentTrans.GetComponentsInChildren<Checkpoint>().Single(flag => flag.number.text == "1-2").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+                    screen.Flag("2").onClick.Invoke();
                 }
                 else
                     Town.View<TaskLine>().Btn1.onClick.Invoke();
@@ -171,7 +171,7 @@ namespace Game.Tests
 
             // Its flag on the map screen opens the hero pick, and the heroes set out into it.
             UIMap map = Town.Open<UIMap>(town => town.OnClickZhengZhan());
-            map.parentTrans.GetComponentsInChildren<Checkpoint>().Single(flag => flag.number.text == DataTools.MapId("maze")).GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+            map.Flag("maze").onClick.Invoke();
             player walker = SetOut();
             Assert.Equal("maze", Saver.Checkpoint);
             Assert.True(Town.WalkHome(walker));
@@ -192,22 +192,6 @@ namespace Game.Tests
             shop.OnclickBack();
             PlayerLoop.RunFrames(5);
             return toast;
-        }
-
-        /// <summary>A hero is fed soul stones a hundred at a tap in its detail screen, to the level given.</summary>
-        private static void Train(int id, int level)
-        {
-            GameObject detail = Town.HeroDetail(id);
-            HeroLv levels = detail.GetComponentInChildren<HeroLv>(true);
-            Town.Grant("S_War1", 3000);
-            while (levels.useExpNum[0] != 100) levels.OnClickUseNum(0);
-            for (int tap = 0; tap < 30 && Create.Instance.SQLhero[id].lv < level; tap++)
-            {
-                levels.expStone[0].GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
-                PlayerLoop.RunFrames(5);
-            }
-            detail.GetComponent<UIHeroDes>().OnClickHide();
-            PlayerLoop.RunFrames(5);
         }
 
         [Fact]
@@ -262,9 +246,7 @@ namespace Game.Tests
             list.ShowItems[last].GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
             MVC.GetView<UIMapHero>().ToPlay();
             Assert.Equal(new[] { firstHero, lastHero }, Saver.LoadWitch("mapAllHero").Keys.OrderBy(id => id == lastHero));
-            Assert.True(PlayerLoop.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 3, 3000));
-            PlayerLoop.RunFrames(100);
-            Assert.True(Town.WalkHome(GameObject.FindGameObjectWithTag("Player").GetComponent<player>()));
+            Assert.True(Town.WalkHome(Arrive()));
             Town.NoErrors();
         }
 
@@ -300,6 +282,12 @@ namespace Game.Tests
             foreach (UIComItem item in mapHero.scrollUtil.content.GetComponentsInChildren<UIComItem>(true).Where(item => chosen == null || chosen(item)).ToList())
                 item.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
             mapHero.ToPlay();
+            return Arrive();
+        }
+
+        /// <summary>The map the heroes set out for loads; its player, on the portal.</summary>
+        private static player Arrive()
+        {
             Assert.True(PlayerLoop.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 3, 3000));
             PlayerLoop.RunFrames(100);
             return GameObject.FindGameObjectWithTag("Player").GetComponent<player>();

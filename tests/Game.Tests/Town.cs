@@ -138,7 +138,7 @@ namespace Game.Tests
                 { 41, () => MVC.GetView<UIOffice>().onClickHide() },
                 // The map part: the map screen, the first map's flag, the hero in the hero pick, and off.
                 { 58, () => town.OnClickZhengZhan() },
-                { 59, () => Tap(MVC.GetView<UIMap>().parentTrans.GetComponentsInChildren<Checkpoint>().Single(flag => flag.number.text == DataTools.MapId("1")).GetComponent<UnityEngine.UI.Button>()) },
+                { 59, () => Tap(MVC.GetView<UIMap>().Flag("1")) },
                 { 60, () => Tap(MVC.GetView<UIMapHero>().scrollUtil.content.GetComponentsInChildren<UIComItem>().Single().GetComponent<UnityEngine.UI.Button>()) },
                 { 63, () => MVC.GetView<UIMapHero>().OnClickToPlay() },
             };
@@ -257,6 +257,28 @@ namespace Game.Tests
         {
             Spine.AnimationState furnace = alchemy.GetGold.GetComponent<Spine.Unity.SkeletonAnimation>().state;
             Xunit.Assert.True(PlayerLoop.RunUntil(() => alchemy.btn_2.GetComponent<UnityEngine.UI.Button>().enabled && (furnace.GetCurrent(0) == null || furnace.GetCurrent(0).Animation.Name == "idl"), 2000));
+        }
+
+        /// <summary>A hero is fed soul stones a hundred at a tap in its detail screen, to the level given.</summary>
+        public static void Train(int id, int level)
+        {
+            GameObject detail = HeroDetail(id);
+            HeroLv levels = detail.GetComponentInChildren<HeroLv>(true);
+            Grant("S_War1", 3000);
+            while (levels.useExpNum[0] != 100) levels.OnClickUseNum(0);
+            for (int tap = 0; tap < 30 && Create.Instance.SQLhero[id].lv < level; tap++)
+            {
+                levels.expStone[0].GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+                PlayerLoop.RunFrames(5);
+            }
+            detail.GetComponent<UIHeroDes>().OnClickHide();
+            PlayerLoop.RunFrames(5);
+        }
+
+        /// <summary>The button of this map's flag on the map screen.</summary>
+        public static UnityEngine.UI.Button Flag(this UIMap map, string name)
+        {
+            return map.parentTrans.GetComponentsInChildren<Checkpoint>().Single(flag => flag.number.text == DataTools.MapId(name)).GetComponent<UnityEngine.UI.Button>();
         }
 
         /// <summary>The player steps off the portal and back onto it, which with nothing gathered leads straight to the town; whether the town was reached.</summary>
