@@ -248,7 +248,7 @@ public class CacheUtil : MonoBehaviour
             List<GameObject> list = new List<GameObject>();
             for (int i = 0; i < gameObjectCache[key].Count; i++)
             {
-                if(!gameObjectCache[key][i].activeSelf)
+                if(gameObjectCache[key][i] == null || !gameObjectCache[key][i].activeSelf)
                 {
                     list.Add(gameObjectCache[key][i]);
                 }
