@@ -77,6 +77,7 @@ public class ChallengeItem : MonoBehaviour
         // value.
         if (PlayerPrefs.GetInt("OfficeLv", 1) >= unlock)
         {
+            Btn_Challenge.enabled = true;
             UnlockLvTXT.text = "挑战";
             Btn_Challenge.GetComponent<Image>().material = null;
             lockTxtDesc.gameObject.SetActive(false);
@@ -131,6 +132,7 @@ public class ChallengeItem : MonoBehaviour
         PowerTXT.text = Saver.scienceNum(power);
         if (PlayerPrefs.GetInt("OfficeLv", 1) >= unlock)
         {
+            Btn_Challenge.enabled = true;
             UnlockLvTXT.text = "挑战";
             Btn_Challenge.GetComponent<Image>().material = null;
             lockTxtDesc.gameObject.SetActive(false);
@@ -185,6 +187,7 @@ public class ChallengeItem : MonoBehaviour
 
         if (PlayerPrefs.GetInt("OfficeLv", 1) >= unlock)
         {
+            Btn_Challenge.enabled = true;
             UnlockLvTXT.text = "挑战";
             Btn_Challenge.GetComponent<Image>().material = null;
             lockTxtDesc.gameObject.SetActive(false);
