@@ -2545,11 +2545,11 @@ public class DataTools
         foreach (string id in dataCampInfo.Keys)
         {
             // The combination lists camp numbers starting at 1, and the result counts how many of
-            // each appear. For example, "1|1|3" gives [2, 0, 1]. The array length is the entry
-            // count, so a camp number larger than that count throws.
+            // each appear. For example, "1|1|3" gives [2, 0, 1]. The array length is the larger
+            // of the entry count and the highest camp number.
             int[] camps = Array.ConvertAll(dataCampInfo[id]["阵营组合"].Split('|'), StrToInt);
 
-            int[] campsingle = new int[camps.Length];
+            int[] campsingle = new int[Math.Max(camps.Length, camps.Max())];
 
 
             for (int i = 0; i < camps.Length; i++)
@@ -2777,14 +2777,14 @@ public class DataTools
                                 maplvRate.Add(n / float.Parse(temp));
                             }
                         }
-                        if (mappMosterFight.Count != 0)
-                        {
-                            mapArgs.mosterFightId.Add(mappMosterFight);
-                        }
-                        if (maplvRate.Count != 0)
-                        {
-                            mapArgs.lvRate.Add(maplvRate);
-                        }
+                    }
+                    if (mappMosterFight.Count != 0)
+                    {
+                        mapArgs.mosterFightId.Add(mappMosterFight);
+                    }
+                    if (maplvRate.Count != 0)
+                    {
+                        mapArgs.lvRate.Add(maplvRate);
                     }
                 }
             }
@@ -3645,18 +3645,18 @@ public class DataTools
                                 valueList3.Add(k);
                             }
                         }
-                        if (valueList.Count != 0)
-                        {
-                            bArg.monsterMode.Add(valueList);
-                        }
-                        if (valueList2.Count != 0)
-                        {
-                            bArg.mosterFightId.Add(valueList2);
-                        }
-                        if (valueList3.Count != 0)
-                        {
-                            bArg.monsterLv.Add(valueList3);
-                        }
+                    }
+                    if (valueList.Count != 0)
+                    {
+                        bArg.monsterMode.Add(valueList);
+                    }
+                    if (valueList2.Count != 0)
+                    {
+                        bArg.mosterFightId.Add(valueList2);
+                    }
+                    if (valueList3.Count != 0)
+                    {
+                        bArg.monsterLv.Add(valueList3);
                     }
                 }
             }
