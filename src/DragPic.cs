@@ -74,7 +74,7 @@ public class DragPic : MonoBehaviour, IBeginDragHandler, IEndDragHandler, IDragH
         GameObject ob = TouchChecker(Input.mousePosition);
 
         // A target counts only if it has an enabled DragPic and is also found in Formation.
-        if (ob && ob.GetComponent<DragPic>() && ob.GetComponent<DragPic>().enabled)
+        if (ob && ob.GetComponent<DragPic>() && ob.GetComponent<DragPic>().enabled && Formation.Exists(b => b.gameObject == ob))
         {
             for (int i = 0; i < Formation.Count; i++)
             {
