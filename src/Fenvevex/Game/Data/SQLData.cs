@@ -190,9 +190,9 @@ namespace Fenvevex.Game.Data
         /// </summary>
         public List<T> ExecuteReader(string table, List<string> cloum = null, Dictionary<string, object> where = null, bool cache = true)
         {
-            // A cache hit returns the stored list and ignores cloum and where, so a filtered query
-            // can return another query's rows.
-            if (CacheData.ContainsKey(table))
+            // The cache holds only all-column, unfiltered results, so only such a query reads it.
+            bool unfiltered = (cloum == null || cloum.Count <= 0) && (where == null || where.Count <= 0);
+            if (unfiltered && CacheData.ContainsKey(table))
             {
                 return CacheData[table];
             }
@@ -249,9 +249,8 @@ namespace Fenvevex.Game.Data
             }
             connection.Close();
             connection = null;
-            // The result is stored under the table name alone, whatever columns or filters
-            // produced it.
-            if (cache)
+            // Only an all-column, unfiltered result is stored under the table name.
+            if (cache && unfiltered)
             {
                 if (CacheData.ContainsKey(table))
                 {
