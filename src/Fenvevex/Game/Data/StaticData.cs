@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -98,7 +99,7 @@ namespace Fenvevex.Game.Data
                         {
                             try
                             {
-                                value = Convert.ToDouble(values[i]);
+                                value = Convert.ToDouble(values[i], CultureInfo.InvariantCulture);
                             }
                             catch (Exception)
                             {
@@ -109,7 +110,7 @@ namespace Fenvevex.Game.Data
                         {
                             try
                             {
-                                value = Convert.ToSingle(values[i]);
+                                value = Convert.ToSingle(values[i], CultureInfo.InvariantCulture);
                             }
                             catch (Exception)
                             {
