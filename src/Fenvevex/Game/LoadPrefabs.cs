@@ -38,9 +38,9 @@ namespace Fenvevex.Game
                 for (int i = 0; i < list.Count; i++)
                 {
                     CacheEntity cacheEntity = list[i];
-                    // State true means checked out. The first free entry is reused, and Num counts
-                    // its checkouts.
-                    if (!cacheEntity.State)
+                    // State true means checked out. The first free entry loaded from the same path
+                    // is reused, and Num counts its checkouts.
+                    if (!cacheEntity.State && cacheEntity.Path == path)
                     {
                         obj = cacheEntity.GameObj;
                         cacheEntity.State = true;
