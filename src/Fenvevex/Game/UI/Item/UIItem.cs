@@ -125,6 +125,10 @@ namespace Fenvevex.Game.UI.Item
                     yield return new WaitForEndOfFrame();
                     Icon.material = LoadResource.LoadMaterial(MaterialKey.GreyMaterial);
                 }
+                else
+                {
+                    Icon.material = null;
+                }
                 // A positive camp selects the sprite by number, so camp 3 loads CAMP_PATH + "3".
                 if (entity.Camp > 0)
                 {
