@@ -166,7 +166,7 @@ namespace Fenvevex.Game.UI
             // newFirst 7 drop 4 rows.
             if (oldFirst > 0 && oldFirst < newFirst)
             {
-                for (int i = 0; i < newFirst - oldFirst; i++)
+                for (int i = 0; i < newFirst - oldFirst && showItems.Count > 0; i++)
                 {
                     BaseItem item = showItems[0];
                     showItems.RemoveAt(0);
@@ -176,7 +176,7 @@ namespace Fenvevex.Game.UI
             // Scrolled up: drops oldLast - newLast rows from the end.
             if (oldLast > 0 && oldLast > newLast)
             {
-                for (int i = 0; i < oldLast - newLast; i++)
+                for (int i = 0; i < oldLast - newLast && showItems.Count > 0; i++)
                 {
                     BaseItem item = showItems[showItems.Count - 1];
                     showItems.Remove(item);
