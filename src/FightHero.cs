@@ -341,6 +341,7 @@ public class FightHero : MonoBehaviour
         fightRound.Job = Job;
         fightRound.Pos = Pos;
         FightUtil.TriggerSkill("A", list, this, heroes);
+        list.Add(fightRound);
         List<FightHero> attHeroes = new List<FightHero>();
         attHeroes.Add(hero);
         List<FightHero> sufferHeroes = FightUtil.StartAttack(this, attHeroes, heroes, list, false);
