@@ -328,7 +328,10 @@ public class FightUtil {
                     round.type = 27;
                     round.Job = fightHero.Job;
                     round.Pos = fightHero.Pos;
-                    fightRounds.Add(round);
+                    if (fightRounds != null)
+                    {
+                        fightRounds.Add(round);
+                    }
                     continue;
                 }
             }
@@ -676,6 +679,7 @@ public class FightUtil {
                         if (hplast)
                         {
                             bleedHeros.Add(heroitem);
+                            bleedHeros.Add(hero);
                         }
                         if (fightSkill.SkllAttackRationT > 0)
                         {
@@ -728,9 +732,9 @@ public class FightUtil {
 
                         if (fightSkillValue.ArmRation != 0)
                         {
-                            // This positive-armour entry is logged without the null check that the
-                            // other branches have, so it needs fightRounds to be non-null.
-                            if (fightSkillValue.ArmRation > 0 && fightSkill.Round > 0)
+                            // This positive-armour entry is logged only when fightRounds is
+                            // non-null, like the other branches.
+                            if (fightSkillValue.ArmRation > 0 && fightSkill.Round > 0 && fightRounds != null)
                             {
                                 FightRound fightRound = new FightRound();
                                 fightRound.hero = heroitem;
@@ -850,11 +854,17 @@ public class FightUtil {
                                 fightRound.type = 28;
                                 fightRound.BuffState = 3;
                                 fightRound.MaxRound = fightSkill.Round;
-                                fightRounds.Add(fightRound);
+                                if (fightRounds != null)
+                                {
+                                    fightRounds.Add(fightRound);
+                                }
                                 fightRound = new FightRound();
                                 fightRound.hero = heroitem;
                                 fightRound.type = 11;
-                                fightRounds.Add(fightRound);
+                                if (fightRounds != null)
+                                {
+                                    fightRounds.Add(fightRound);
+                                }
                                 // Frozen adds a new entry without removing an old one, unlike the
                                 // other controls below, which replace the existing entry of the
                                 // same kind.
