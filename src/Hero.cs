@@ -657,6 +657,8 @@ public class Hero : HeroDes
         // The hero returns to its pre-battle HP and starts with 70 energy, a fill of 70/150 ≈
         // 0.47.
         HP = beforeFightHp; Energy = 70;
+        isDead = false;
+        hp.DOFillAmount(HP / (float)MaxHP, 0.0f);
         mp.DOFillAmount(Energy / (float)150, 0.0f);
         stateLoop = new Dictionary<string, int[]>();
         stateLoop.Clear();
