@@ -374,7 +374,7 @@ public class HeroDes : ReusbleObject, IReusable
             SkillReturn skillr = FightConsts.skillSet("D", gameObject.GetComponent<Hero>(), all, m_passiveskill);
 
             //减去防御力
-            float f = Def[1] / (HeroLv / 4.0f + 10) / 100 - Def[1] / 100 * (1 - sunderNum / 100);
+            float f = Def[1] / (HeroLv / 4.0f + 10) / 100 * (1 - sunderNum / 100f);
             // Caps the defence mitigation at 70%, so at least 30% of hurt gets past defence before
             // ReduHurt is applied.
             float xishu = f >= 0.7f ? 0.7f : f;
