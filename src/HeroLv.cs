@@ -563,10 +563,11 @@ public class HeroLv : View
         // 200 left.
         while (DataTools.getHeroUpResGhost(new_lv + 1 + string.Empty) < new_exp)
         {
-            // Stops at an advance cap that needs rank-up; surplus exp stays banked so the bar
-            // reads full.
+            // Stops at an advance cap that needs rank-up, or at the star's max level; surplus exp
+            // stays banked so the bar reads full.
             if (((DataTools.GetHeroUpRes(new_lv + "!") != null || new_lv >= 200) &&
-                 (about.lv.Length > advance && about.lv[advance] == new_lv)))
+                 (about.lv.Length > advance && about.lv[advance] == new_lv)) ||
+                new_lv >= about.maxLv[Game.Instance.Create.SQLhero[id].star])
             {
                 break;
             }
