@@ -104,7 +104,7 @@ public class HeroSkill : MonoBehaviour {
                 skills[i].SetActive(true);
                 SkillItem sitem = skills[i].GetComponent<SkillItem>();
                 sitem.icon.sprite = Resources.Load("Atlas/Icon/Skills/"+args.SkillsFigure[i],typeof(Sprite))as Sprite;
-                sitem.lv.text = "LV."+ Util.SkillLv_S(i, args, args.m_star);
+                sitem.lv.text = "LV."+ Util.SkillLv_S(i, args, advnce);
                 sitem.name.text = args.SkillName[i];
                 if (i == 0)
                 {
