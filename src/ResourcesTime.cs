@@ -187,6 +187,9 @@ private static string GetWebClient (String url)
 				
 			} else if (Application.internetReachability != NetworkReachability.NotReachable && !network) {
 				GameResourcesTime = GetRegisterNetworkTime ();
+				if (GameResourcesTime <= 0) {
+					GameResourcesTime = Saver.GetNowTime ();
+				}
 				network = true;
 
 			}
