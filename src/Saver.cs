@@ -285,11 +285,11 @@ public static class Saver
         }
         double angle = 0;
         double angTemp = Math.Abs(x) / Math.Abs(y);
-        if (x > 0 && y < 0)
+        if (x >= 0 && y < 0)
         {
             angle = Math.Atan(angTemp) * 180 / Math.PI - 90;
         }
-        else if (x > 0 && y > 0)
+        else if (x >= 0 && y > 0)
         {
             angle = 90 - Math.Atan(angTemp) * 180 / Math.PI;
         }
@@ -302,7 +302,7 @@ public static class Saver
              angle = Math.Atan(angTemp) * 180 / Math.PI + 90 ;
         }
         // The angle is negated before it is returned. A zero vertical difference with a non-zero
-        // horizontal one matches no branch, so angle stays 0.
+        // horizontal one gives -90 or 90 before negation.
         return (float)-angle;
     }
 
@@ -583,20 +583,19 @@ public static class Saver
                     {
                         if (dontDrop)
                         {
-                            Game.Instance.Create.ModifySQL("HeroesPieces", new string[] { "MapDNum" }, new string[] { string.Empty + (Game.Instance.Create.SQLHeroesPieces[kindId].MapDNum + kindNum) },
+                            Game.Instance.Create.ModifySQL("HeroesPieces", new string[] { "MapDNum" }, new string[] { string.Empty + (Game.Instance.Create.SQLHeroesPieces[kindId - 1].MapDNum + kindNum) },
                                   "ID", "=", string.Empty + kindId);
                         }
                         else
                         {
-                            Game.Instance.Create.ModifySQL("HeroesPieces", new string[] { "MapNum" }, new string[] { string.Empty + (Game.Instance.Create.SQLHeroesPieces[kindId].MapNum + kindNum) },
+                            Game.Instance.Create.ModifySQL("HeroesPieces", new string[] { "MapNum" }, new string[] { string.Empty + (Game.Instance.Create.SQLHeroesPieces[kindId - 1].MapNum + kindNum) },
                                   "ID", "=", string.Empty + kindId);
                         }
                     }
                     else
                     {
-                        // For kinds 9 and 10 the owned-count branch reads the row at kindId−1,
-                        // while the map branches read kindId. Whatever the table containers are,
-                        // the write targets ID = kindId.
+                        // For kinds 9 and 10 every branch reads the row at kindId - 1, the row
+                        // whose ID is kindId, which the write targets.
                         Game.Instance.Create.ModifySQL("HeroesPieces", new string[] { "num" }, new string[] { string.Empty + (Game.Instance.Create.SQLHeroesPieces[kindId - 1].num + kindNum) },
                               "ID", "=", string.Empty + kindId);
                     }
@@ -609,12 +608,12 @@ public static class Saver
                     {
                         if (dontDrop)
                         {
-                            Game.Instance.Create.ModifySQL("SureHeroesPieces", new string[] { "MapDNum" }, new string[] { string.Empty + (Game.Instance.Create.SQLSureHeroesPieces[kindId].MapDNum + kindNum) },
+                            Game.Instance.Create.ModifySQL("SureHeroesPieces", new string[] { "MapDNum" }, new string[] { string.Empty + (Game.Instance.Create.SQLSureHeroesPieces[kindId - 1].MapDNum + kindNum) },
                                "ID", "=", string.Empty + kindId);
                         }
                         else
                         {
-                            Game.Instance.Create.ModifySQL("SureHeroesPieces", new string[] { "MapNum" }, new string[] { string.Empty + (Game.Instance.Create.SQLSureHeroesPieces[kindId].MapNum + kindNum) },
+                            Game.Instance.Create.ModifySQL("SureHeroesPieces", new string[] { "MapNum" }, new string[] { string.Empty + (Game.Instance.Create.SQLSureHeroesPieces[kindId - 1].MapNum + kindNum) },
                                "ID", "=", string.Empty + kindId);
                         }
                     }
@@ -690,16 +689,16 @@ public static class Saver
                      pieces = int.Parse(hpAtt[0]);
                      attack = int.Parse(hpAtt[1]);
                  }
-                 // Removes only the first entry of that suit id and steps back, so the remaining
-                 // duplicates are counted again with a smaller count. pieces keeps whichever bonus
-                 // was assigned last.
-                 suitList.Remove(suitList[i]);
+                 // Removes every entry of that suit id and steps back, so the duplicates are not
+                 // counted again. pieces keeps whichever bonus was assigned last.
+                 int suitId = suitList[i];
+                 suitList.RemoveAll(s => s == suitId);
                  i--; 
              }
          }
-         // Division happens before multiplication in integers, so the bonus works on hundreds. For
-         // example, base 950 + equipment 100 with 10% gives (1050/100)·110 = 1100.
-         return pieces > 0 ? ((Game.Instance.Create.SQLhero[subscript].hp + hp ) / 100) * ( 100 + pieces ) : Game.Instance.Create.SQLhero[subscript].hp + hp; 
+         // Multiplication happens before the integer division. For example, base 950 + equipment
+         // 100 with 10% gives 1050·110/100 = 1155.
+         return pieces > 0 ? ((Game.Instance.Create.SQLhero[subscript].hp + hp ) * ( 100 + pieces )) / 100 : Game.Instance.Create.SQLhero[subscript].hp + hp; 
     }
 
 
@@ -1036,7 +1035,7 @@ public static class Saver
             HeroFight hf = new HeroFight();
             hf.Activity = m + 1;
             hf.HP = index[i][0];
-            hf.MaxHp = Game.Instance.Create.SQLhero[i].hp + equipmentHP(i);
+            hf.MaxHp = equipmentHP(i);
             hf.Attract = Game.Instance.Create.SQLhero[i].att;
             hf.Def = Game.Instance.Create.SQLhero[i].def;
             hf.Speed = Game.Instance.Create.SQLhero[i].speed;

@@ -22,7 +22,7 @@ public class UIDoubCellData : ScrollCell {
 
         if (cellArgs.maxBlood != -1)
         {
-            imgArgs.maxBlood =Singleton<Game>.Instance.Create.SQLhero[cellArgs.id].hp+Saver.equipmentHP(cellArgs.id);
+            imgArgs.maxBlood =Saver.equipmentHP(cellArgs.id);
             imgArgs.blood = Singleton<Game>.Instance.Create.SQLhero[cellArgs.id].currHp;
         }
         imgArgs.campImg = Resources.Load("Atlas/Pub/jiuguan_hero_" + arg.m_camp, typeof(Sprite)) as Sprite;

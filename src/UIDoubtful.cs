@@ -178,7 +178,7 @@ public class UIDoubtful : View
 						isExistHero = true;
                             //英雄当前血量，位置
                             DisHeroIDAndPos.Add (Formation [i].GetComponent<ImageBox> ().sqlId, new int[2] {
-                                Singleton<Game>.Instance.Create.SQLhero [Formation [i].GetComponent<ImageBox> ().sqlId].hp+Saver.equipmentHP(Formation [i].GetComponent<ImageBox> ().sqlId),  i
+                                Saver.equipmentHP(Formation [i].GetComponent<ImageBox> ().sqlId),  i
 						});
 					} else {
 						DisHeroIDAndPos.Add (-i, new int[] {0, i});
@@ -195,7 +195,7 @@ public class UIDoubtful : View
 						isExistHero = true;
                             //英雄当前血量，位置
                             DisHeroIDAndPos.Add (Formation [i].GetComponent<ImageBox> ().sqlId, new int[2] {
-                                Singleton<Game>.Instance.Create.SQLhero [Formation [i].GetComponent<ImageBox> ().sqlId].hp+Saver.equipmentHP(Formation [i].GetComponent<ImageBox> ().sqlId),  i
+                                Saver.equipmentHP(Formation [i].GetComponent<ImageBox> ().sqlId),  i
 						});
 					} else {
 						DisHeroIDAndPos.Add (-i, new int[] {0, i});
@@ -284,7 +284,7 @@ public class UIDoubtful : View
 				// equipment hp.
 				if (e.custom2 == 1 || e.custom2 == 2 || e.custom2 == 8 || e.custom2 == 9 || e.custom2 == 10) {
 					ImageBoxArgs bloodArgs = new ImageBoxArgs ();
-					bloodArgs.maxBlood = Singleton<Game>.Instance.Create.SQLhero [Formation [local].GetComponent<ImageBox> ().sqlId].hp + Saver.equipmentHP(Formation [local].GetComponent<ImageBox> ().sqlId);
+					bloodArgs.maxBlood = Saver.equipmentHP(Formation [local].GetComponent<ImageBox> ().sqlId);
 					bloodArgs.blood = Singleton<Game>.Instance.Create.SQLhero [Formation [local].GetComponent<ImageBox> ().sqlId].currHp;
 					Formation [local].GetComponent<ImageBox> ().change (bloodArgs);
 				}
@@ -313,7 +313,7 @@ public class UIDoubtful : View
 					scroll.getData = a;
 					if (e.custom2 == 1 || e.custom2 == 2 || e.custom2 == 8 || e.custom2 == 9 || e.custom2 == 10) {
 						ImageBoxArgs bloodArgs = new ImageBoxArgs ();
-						bloodArgs.maxBlood = Singleton<Game>.Instance.Create.SQLhero [Formation [i].GetComponent<ImageBox> ().sqlId].hp + Saver.equipmentHP(Formation [i].GetComponent<ImageBox> ().sqlId);
+						bloodArgs.maxBlood = Saver.equipmentHP(Formation [i].GetComponent<ImageBox> ().sqlId);
 						bloodArgs.blood = Singleton<Game>.Instance.Create.SQLhero [Formation [i].GetComponent<ImageBox> ().sqlId].currHp;
 						Formation [i].GetComponent<ImageBox> ().change (bloodArgs);
 					}
@@ -358,7 +358,7 @@ public class UIDoubtful : View
 				// to gray the matching cell.
 				CellData.index = ScrollCellData.Count;
 				CellData.camp = _Camp;
-				CellData.maxBlood = Singleton<Game>.Instance.Create.SQLhero [key].hp + Saver.equipmentHP(key);
+				CellData.maxBlood = Saver.equipmentHP(key);
 				CellData.fightDes = mapAllHero [key];
 				ScrollCellData.Add (CellData);
 			}

@@ -28,7 +28,7 @@ public class UIMapHeroCellData : ScrollCell
 		// e.g. 500 + 120 = 620, and currHp is the current value.
 		if (cellArgs.maxBlood!=-1) {
 			//在后面补上装备的血量;
-			data.maxBlood = Singleton<Game>.Instance.Create.SQLhero [cellArgs.id].hp+Saver.equipmentHP(cellArgs.id);
+			data.maxBlood = Saver.equipmentHP(cellArgs.id);
 			data.blood=Singleton<Game>.Instance.Create.SQLhero [cellArgs.id].currHp;
 		}
 		data.campImg = Resources.Load ("Atlas/Pub/jiuguan_hero_" + aha.m_camp, typeof(Sprite)) as Sprite;
