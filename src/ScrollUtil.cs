@@ -130,9 +130,9 @@ public class ScrollUtil : MonoBehaviour {
         {
             ClearAll((startCol - oldStartRow) * column, 0);//清理
             // Rows already loaded up to oldEndRow are kept; only new rows past them are created.
-            s = oldEndRow * column;
+            s = Mathf.Max(oldEndRow, startCol) * column;
         }
-        else if (oldEndRow > endCol)
+        else if (oldEndRow >= endCol)
         {
             ClearAll((endCol - oldStartRow) * column, 1);//清理
             // Creates only the rows above the old start; they are moved to the front below.
@@ -156,7 +156,7 @@ public class ScrollUtil : MonoBehaviour {
                 go.GetComponent<BaseItem>().Init(items[i]);
                 if (CallBack != null) CallBack(go,i);
                 //下滑部分，需要修正下滑之后上滑显示的问题
-                if(oldEndRow > endCol)
+                if(oldEndRow >= endCol)
                 {
                     // New rows are added last, so they are moved to the top to keep the grid in
                     // index order.
