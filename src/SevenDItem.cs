@@ -48,14 +48,19 @@ public class SevenDItem : MonoBehaviour
     }
     /// <summary>
     /// Type 4 reward. VipInfo[id] is only looked up, but an id missing from the table still throws
-    /// before any experience is added.
+    /// before the cell is built.
     /// </summary>
     public void InitVIP(int id, int count)
     {
         VipInfo tVipOne = Singleton<Game>.Instance.StaticData.VipInfo[id];
-        Util.AddVipExp(count);
-        ToastArgs args = new ToastArgs() { text = "增加" + count + "点VIP经验" };
-        MVC.SendEvent("EB_NEWTips", args);
+        UIComItemArgs args = new UIComItemArgs();
+        args.icon = Resources.Load("Atlas/VIP/icon_vipexp", typeof(Sprite)) as Sprite;
+        args.btnNum = Saver.scienceNum(count);
+        GameObject obj = PrefabsKey.Load(PrefabsKey.UIComItem);
+        obj.transform.SetParent(TabViewPoint);
+        obj.transform.localPosition = Vector3.one;
+        obj.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
+        obj.GetComponent<UIComItem>().Init(args);
     }
     /// <summary>
     /// Builds a resource reward cell. The color field is stored as text, so it is parsed only when
@@ -339,9 +344,10 @@ public class SevenDItem : MonoBehaviour
                         }
                     }
                     if (activity.requirement ==5){
-                        // When requirement is 5, the listener just added above is removed again
-                        // and not re-added.
+                        // When requirement is 5, the listener just added above is removed and
+                        // added again, so a single claim handler remains.
                         Btn.onClick.RemoveAllListeners();
+                        Btn.onClick.AddListener(() => { OnClickGet(activity, boxList); });
                         if (Singleton<Game>.Instance.Create.SQLSevenActivityState.ContainsKey(activity.id) && Singleton<Game>.Instance.Create.SQLSevenActivity[1].blacksmithShop >= activity.requirement1)
                         {
                             Num.text = "<color=#00FF02FF>(" + activity.requirement1 + "/" + activity.requirement1 + ")</color>";
