@@ -28,6 +28,7 @@ class Skill : Item {
 
     public void Init(int id, string name, Vector2 endPos, Vector2 startPos, int isTuro, bool isSkill,int isDead,int blood,int enermyenergy,bool crit)
     {
+        GoDead -= ListenDead;
         GoDead += ListenDead;
         this.id = id;
         this.nameString = name;
