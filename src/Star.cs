@@ -34,7 +34,7 @@ public class Star : MonoBehaviour
 				if(i < star)
 				{
 					stars[i].SetActive(true);
-					stars [i].GetComponent<Image> ().sprite = Resources.Load ("Atlas/Pub/star_1", typeof(Sprite)) as Sprite;
+					stars [i].GetComponent<Image> ().sprite = Resources.Load (type > 0 ? "Atlas/Pub/star_4" : "Atlas/Pub/star_1", typeof(Sprite)) as Sprite;
 				}
 				else
 				{
