@@ -45,7 +45,7 @@ public class StartUpCommand : Controller {
 				RegisterView(mediator);
 			}
 		}
-		// Scene 1 is loaded only inside this branch.
+		// Scene 1 is loaded in either branch.
 		if(Application.internetReachability != NetworkReachability.NotReachable)//判断网络
 			Loom.RunAsync (()=>{
 				long i =0;
@@ -102,5 +102,10 @@ public class StartUpCommand : Controller {
 					Singleton<Game>.Instance.LoadScene(1);
 				});
 			});
+		else{
+			Singleton<Game>.Instance.SysTime = Saver.GetNowTime();
+			Debug.Log ("===系统时间==="+Singleton<Game>.Instance.SysTime);
+			Singleton<Game>.Instance.LoadScene(1);
+		}
 	}
 }
