@@ -37,6 +37,14 @@ public class UIBackPack : View
 	[SerializeField]
 	private ScrollLoopController scroll;
 	bool isMap;
+	private GameObject lastBox;
+	private GameObject NewBox()
+	{
+		if (lastBox != null)
+			Destroy (lastBox);
+		lastBox = Instantiate(Resources.Load("Prefabs/UI/ImageBox", typeof(GameObject))) as GameObject;
+		return lastBox;
+	}
 	public void OnClickHelpInfo(bool isMap)
 	{
 		GameObject newObj = PrefabsKey.Load (PrefabsKey.UIHelp);
@@ -206,7 +214,7 @@ public class UIBackPack : View
 		// Each refresh replaces the shared staticObj and the scroll's cell prefab before the list
 		// is rebuilt.
 		RecordEquipment = Singleton<Game>.Instance.Create.Sorting_Equipment ();
-		Singleton<Game>.Instance.Create.staticObj = Instantiate(Resources.Load("Prefabs/UI/ImageBox", typeof(GameObject))) as GameObject;
+		Singleton<Game>.Instance.Create.staticObj = NewBox ();
 		Singleton<Game>.Instance.Create.staticObj.AddComponent<UIBackResCellData>();
 		scroll.cellPrefab = Singleton<Game>.Instance.Create.staticObj.GetComponent<UIBackResCellData>();
 		List<cellDataArgs > dataList = new List<cellDataArgs >();
@@ -244,7 +252,7 @@ public class UIBackPack : View
 	public void RefreshInterface_clutter ()
 	{
 		RecordClutter = Singleton<Game>.Instance.Create.SQLclutter;
-		Singleton<Game>.Instance.Create.staticObj = Instantiate(Resources.Load("Prefabs/UI/ImageBox", typeof(GameObject))) as GameObject;
+		Singleton<Game>.Instance.Create.staticObj = NewBox ();
 		Singleton<Game>.Instance.Create.staticObj.AddComponent<UIBackResCellData>();
 		scroll.cellPrefab = Singleton<Game>.Instance.Create.staticObj.GetComponent<UIBackResCellData>();
 		List<cellDataArgs > dataList = new List<cellDataArgs >();
@@ -321,7 +329,7 @@ public class UIBackPack : View
 	}
 	public void RefreshInterface_HeroesPieces ()
 	{
-		Singleton<Game>.Instance.Create.staticObj = Instantiate(Resources.Load("Prefabs/UI/ImageBox", typeof(GameObject))) as GameObject;
+		Singleton<Game>.Instance.Create.staticObj = NewBox ();
 		Singleton<Game>.Instance.Create.staticObj.AddComponent<UIBackResCellData>();
 		scroll.cellPrefab = Singleton<Game>.Instance.Create.staticObj.GetComponent<UIBackResCellData>();
 		List<cellDataArgs > dataList = new List<cellDataArgs >();
@@ -356,7 +364,7 @@ public class UIBackPack : View
 
 	public void RefreshInterface_Resources()
 	{
-		Singleton<Game>.Instance.Create.staticObj = Instantiate(Resources.Load("Prefabs/UI/ImageBox", typeof(GameObject))) as GameObject;
+		Singleton<Game>.Instance.Create.staticObj = NewBox ();
         Singleton<Game>.Instance.Create.staticObj.AddComponent<UIBackResCellData>();
         scroll.cellPrefab = Singleton<Game>.Instance.Create.staticObj.GetComponent<UIBackResCellData>();
 		List<cellDataArgs > dataList = new List<cellDataArgs >();
