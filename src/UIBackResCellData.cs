@@ -117,7 +117,7 @@ public class UIBackResCellData : ScrollCell {
         showWin.imageBox = box;
         int star;
         int pickNum = 0;
-        if (id <= Singleton<Game>.Instance.StaticData.HeroesPiecesInfo.Count)
+        if (id < Singleton<Game>.Instance.StaticData.HeroesPiecesInfo.Count)
         {
             showWin.id = Singleton<Game>.Instance.Create.SQLHeroesPieces[id].ID;
             showWin.kind = "英雄碎片";
