@@ -495,7 +495,7 @@ public class UIBazaar : View
                 dimUpdate.SetActive(true);
                 txt_Time.text = result2[1];
                 txt_freeUpdate.text = string.Empty;
-                RefreshCurrency.SetActive(false);
+                RefreshCurrency.SetActive(true);
                 BtnTxt.text = "刷新";
             }
         }
