@@ -136,11 +136,12 @@ public class UIBazaarWidow : MonoBehaviour {
 			args1.color=Game.Instance.StaticData.EquipmentInfo [id].color;
 			args1.star=Game.Instance.StaticData.EquipmentInfo [id].star;
 			args1.btnNum = Saver.scienceNum (num);
-			// id is replaced here by the saved row's ID. Both the Num update and its WHERE clause
-			// then use this new value, not the static-data index used for the icon above.
+			// id is replaced here by the saved row's ID. The Num update reads the row at the original
+			// index, and its WHERE clause uses this new value.
+			int newNum=Game.Instance.Create.SQLequipment [id].num+num;
 			id=Game.Instance.Create.SQLequipment [id].ID;
 			Game.Instance.Create.ModifySQL ("equipment", new string[]{ "Num" },
-				new string[]{(Game.Instance.Create.SQLequipment [id].num+num).ToString()},"ID","=",id.ToString());
+				new string[]{newNum.ToString()},"ID","=",id.ToString());
 
 			PlayerPrefs.SetInt ("switchOne", swichOne);
 			MVC.SendEvent ("EV_BuyRes");
