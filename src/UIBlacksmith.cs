@@ -348,7 +348,7 @@ public class UIBlacksmith : View
     public void Synthetic()
     {
         // The count is read from the input text, so it must hold an integer.
-        if (Convert.ToInt32(input.text) > 0)
+        if (Convert.ToInt32(input.text) > 0 && Convert.ToInt32(input.text) <= Singleton<Game>.Instance.Create.SQLequipment[Singleton<Game>.Instance.StaticData.EquipmentInfo[SelectId].SynthesisDemand].num / 3)
         {
             // compoundCount is stored now because the success reply and ShowDesc read it later to
             // adjust inventory.
@@ -366,7 +366,7 @@ public class UIBlacksmith : View
         {
             Singleton<Game>.Instance.Sound.PlayMusic(SoundKey.sfx_button_down);
             ToastArgs args = new ToastArgs();
-            args.text = "合成数量不能为0";
+            args.text = Convert.ToInt32(input.text) > 0 ? "装备不足!" : "合成数量不能为0";
             SendEvent(EventKey.EB_NEWTips, args);
         }
     }

@@ -65,6 +65,15 @@ namespace Game.Tests
             int iron = save.SQLequipment[1].num, steel = save.SQLequipment[2].num, coins = Saver.GetRes("S_Coins");
             // The steel sword (2) is forged from three iron swords (1) at 500 gold each.
             smith.ItemChoose(2, smith.GetComponentInChildren<UIComItem>(true));
+            // A typed count beyond what the iron swords pay for is refused.
+            Town.Grant("S_Coins", 500 * (iron / 3 + 1));
+            smith.input.text = (iron / 3 + 1).ToString();
+            smith.Synthetic();
+            PlayerLoop.RunFrames(5);
+            Assert.Contains("装备不足!", Town.Toasts());
+            Assert.Equal(iron, save.SQLequipment[1].num);
+            Assert.Equal(coins + 500 * (iron / 3 + 1), Saver.GetRes("S_Coins"));
+            coins = Saver.GetRes("S_Coins");
             // The player steps the count to two.
             for (int tap = 0; tap < 10 && smith.input.text != "2"; tap++)
                 if (int.Parse(smith.input.text) < 2) smith.SyntheticAdd(); else smith.SyntheticSubtract();
