@@ -181,6 +181,7 @@ public class UICollege : View
 			imageBox.GetComponent<ImageBox>().mask.gameObject.SetActive(true);
 			imageBox.GetComponent<ImageBox>().mask.GetComponent<Image>().SetNativeSize();
 
+			imageBox.transform.SetParent(_father.transform, false);
 			imageBox.GetComponent<Transform>().localPosition = Vector3.zero;
 			imageBox.GetComponent<Transform>().localScale = Vector3.one;
 
@@ -207,6 +208,7 @@ public class UICollege : View
 
 			GameObject certical = Instantiate(img_certical) as GameObject;
 			certical.SetActive(true);
+			certical.transform.SetParent(_father.transform, false);
 			certical.GetComponent<Transform>().localPosition = Vector3.zero;
 			certical.GetComponent<Transform>().localScale = Vector3.one;
 
@@ -230,12 +232,14 @@ public class UICollege : View
                 // The filler is stretched to one box height so an empty level still lines up with
                 // the boxes next to it.
                 _certical.GetComponent<RectTransform>().sizeDelta = new Vector2(_certical.GetComponent<RectTransform>().rect.width, imageBox.GetComponent<RectTransform>().rect.height);
+                _certical.transform.SetParent(_father.transform, false);
                 _certical.GetComponent<Transform>().localPosition = Vector3.zero;
                 _certical.GetComponent<Transform>().localScale = Vector3.one;
 
 
                 GameObject certical1 = Instantiate(img_certical) as GameObject;
                 certical1.SetActive(true);
+                certical1.transform.SetParent(_father.transform, false);
                 certical1.GetComponent<Transform>().localPosition = Vector3.zero;
                 certical1.GetComponent<Transform>().localScale = Vector3.one;
 				
