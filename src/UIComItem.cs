@@ -200,9 +200,12 @@ public class UIComItem : BaseItem
             else
             {
                 bgIcon.sprite = Resources.Load("Atlas/Common/itembg", typeof(Sprite)) as Sprite;
-                // This branch and the camp branch write star.Stars without checking star for null,
-                // so a prefab that has bgIcon or camp needs star as well.
-                star.Stars = comItemArgs.star;
+                // This branch and the camp branch write star.Stars only when star is assigned,
+                // so a prefab that has bgIcon or camp may omit star.
+                if (star)
+                {
+                    star.Stars = comItemArgs.star;
+                }
             }
         }
         if (camp != null)
@@ -215,14 +218,17 @@ public class UIComItem : BaseItem
                 camp.SetActive(true);
                 camp.GetComponent<Image>().sprite = Resources.Load("Atlas/Common/jiuguan_hero_111", typeof(Sprite)) as Sprite;
                 campIcon.sprite = Resources.Load("Atlas/Icon/camp/jiuguan_hero_" + comItemArgs.camp, typeof(Sprite)) as Sprite;
-                star.Stars = comItemArgs.star;
+                if (star)
+                {
+                    star.Stars = comItemArgs.star;
+                }
                 // The camp frame follows the same star tiers as the background: 5 and above 5
                 // replace the default frame.
-                if (star.Stars == 5)
+                if (comItemArgs.star == 5)
                 {
                     camp.GetComponent<Image>().sprite = Resources.Load("Atlas/Common/zhenying_img_2", typeof(Sprite)) as Sprite;
                 }
-                if (star.Stars > 5)
+                if (comItemArgs.star > 5)
                 {
                     camp.GetComponent<Image>().sprite = Resources.Load("Atlas/Common/zhenying_img_3", typeof(Sprite)) as Sprite;
                 }
