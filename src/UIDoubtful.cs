@@ -270,6 +270,11 @@ public class UIDoubtful : View
 				if (Formation [local].GetComponent<ImageBox> ().sqlId == cellArgs.id) {
 					return;
 				}
+				for (int i = 0; i < Formation.Count; i++) {
+					if (Formation [i].GetComponent<ImageBox> ().sqlId == cellArgs.id) {
+						return;
+					}
+				}
 				Formation [local].GetComponent<ImageBox> ().sqlId = cellArgs.id;
 				HeadPortrait (Formation [local], cellArgs, cellArgs.id, 2);
 				var a = new List<cellDataArgs> ();
@@ -341,10 +346,12 @@ public class UIDoubtful : View
 			var mapAllHero = Saver.LoadWitch ("mapAllHero");//获取已经保存的户外关卡的数据
 			// Outdoor modes list only heroes that have saved outdoor data. That data's hp becomes
 			// the hero's current hp.
-			foreach (var key in mapAllHero.Keys) {
-				SQLHero valuecurrHp = Singleton<Game>.Instance.Create.SQLhero [key];
-				valuecurrHp.currHp = mapAllHero [key] [0];
-				hero_dict.Add (key, valuecurrHp);
+			if (mapAllHero != null) {
+				foreach (var key in mapAllHero.Keys) {
+					SQLHero valuecurrHp = Singleton<Game>.Instance.Create.SQLhero [key];
+					valuecurrHp.currHp = mapAllHero [key] [0];
+					hero_dict.Add (key, valuecurrHp);
+				}
 			}
 			//同步阵营
 			hero_dict = hero_dict.OrderByDescending (SQLHero => SQLHero.Value.star).ThenByDescending (SQLHero => SQLHero.Value.lv).ThenBy (SQLHero => SQLHero.Value.camp).ThenBy (SQLHero => SQLHero.Value.tableID).ToDictionary (k => k.Key, v => v.Value);
