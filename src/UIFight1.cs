@@ -95,9 +95,9 @@ public class UIFight1 : View
         for (int i = 0; i < fightList.Count; i++)
         {
             fightCopy.First(hero => hero.GetComponent<Hero>().Activity == fightList[i]).GetComponent<Hero>().InitSkill(null, fightCopy);
-            // i / 6 selects BuffId[0] for the first six positions and BuffId[1] for the rest. This
-            // matches FightFirst, which adds all heroes before any monster.
-            fightCopy.First(hero => hero.GetComponent<Hero>().Activity == fightList[i]).GetComponent<Hero>().InitBuff(BuffId[i / 6], fightCopy[i].GetComponent<Hero>());
+            // The side is read from Activity: heroes hold 1 to 6 and get BuffId[0], monsters hold
+            // 7 and up and get BuffId[1].
+            fightCopy.First(hero => hero.GetComponent<Hero>().Activity == fightList[i]).GetComponent<Hero>().InitBuff(BuffId[fightList[i] <= 6 ? 0 : 1], fightCopy[i].GetComponent<Hero>());
         }
         // Sorts fightCopy into acting order before the first round. Skills and buffs were set up
         // above while the list was still in spawn order.
@@ -333,17 +333,9 @@ public class UIFight1 : View
                                         {
                                             copyFight.allEnergy.Add(fightCopy[m].GetComponent<Hero>().Activity, fightCopy[m].GetComponent<Hero>().Energy);
                                         }
-                                        // Damage from attHurt is applied only when the isCrit flag
-                                        // is set. Otherwise the attacker's current HP is recorded
-                                        // unchanged.
-                                        if (isReturn[fight.hurtID[k]].isCrit)
-                                        {
-                                            copyFight.enemyBlood = new int[] { fightCopy[attacker].GetComponent<Hero>().attHurt(isReturn[fight.hurtID[k]].accoDamage) };
-                                        }
-                                        else
-                                        {
-                                            copyFight.enemyBlood = new int[] { fightCopy[attacker].GetComponent<Hero>().HP };
-                                        }
+                                        // Damage from attHurt is applied to the original attacker
+                                        // and its new HP is recorded.
+                                        copyFight.enemyBlood = new int[] { fightCopy[attacker].GetComponent<Hero>().attHurt(isReturn[fight.hurtID[k]].accoDamage) };
 
                                         fightContents.Add(copyFight);
 
@@ -510,9 +502,8 @@ public class UIFight1 : View
                 }
 
                 // Heal over time from Health[1] is applied after damage over time. A unit has to
-                // be alive at the start of this pass to receive it, but the check does not run
-                // again after the tick.
-                if (fightCopy[errg].GetComponent<Hero>().Health[1] != 0)
+                // be alive at the start of this pass and still alive after the tick to receive it.
+                if (fightCopy[errg].GetComponent<Hero>().Health[1] != 0 && fightCopy[errg].GetComponent<Hero>().HP > 0)
                 {
                     if (!loopHealth.ContainsKey(fightCopy[errg].GetComponent<Hero>().Activity))
                         loopHealth.Add(fightCopy[errg].GetComponent<Hero>().Activity, fightCopy[errg].GetComponent<Hero>().HP += fightCopy[errg].GetComponent<Hero>().Health[1]);
@@ -566,8 +557,6 @@ public class UIFight1 : View
                     {
                         curr = 1;
                     }
-                    HeroNum[curr]--;
-
                     togethers.Add(touchEffect("DD"));
                     togethers.Add(touchEffectEE("EE", curr));
                     togethers.Add(deathTouchEffect(stuck, "GG"));
@@ -1022,6 +1011,10 @@ public class UIFight1 : View
         }
         else
         {
+            if (campMy.gameObject.GetComponent<tipTouchBtn>() == null)
+            {
+                campMy.gameObject.AddComponent<tipTouchBtn>();
+            }
             campMy.gameObject.GetComponent<tipTouchBtn>().camp = BuffId[0];
         }
         if (BuffId[1] == 0)
@@ -1030,6 +1023,10 @@ public class UIFight1 : View
         }
         else
         {
+            if (campEnemy.gameObject.GetComponent<tipTouchBtn>() == null)
+            {
+                campEnemy.gameObject.AddComponent<tipTouchBtn>();
+            }
             campEnemy.gameObject.GetComponent<tipTouchBtn>().camp = BuffId[1];
         }
 
@@ -1329,10 +1326,12 @@ public class UIFight1 : View
                     }
                     for (int y = 0; y < FightDes[i][x].healthID.Length; y++)
                     {
+                        if (FightDes[i][x].healthID[y] == 0)
+                            continue;
                         RemoveHeroArgs remove = new RemoveHeroArgs { Id = FightDes[i][x].healthID[y], Blood = FightDes[i][x].healthBlood[y], icCrit = false };
                         MVC.SendEvent("E_HeroHited", remove);
                     }
-                    if ((FightDes[i][x].healthID != null && FightDes[i][x].healthID.Length != 0) || (FightDes[i][x].hurtID != null && FightDes[i][x].hurtID.Length != 0))
+                    if ((FightDes[i][x].healthID != null && FightDes[i][x].healthID.Any(id => id != 0)) || (FightDes[i][x].hurtID != null && FightDes[i][x].hurtID.Length != 0))
                     {
                         while (isSkillDestroy == 0)
                         {
