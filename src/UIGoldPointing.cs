@@ -113,9 +113,9 @@ public class UIGoldPointing : View
         float AddGold = Singleton<Game>.Instance.StaticData.VipInfo[vipLv + 1].AddGold;
         // Example: office level 7 with AddGold 0.1 gives (20000 + 2*2000) * 1.1 = 26400. Levels
         // below 5 lower the base, and level 1 gives 12000.
-        string SQLCoin = ((20000 + (officeLv - 5) * 2000) * (1 + AddGold)).ToString();
-        // This is parsed from the formatted float, so a fractional AddGold result such as
-        // "26400.5" makes int.Parse throw.
+        string SQLCoin = Mathf.RoundToInt((20000 + (officeLv - 5) * 2000) * (1 + AddGold)).ToString();
+        // The product is rounded to a whole number before formatting, so int.Parse reads an
+        // integer string.
         CoinCount =  int.Parse(SQLCoin);
         if(vipLv>0)
         {
@@ -448,12 +448,12 @@ public class UIGoldPointing : View
                 Singleton<Game>.Instance.Sound.PlayEffect("sfx_button_down");
                 SendEvent("E_CloseVIP");
                 SendEvent("E_CloseLeader");
-                // When the "DJ" flag is set, the daily paid count resets and the data reloads
-                // without calling Show. The flag is then cleared so this runs once.
+                // When the "DJ" flag is set, the daily paid count resets before the panel is
+                // shown. The flag is then cleared so this runs once.
                 if (PlayerPrefs.GetInt("DJ") == 1)
                 {
                     PlayerPrefs.SetInt("GetGoldNum", 0);
-                    loading();
+                    Show();
                     PlayerPrefs.SetInt("DJ", 0);
                 }
                 else
