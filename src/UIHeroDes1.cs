@@ -408,7 +408,7 @@ public class UIHeroDes1 : View {
 			this.chooseHero.Add(key,clickedHero[key]);
 			++chooseHeroNum[clickedHero[key]];
 		}
-		for (int i = 0; i < chooseHeroNum.Length; ++i) {
+		for (int i = 0; i < heroNum.Count; ++i) {
 			if(chooseHeroNum[i] == 0) {	   //一个也没选择时的状态
 				prompt_hero[i].GetComponent<ImageBox>().numObj2.GetComponent<Text>().color = Color.white;
 				prompt_hero[i].GetComponent<ImageBox>().img.color = Color.grey;
@@ -1064,7 +1064,7 @@ public class UIHeroDes1 : View {
 			return;
 		}
 
-		for(int i=0;i<4;++i){
+		for(int i=0;i<heroNum.Count;++i){
 			if(chooseHeroNum[i]!=int.Parse(heroNum[i][1])){
 				TipsArgs tipsData = new TipsArgs();
 				tipsData.describe = new string[]{"还有英雄没有放置!"};
@@ -1093,8 +1093,8 @@ public class UIHeroDes1 : View {
 			ib.img =Resources.Load("Atlas/"+Singleton<Game>.Instance.StaticData.EquipmentInfo[key].picture,typeof(Sprite)) as Sprite;
 			ib.star =Singleton<Game>.Instance.StaticData.EquipmentInfo[key].star+string.Empty;
 			ib.imgBox = Resources.Load("Atlas/Warehouse/"+string.Format("color{0}",Singleton<Game>.Instance.StaticData.EquipmentInfo[key].color),typeof(Sprite)) as Sprite;
-			// pieces[key] indexes the list by equipment id, not by position.
-			ib.num2 = pieces[key]+string.Empty;
+			// Each entry in pieces is one returned item.
+			ib.num2 = 1+string.Empty;
 			td.boxList.Add(ib);
 		}
 		SendEvent("EB_Tips",td);
@@ -1123,11 +1123,11 @@ public class UIHeroDes1 : View {
 				prompt_speed[1].text+string.Empty};
 		}
 		//成就修改
-		if(Singleton<Game>.Instance.Create.SQLhero[ID].star+1!=4)
+		if(Singleton<Game>.Instance.Create.SQLhero[ID].star+1==4)
 			Singleton<Game>.Instance.Create.ModifySQL("achievement",new string[]{"num"},new string[]{(Singleton<Game>.Instance.Create.SQLAchi[3].num+1)+string.Empty},"ID","=","4");
-		if(Singleton<Game>.Instance.Create.SQLhero[ID].star+1!=5)
+		if(Singleton<Game>.Instance.Create.SQLhero[ID].star+1==5)
 			Singleton<Game>.Instance.Create.ModifySQL("achievement",new string[]{"num"},new string[]{(Singleton<Game>.Instance.Create.SQLAchi[4].num+1)+string.Empty},"ID","=","5");
-		if(Singleton<Game>.Instance.Create.SQLhero[ID].star+1!=6)
+		if(Singleton<Game>.Instance.Create.SQLhero[ID].star+1==6)
 			Singleton<Game>.Instance.Create.ModifySQL("achievement",new string[]{"num"},new string[]{(Singleton<Game>.Instance.Create.SQLAchi[5].num+1)+string.Empty},"ID","=","6");
 
 		Singleton<Game>.Instance.Create.ModifySQL("Hero",name,value,"ID","=",string.Empty + Singleton<Game>.Instance.Create.SQLhero[ID].ID);
@@ -1449,7 +1449,7 @@ public class UIHeroDes1 : View {
 
 		// When the current tier unlocks a skill, the preview shows that skill's icon and level
 		// under the unlock label.
-		if(about.m_heroAdcance[Singleton<Game>.Instance.Create.SQLhero[ID].advance][4]==0 && about.m_star<=6) {
+		if(about.m_heroAdcance[Singleton<Game>.Instance.Create.SQLhero[ID].advance][4]==0) {
 			prompt_table[6].SetActive(false);
 		}else {
 			for(int i=0;i<prompt_skillBar.transform.childCount;++i)	//先还原
