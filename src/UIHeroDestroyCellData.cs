@@ -29,9 +29,7 @@ public class UIHeroDestroyCellData : ScrollCell
 			uicArgs.camp=aba.m_camp;
 		// Any tint other than white marks the cell as chosen. It is greyed and reported again
 		// through Choose, so the choice outlives cell reuse.
-		if (cellArgs.color != Color.white) {
-			GetComponent<UIComItem> ().Init (uicArgs);
-		}
+		GetComponent<UIComItem> ().Init (uicArgs);
 
 		if (cellArgs.color!=Color.white)
 		{
