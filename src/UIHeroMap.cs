@@ -110,7 +110,8 @@ public class UIHeroMap : MonoBehaviour
 			return;
 		}
 		// Child 0 is taken on each pass and returned to the cache instead of being destroyed.
-		for (int i = 0; i < tabViewPoint.childCount; i++)
+		int count = tabViewPoint.childCount;
+		for (int i = 0; i < count; i++)
 		{
 			Singleton<Game>.Instance.cacheUtil.DelGameObject(PrefabsKey.UIComItem, tabViewPoint.GetChild(0).gameObject);
 		}
