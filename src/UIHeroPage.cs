@@ -138,6 +138,7 @@ public class UIHeroPage : View
     /// </summary>
     public void OnclickHero(GameObject item,int index)
     {
+        item.GetComponent<Button>().onClick.RemoveAllListeners();
         item.GetComponent<Button>().onClick.AddListener(() =>
         {
             if(PlayerPrefs.GetString("BeginnerGuide")=="true")
