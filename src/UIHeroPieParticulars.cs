@@ -102,8 +102,9 @@ public class UIHeroPieParticulars : MonoBehaviour
         } 
         this.item.Init(item);
         this.Type.text = "英雄碎片";
-        // The listener is added on every Init, so reusing the panel adds another summon call per
-        // click.
+        // Earlier listeners are cleared on every Init, so reusing the panel keeps one summon call
+        // per click.
+        CallBtn.onClick.RemoveAllListeners();
         CallBtn.onClick.AddListener(() => { OnClickZhaoHuan(args.ID); });
     }
 
@@ -133,7 +134,7 @@ public class UIHeroPieParticulars : MonoBehaviour
             star = Game.Instance.StaticData.HeroesPiecesInfo[Game.Instance.Create.SQLHeroesPieces[id - 1].ID].star;
         }
         // Required fragments per hero: 3 star 20, 4 star 30, 5 star 50. Any other star leaves
-        // needNum 0, so the nums >= needNum check always passes.
+        // needNum 0, which the check below refuses.
         switch (star)
         {
             case 3:
@@ -146,7 +147,7 @@ public class UIHeroPieParticulars : MonoBehaviour
                 needNum = 50;
                 break;
         }
-        if (nums >= needNum)
+        if (needNum > 0 && nums >= needNum)
         {
             int num = 0;
             int allNum = nums;
