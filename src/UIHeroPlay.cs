@@ -130,6 +130,7 @@ public class UIHeroPlay : View
                 args.icon = null;
                 playHeros[num2].Init(args);
                 heroIds[i] = 0;
+                camp[i] = 0;
             }
             else
             {
@@ -221,10 +222,13 @@ public class UIHeroPlay : View
         {
             int oldHeroID = heroIds[oldIndex];
             int tagHeroID = heroIds[tagIndex];
+            if (oldHeroID <= 0)
+                return;
             //目标位置为空
             if (tagHeroID == 0)
             {
                 heroIds[oldIndex] = 0;
+                camp[oldIndex] = 0;
                 UIComItemArgs args = new UIComItemArgs();
                 args.midelDesc = oldIndex > 1 ? "后排" : "前排";
                 args.icon = null;
@@ -240,6 +244,8 @@ public class UIHeroPlay : View
                 LoadPlayHero(tagHeroID, oldIndex);
             }
             LoadPlayHero(oldHeroID, tagIndex);
+            SelectCamp();
+            ShowCombat();
             if (PlayerPrefs.GetString("BeginnerGuide") == "true")
             {
                 SendEvent("E_NextGuide", null);
@@ -406,10 +412,12 @@ public class UIHeroPlay : View
 		   || doubtfulArgs.custom2==9
 		   || doubtfulArgs.custom2==10
 		   ){
-			Dictionary<int, int[]> dicHero = Saver.LoadWitch("mapAllHero");
+			Dictionary<int, int[]> dicHero = Saver.LoadWitch("mapAllHero") ?? new Dictionary<int, int[]>();
 			Dictionary<int,SQLHero> allHeroList=new Dictionary<int, SQLHero>();
 			foreach (var item in dicHero.Keys)
 			{
+				if (!Game.Instance.Create.SQLhero.ContainsKey(item))
+					continue;
 				SQLHero hero = Game.Instance.Create.SQLhero[item];
 				// This writes saved map HP onto the shared SQLHero object.
 				hero.currHp=dicHero[item][0];
@@ -812,6 +820,8 @@ public class UIHeroPlay : View
             List<SQLHero> sqLHeroList = new List<SQLHero>();
             foreach (int item in dicHero.Keys)
             {
+                if (!Game.Instance.Create.SQLhero.ContainsKey(item))
+                    continue;
                 SQLHero shero = Game.Instance.Create.SQLhero[item];
                 sqLHeroList.Add(shero);
             }
@@ -987,23 +997,6 @@ public class UIHeroPlay : View
                         monsterPlay.ArmRation += item.ArmRation;
                     }
 				 monsterPlay.HP += (int)(monsterPlay.BaseHp * (hpRatio / 100f));
-                    if (monsterPlay.HP > monsterPlay.BaseHp)
-                        monsterPlay.HP = monsterPlay.BaseHp;
-                }
-                if (skill != null)
-                {
-                    int hpRatio = 0;
-                    foreach (FightSkill item in skill)
-                    {
-                        hpRatio += item.HPRation;
-                        monsterPlay.AttackRation += item.AttackRatio;
-                        monsterPlay.CritRate += item.CritRate;
-                        monsterPlay.Dodge += item.Dodge;
-                        monsterPlay.SunderRation += item.SunderRation;
-                        monsterPlay.FreecontrolRate += item.FreecontrolRate;
-                        monsterPlay.ArmRation += item.ArmRation;
-                    }
-				monsterPlay.HP += (int)(monsterPlay.BaseHp * (hpRatio / 100f));
                     if (monsterPlay.HP > monsterPlay.BaseHp)
                         monsterPlay.HP = monsterPlay.BaseHp;
                 }
