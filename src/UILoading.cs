@@ -185,10 +185,9 @@ public class UILoading : View
             }
             yield return new WaitForEndOfFrame();
         }
-        // loadSceneProgress is the remaining span, not an absolute value, so displayProgress only
-        // lands on 100 here if it started at 0; with a nonzero start the bar stops short of that
-        // sum.
-        toProgress = loadSceneProgress;
+        // loadSceneProgress is the remaining span, not an absolute value, so it is added to the
+        // starting displayProgress to give the target.
+        toProgress = displayProgress + loadSceneProgress;
 
         // The tip is chosen only after the load reaches 0.9, just before the final count-up.
         txt_Tips.text = "提示:" + Game.Instance.StaticData.TipsInfo[TipsId()].tipsInfo;
