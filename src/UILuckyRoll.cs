@@ -686,6 +686,7 @@ public class UILuckyRoll : View
                 imgArgs.star = DataTools.GetAboutHeroDes(resId).m_star;
                 if (DataTools.GetAboutHeroDes(resId).m_star == 5)
                 {
+                    star5Num++;
                     Game.Instance.Create.ModifySQL("achievement", new string[] { "num" }, new string[] { (Game.Instance.Create.SQLAchi[7].num + star5Num) + "" }, "ID", "=", "" + 8);
                 }
                 break;
