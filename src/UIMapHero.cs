@@ -104,7 +104,8 @@ public class UIMapHero : View
 				// value, which would abort Show before the hero list loads.
 				CombatNum(int.Parse(mapDesArgs.forceNum),forceNum);
 				storyDes.text = mapDesArgs.storyDes;
-				// Opens on camp 0, which shows every camp; it only loads if toggle 0 is on.
+				// Opens on camp 0, which shows every camp; toggle 0 is switched on so it loads.
+				toglles [0].isOn = true;
 				LoadHero(0);
 				// The counter turns red only when the count exactly equals the cap, e.g. "15/15";
 				// below it, "3/15" stays plain.
@@ -199,7 +200,7 @@ public class UIMapHero : View
 						List<BaseItemArgs> items=new List<BaseItemArgs>();
 						// heroes must stay in the same order as items, because OnClickHero uses
 						// the row index into both.
-						heroes.Clear();
+						List<SQLHero> loaded=new List<SQLHero>();
 						foreach (int heroId in Game.Instance.Create.SQLhero.Keys) {
 								if(camp!=0 && camp!=Game.Instance.Create.SQLhero[heroId].camp){
 										continue;
@@ -221,9 +222,10 @@ public class UIMapHero : View
 										itemArgs.select=true;
 								}
 								items.Add(itemArgs);
-								heroes.Add(hero);
+								loaded.Add(hero);
 						}
 						Loom.QueueOnMainThread (() => {
+							heroes = loaded;
 							scrollUtil.Refresh (items);
 						});
 				});
