@@ -11,6 +11,7 @@ public class UIMarketing : View
 
 	public GameObject titleBox;
 	public GameObject titleGroupRoll;
+	private List<GameObject> spawnedTitles = new List<GameObject>();
 
 	// Use this for initialization
 	void Start ()
@@ -23,10 +24,14 @@ public class UIMarketing : View
 	}
 
 	/// <summary>
-	/// Adds 6 placeholder achievement entries that all use the same sprite. Each show adds 6 more,
-	/// because earlier ones are never removed.
+	/// Adds 6 placeholder achievement entries that all use the same sprite. Each show replaces
+	/// the entries added by the previous show.
 	/// </summary>
 	void onStart(){
+			foreach (GameObject old in spawnedTitles) {
+					if (old != null) Destroy (old);
+			}
+			spawnedTitles.Clear ();
 
 			//模拟循环成就奖励的图片和父级         >> 子物体>图片对应子物体的对应图片
 			for (int i = 0; i < 6; i++) {
@@ -34,6 +39,7 @@ public class UIMarketing : View
 					achievementTitle_.transform.Find ("icon").GetComponent<Image> ().sprite = Resources.Load ("Atlas/UIMarketing/chengjiu_tips_wancheng", typeof(Sprite)) as Sprite;
 					achievementTitle_.transform.Find ("tip").GetComponent<Image> ().sprite = Resources.Load ("Atlas/UIMarketing/chengjiu_tips_wancheng", typeof(Sprite)) as Sprite;
 					achievementTitle_.transform.SetParent (titleGroupRoll.transform);
+					spawnedTitles.Add (achievementTitle_);
 					achievementTitle_.transform.Find ("icon").GetComponent<Image> ().SetNativeSize ();
 					achievementTitle_.transform.Find ("tip").GetComponent<Image> ().SetNativeSize ();
 					achievementTitle_.transform.localScale = Vector2.one;
