@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using System;
 
 /// <summary>
-/// Building-upgrade dialog. With curlv above zero it compares the current and next level in the
+/// Building-upgrade dialog. With curlv above zero and below maxlv it compares the current and next level in the
 /// three-column panel (producers) or the two-column panel (others); at level 0 it shows the single
 /// intro panel.
 /// </summary>
@@ -71,7 +71,7 @@ public class UIOfficeUpdAlert : MonoBehaviour
             lv.text = string.Empty;
         }
 
-            if (curlv > 0)
+            if (curlv > 0 && curlv < maxlv)
             {
                 twoTxt1.text = curlv + "级";
                 twoTxt2.text = (curlv + 1) + "级";
@@ -119,14 +119,14 @@ public class UIOfficeUpdAlert : MonoBehaviour
                         break;
                     default:
                         // Non-producing buildings compare intro texts; the current level uses key
-                        // curlv - 1, consistent with the row lookup above.
-                        twoTxt3.text = Singleton<Game>.Instance.StaticData.BuildingInfo1[type + "_" + (curlv - 1)].currentLvIntro;
-                        twoTxt4.text = Singleton<Game>.Instance.StaticData.BuildingInfo1[type + "_" + curlv].currentLvIntro;
+                        // curlv, consistent with the desc lookup above.
+                        twoTxt3.text = Singleton<Game>.Instance.StaticData.BuildingInfo1[type + "_" + curlv].currentLvIntro;
+                        twoTxt4.text = Singleton<Game>.Instance.StaticData.BuildingInfo1[type + "_" + (curlv + 1)].currentLvIntro;
                         twoPanle.SetActive(true);
                         break;
                 }
         }
-        else
+        else if (curlv == 0)
         {
             onePanlee.SetActive(true);
             // At level 0 the same intro text fills both desc and the single panel.

@@ -40,6 +40,13 @@ namespace Game.Tests
                 Assert.Equal(gated ? coins : coins - row.golds, Saver.GetRes("S_Coins"));
                 if (gated) break;
             }
+            // The tavern's upgrade dialog sets its level's text beside the next one's.
+            int built = PlayerPrefs.GetInt("BuildLV4");
+            office.OnClickBuild_Up(4);
+            UIOfficeUpdAlert dialog = Object.FindObjectsOfType<UIOfficeUpdAlert>().Last();
+            Assert.Equal(StaticData.Instance.BuildingInfo1["4_" + built].currentLvIntro, dialog.twoTxt3.text);
+            Assert.Equal(StaticData.Instance.BuildingInfo1["4_" + (built + 1)].currentLvIntro, dialog.twoTxt4.text);
+            dialog.GetComponentInParent<UIAlertDialog>().Close();
             // Once built, the town shows the tavern.
             office.onClickHide();
             Town.View<UILeader>().ShowBuild();
