@@ -37,9 +37,10 @@ public class UIPrompt1 : View
                 lack_prompt.GetComponent<PromptObjArgs>().btn_determine2.SetActive(true);
                 // Clears listeners stored on the prefab so the button only closes this box.
                 lack_prompt.GetComponent<PromptObjArgs>().btn_determine2.GetComponent<Button>().onClick.RemoveAllListeners();
+                GameObject box = lack_prompt;
                 lack_prompt.GetComponent<PromptObjArgs>().btn_determine2.GetComponent<Button>().onClick.AddListener(delegate ()
                 {
-                    deletePrompt();
+                    Destroy(box);
                 });
                 // Passing worldPositionStays as true keeps world placement on parenting, so the
                 // next two lines reset local position and scale.
