@@ -187,7 +187,9 @@ public class UISchComItem : MonoBehaviour {
 		time.gameObject.SetActive (false);
 		hintPanal.gameObject.SetActive (false);
 		Btn.enabled = true;
-		leveUp.Play ();
+		if (leveUp != null) {
+			leveUp.Play ();
+		}
 		PlayerPrefs.DeleteKey ("SchStartTime_" + info.id);
 		PlayerPrefs.DeleteKey ("SchStudyLock" + info.type);
 		// The id list is rebuilt without this id, e.g. "3_7_12" with id 7 becomes "3_12". Ids that
