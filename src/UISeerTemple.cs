@@ -113,8 +113,8 @@ public class UISeerTemple : View {
 	// 点击阵营
 	public void CampGroupSwitch(int _camp){
 		// Toggles fire both when they are switched on and when they are switched off. Only the
-		// toggle that turned on reloads the list.
-		if (!Tog [_camp].isOn) {										// 未选中的阵营不处理
+		// toggle that turned on reloads the list, unless no camp is chosen yet (after Hide).
+		if (!Tog [_camp].isOn && this._camp != -1) {					// 未选中的阵营不处理
 			return;
 		}
 		this._camp = _camp;
