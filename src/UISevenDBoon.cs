@@ -269,7 +269,11 @@ public class UISevenDBoon : View
 				TogName [tog].text = Util.GetActivityType (item);
 				tog++;
 			}
-			ShowTab (0);
+			if (toggles [0].isOn) {
+				Show (1);
+			} else {
+				ShowTab (0);
+			}
 
 		}, 0.05f);
 
