@@ -137,6 +137,7 @@ public class UIShopVIP : View
             }
             UiVipLoading(i);
         }
+        DestroyMonthCard();
         VIPLevel();
         string id = Singleton<Game>.Instance.StaticData.VipInfo[i + 1].giftBag;
         string[] sArray = id.Split('_');//数据格式应为:1|1|*_2|1|*_3|1|*
