@@ -170,7 +170,7 @@ public class UISignIn : View
         // by one.
         PlayerPrefs.SetInt("dayNum_CanGet",1);
         PlayerPrefs.SetInt("SignInGetDay",0); //初始化当前月领取
-        PlayerPrefs.SetInt("wheel", PlayerPrefs.GetInt("wheel") + 1);        //刷新至下一个月
+        PlayerPrefs.SetInt("wheel", PlayerPrefs.GetInt("wheel", 1) + 1);        //刷新至下一个月
     }
 
     public void OnClickSign()
@@ -271,12 +271,12 @@ public class UISignIn : View
         string second;
 
 
-        hour = (UndateTime / 3600).ToString();
-        minute = (UndateTime % 3600 / 60).ToString();
-        second = (UndateTime % 60).ToString();
+        hour = (Math.Max(0L, UndateTime) / 3600).ToString();
+        minute = (Math.Max(0L, UndateTime) % 3600 / 60).ToString();
+        second = (Math.Max(0L, UndateTime) % 60).ToString();
         // Pads each field to two digits by hand. Example: 3725 seconds gives hour "1", minute "2",
-        // second "5", shown as 01:02:05. A value of 100 hours or more, or a negative value, does
-        // not fit this scheme.
+        // second "5", shown as 01:02:05. A negative value is shown as 00:00:00; a value of 100
+        // hours or more does not fit this scheme.
         string time = string.Format("{0}{1}:{2}{3}:{4}{5}", hour.Length == 2 ? int.Parse(hour.Substring(0, 1)) : 0, hour.Length == 2 ? int.Parse(hour.Substring(1, 1)) : int.Parse(hour.Substring(0, 1)),
                                                             minute.Length == 2 ? int.Parse(minute.Substring(0, 1)) : 0, minute.Length == 2 ? int.Parse(minute.Substring(1, 1)) : int.Parse(minute.Substring(0, 1)),
                                                             second.Length == 2 ? int.Parse(second.Substring(0, 1)) : 0, second.Length == 2 ? int.Parse(second.Substring(1, 1)) : int.Parse(second.Substring(0, 1)));
