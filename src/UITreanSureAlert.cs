@@ -73,10 +73,10 @@ public class UITreanSureAlert : MonoBehaviour {
         }
 
         // Integer division runs before CeilToInt, so the average is floored; levels 10, 9 and 8
-        // give 27 / 3 = 9. An empty hero list divides by zero.
+        // give 27 / 3 = 9. An empty hero list leaves lv at 0.
         if (list.Count >= 6)
             lv = Mathf.CeilToInt(lv / 6);
-        else
+        else if (list.Count > 0)
             lv = Mathf.CeilToInt(lv / list.Count);
         for (int a = 0; a < e.MonsterComb.Count; a++)
         {
