@@ -510,9 +510,9 @@ public class UITreasureShip : View
 		// Each part is zero-padded to two digits below. For example, 3725 seconds gives h "1", m
 		// "2", s "5" and the text "01:02:05". Hours need to stay at one or two digits for the
 		// padding to hold.
-		string h = (time / 3600).ToString();
-		string m = (time % 3600 / 60).ToString();
-		string s = (time % 60).ToString();
+		string h = (Math.Max(time, 0L) / 3600).ToString();
+		string m = (Math.Max(time, 0L) % 3600 / 60).ToString();
+		string s = (Math.Max(time, 0L) % 60).ToString();
 		string timerStr = string.Format("{0}{1}:{2}{3}:{4}{5}",
 			h.Length == 2 ? int.Parse(h.Substring(0, 1)) : 0,
 			h.Length == 2 ? int.Parse(h.Substring(1, 1)) : int.Parse(h.Substring(0, 1)),
@@ -669,7 +669,7 @@ public class UITreasureShip : View
 			}
 			data.reward.Add(awards);
 			data.custom2 = 5;
-			DataTools.custom2 = 4;
+			DataTools.custom2 = 5;
 			if (!Singleton<Game>.Instance.IsOpenUIheroPlay)
 			{
 				Singleton<Game>.Instance.IsOpenUIheroPlay = true;
@@ -745,7 +745,7 @@ public class UITreasureShip : View
 
 			data.reward.Add(awards);
 			data.custom2 = 6;
-			DataTools.custom2 = 4;
+			DataTools.custom2 = 6;
 			if (!Singleton<Game>.Instance.IsOpenUIheroPlay)
 			{
 				Singleton<Game>.Instance.IsOpenUIheroPlay = true;
