@@ -528,7 +528,7 @@ public class UIWActiviItem : MonoBehaviour
                 InitHeoPice(id, count);
                 break;
             case (int)AwardType.VIPEP:
-                Util.AddVipExp(count);
+                InitVipExp(count);
                 break;
             case (int)AwardType.Soul:
                 InitHeoPice(id, count);
@@ -633,6 +633,22 @@ public class UIWActiviItem : MonoBehaviour
                     comItem.SetActive(true);  
                 }
             }
+        }
+    }
+
+    private void InitVipExp(int count)
+    {
+        UIComItemArgs comArgs = new UIComItemArgs();
+        comArgs.icon = Resources.Load("Atlas/VIP/icon_vipexp", typeof(Sprite)) as Sprite;
+        comArgs.btnNum = Saver.scienceNum(count);
+        GameObject comItem = PrefabsKey.Load(PrefabsKey.UIComItem);
+        comItem.transform.SetParent(TabViewPoint);
+        comItem.transform.localPosition = Vector3.one;
+        comItem.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
+        comItem.GetComponent<UIComItem>().Init(comArgs);
+        if (!comItem.activeSelf)
+        {
+            comItem.SetActive(true);
         }
     }
 
@@ -947,14 +963,16 @@ public class UIWActiviItem : MonoBehaviour
     {
         // descTime is in seconds: 86400 per day and 3600 per hour.
         long descTime = UpdateTime - Singleton<Game>.Instance.ResourcesTime.GameResourcesTime;
+        if (descTime < 0)
+        {
+            descTime = 0;
+        }
         string day = (descTime / 86400).ToString();
         string hours = (descTime % 86400 / 3600).ToString();
-        // Values of one or two digits are split digit by digit, and a single digit gets a leading
-        // 0. int.Parse fails on a "-" first character, which a negative remaining time would
-        // produce.
-        string update_str = string.Format("{0}{1}天{2}{3}小时",
-            day.Length == 2 ? (int.Parse(day.Substring(0, 1))) : 0, (day.Length == 2 ? (int.Parse(day.Substring(1, 1))) : int.Parse(day.Substring(0, 1))),
-            hours.Length == 2 ? (int.Parse(hours.Substring(0, 1))) : 0, (hours.Length == 2 ? (int.Parse(hours.Substring(1, 1))) : int.Parse(hours.Substring(0, 1))));
+        // Each value is padded to at least two digits, so a single digit gets a leading 0. A
+        // remaining time that has already passed is shown as zero.
+        string update_str = string.Format("{0}天{1}小时",
+            day.PadLeft(2, '0'), hours.PadLeft(2, '0'));
 
         return update_str;
     }
