@@ -31,7 +31,7 @@ public class UIshowBagHeroDesCellData : ScrollCell
 		data.star =DataTools.GetAboutHeroDes(Singleton<Game>.Instance.Create.SQLhero [cellArgs.id].tableID).m_star.ToString();
 		data.lv =  Singleton<Game>.Instance.Create.SQLhero [cellArgs.id].lv + "";
 		data.img = Resources.Load ("Atals_new/Icon/HeroIcon/" + 
-		                           DataTools.GetAboutHeroDes(Singleton<Game>.Instance.Create.SQLhero [cellArgs.id].imagePic).imagePic, typeof(Sprite)) as Sprite;
+		                           DataTools.GetAboutHeroDes(Singleton<Game>.Instance.Create.SQLhero [cellArgs.id].tableID).imagePic, typeof(Sprite)) as Sprite;
 
 
 		if (cellArgs.isSelect) {
