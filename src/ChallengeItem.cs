@@ -234,7 +234,7 @@ public class ChallengeItem : MonoBehaviour
         tempDesText[0] = new desContent();
         tempDesText[0].content = elem.introduce;
         // Color takes 0 to 1 floats, so values like 50 and 255 clamp to 1 and the text is white.
-        tempDesText[0].m_color = new Color(50, 50, 50, 255);
+        tempDesText[0].m_color = new Color32(50, 50, 50, 255);
         showWindowsArgs.des.Add(tempDesText);
         MVC.SendEvent("EB_Buy", showWindowsArgs);
     }
@@ -273,7 +273,7 @@ public class ChallengeItem : MonoBehaviour
         desContent[] tempDesText = new desContent[1];
         tempDesText[0] = new desContent();
         tempDesText[0].content = string.Format("凑齐{0}个碎片可以召唤{1}星英雄", num, rank);
-        tempDesText[0].m_color = new Color(50, 50, 50, 255);
+        tempDesText[0].m_color = new Color32(50, 50, 50, 255);
         showWindowsArgs.des.Add(tempDesText);
         MVC.SendEvent("EB_Buy", showWindowsArgs);
     }

@@ -168,7 +168,7 @@ public class UIBackResCellData : ScrollCell {
         desContent[] des = new desContent[1];
         des[0] = new desContent();
         des[0].content = string.Format("凑齐{0}个碎片可以召唤{1}星英雄", pickNum, star);
-        des[0].m_color = new Color(50, 50, 50, 255);
+        des[0].m_color = new Color32(50, 50, 50, 255);
         showWin.des.Add(des);
     
         MVC.SendEvent("EB_Buy", showWin);
@@ -307,7 +307,7 @@ public class UIBackResCellData : ScrollCell {
         else
         {
             des[0].content = ResourcesData.introduce;
-            des[0].m_color = new Color(50, 50, 50, 255);
+            des[0].m_color = new Color32(50, 50, 50, 255);
         }
         showWin.des.Add(des);
         MVC.SendEvent("EB_Buy", showWin);

@@ -1195,7 +1195,7 @@ public class UILuckyRoll : View
         WARGS.des = new List<desContent[]>();
         desContent[] des1 = new desContent[] { new desContent() };
         des1[0].content = info.introduce;
-        des1[0].m_color = new Color(50, 50, 50, 255);
+        des1[0].m_color = new Color32(50, 50, 50, 255);
         WARGS.des.Add(des1);
         SendEvent(EventString.EB_Buy, WARGS);
     }

@@ -363,7 +363,7 @@ public class UISignIn : View
         d1[0] = new desContent();
         d1[0].content = res.introduce;
         // Color takes 0 to 1 floats, so these values are clamped and give white.
-        d1[0].m_color = new Color(50, 50, 50, 255);
+        d1[0].m_color = new Color32(50, 50, 50, 255);
         args.des.Add(d1);
 
 
@@ -412,7 +412,7 @@ public class UISignIn : View
         desContent[] d1 = new desContent[1];
         d1[0] = new desContent();
         d1[0].content = string.Format("凑齐{0}个碎片可以召唤{1}星英雄", needNum, star);
-        d1[0].m_color = new Color(50, 50, 50, 255);
+        d1[0].m_color = new Color32(50, 50, 50, 255);
         args.des.Add(d1);
 
 

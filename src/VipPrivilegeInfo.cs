@@ -191,6 +191,8 @@ public class VipPrivilegeInfo : MonoBehaviour {
             // Players at or above this level may claim; the handler passes the level i, not the
             // table row.
             Btn_Get.enabled = true;
+            Btn_Get.GetComponent<Image>().overrideSprite = null;
+            txt_GetBtn.text = "领取";
             Btn_Get.onClick.RemoveAllListeners();
             Btn_Get.onClick.AddListener(delegate ()
             {
@@ -201,6 +203,7 @@ public class VipPrivilegeInfo : MonoBehaviour {
         else
         {
             // Below the level the button stays clickable but only raises a tip.
+            Btn_Get.enabled = true;
             Btn_Get.GetComponent<Image>().overrideSprite = Resources.Load("Atlas/Pub/jiuguan_btn_buy_2", typeof(Sprite)) as Sprite;
             txt_GetBtn.text = "<color=#808080FF>领取</color>";
             Btn_Get.onClick.RemoveAllListeners();
@@ -249,7 +252,7 @@ public class VipPrivilegeInfo : MonoBehaviour {
         desContent[] m_des = new desContent[1];
         m_des[0]=new desContent();
         m_des[0].content = Info.introduce;
-        m_des[0].m_color = new Color(50, 50, 50, 255);
+        m_des[0].m_color = new Color32(50, 50, 50, 255);
         Args.des.Add(m_des);
         MVC.SendEvent("EB_Buy", Args);
     }
@@ -283,7 +286,7 @@ public class VipPrivilegeInfo : MonoBehaviour {
         desContent[] m_des = new desContent[1];
         m_des[0] = new desContent();
         m_des[0].content = string.Format("凑齐{0}个碎片可以召唤{1}星英雄", star, callStar);       //描述
-        m_des[0].m_color = new Color(50, 50, 50, 255);
+        m_des[0].m_color = new Color32(50, 50, 50, 255);
         Args.des.Add(m_des);
         MVC.SendEvent("EB_Buy", Args);
     }
@@ -306,12 +309,12 @@ public class VipPrivilegeInfo : MonoBehaviour {
         Args.name = Info.name;
         // Type 1 is weapon, 2 clothes, 3 shoes; any other value shows as ring.
         Args.type = Info.type==1?"武器":Info.type==2?"衣服":Info.type==3?"鞋子":"戒指";
-        if (Singleton<Game>.Instance.StaticData.EquipmentInfo[Singleton<Game>.Instance.Create.SQLequipment[id].ID].hp != 0) {
-            Args.effect = "生命" +Singleton<Game>.Instance.StaticData.EquipmentInfo[Singleton<Game>.Instance.Create.SQLequipment[id].ID].hp;
+        if (Info.hp != 0) {
+            Args.effect = "生命" + Info.hp;
         }
         // When hp and attack are both nonzero, attack overwrites hp, so only one stat is shown.
-        if (Singleton<Game>.Instance.StaticData.EquipmentInfo[Singleton<Game>.Instance.Create.SQLequipment[id].ID].attack != 0) {
-            Args.effect = "攻击" + Singleton<Game>.Instance.StaticData.EquipmentInfo[Singleton<Game>.Instance.Create.SQLequipment[id].ID].attack;
+        if (Info.attack != 0) {
+            Args.effect = "攻击" + Info.attack;
         }
         Args.des = new System.Collections.Generic.List<desContent[]>();
         int suitId = Singleton<Game>.Instance.StaticData.EquipmentInfo[id].suitID;

@@ -1686,7 +1686,7 @@ public class showWindows : View {
 				{
 					// A suit count of 0 is shown as 1/4, since the item shown counts as one piece.
 					desArr[0].content = string.Format("{0}({1}/4)", Singleton<Game>.Instance.StaticData.SuitInfo[suitId].name, suitNum == 0 ? 1 : suitNum);
-					desArr[0].m_color = new Color(251f, 204f, 0f, 255f);
+					desArr[0].m_color = new Color32(251, 204, 0, 255);
 				}
 				else
 				{
@@ -1721,7 +1721,7 @@ public class showWindows : View {
 						suitEffes =suitEffes + "+" + numList[1] + "%攻击";
 					}
 					desArr[0].content = string.Format("{0}件：", i);
-					desArr[0].m_color = new Color(251f, 204f, 0f, 255f);
+					desArr[0].m_color = new Color32(251, 204, 0, 255);
 					desArr[1].content = suitEffes;
 					// Bonuses already reached by the worn suit count are shown in green.
 					if (suitNum >= i)
@@ -1730,7 +1730,7 @@ public class showWindows : View {
 					}
 					else
 					{
-						desArr[1].m_color = new Color(73, 53, 23, 255);
+						desArr[1].m_color = new Color32(73, 53, 23, 255);
 					}
 					#endregion
 				}
@@ -1793,7 +1793,7 @@ public class showWindows : View {
 					if (i == 1)
 					{
 						desArr[0].content = string.Format("{0}(1/4)", Singleton<Game>.Instance.StaticData.SuitInfo[suitId2].name);
-						desArr[0].m_color = new Color(251f, 204f, 0f, 255f);
+						desArr[0].m_color = new Color32(251, 204, 0, 255);
 					}
 					else
 					{
@@ -1826,9 +1826,9 @@ public class showWindows : View {
 							suitEffes =suitEffes + "+" + numList[1] + "%攻击";
 						}
 						desArr[0].content = string.Format("{0}件：", i);
-						desArr[0].m_color = new Color(251f, 204f, 0f, 255f);
+						desArr[0].m_color = new Color32(251, 204, 0, 255);
 						desArr[1].content = suitEffes;
-						desArr[1].m_color = new Color(73, 53, 23, 255);
+						desArr[1].m_color = new Color32(73, 53, 23, 255);
 						#endregion
 					}
 					swArgs.des2.Add(desArr);
