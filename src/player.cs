@@ -457,8 +457,8 @@ public class player : MonoBehaviour
         }
         else if (m_dir == eAnimDir.Stay && !animaName.Contains("_stop"))
         {
-            // The stop animation begins only after 0.5 s of standing still. backStopTime is never
-            // reset here, so after the first stop every later idle switches right away.
+            // The stop animation begins only after 0.5 s of standing still. backStopTime is
+            // reset while moving, so every idle waits the full delay.
             if (backStopTime == 0)
             {
                 backStopTime = Time.time;
@@ -482,6 +482,7 @@ public class player : MonoBehaviour
 
         if (m_dir != eAnimDir.Stay)
         {
+            backStopTime = 0;
             // The footstep sound is queued to the main thread each physics frame while moving.
             Loom.QueueOnMainThread(() =>
             {
