@@ -259,7 +259,7 @@ public class scrollBarInit : View
             // Moving the baseline by one gap stops the same drag from triggering again on the next
             // frame.
             prePosY += gap;
-            changeDesc(m_listBtn[0], CurRoleIndex, m_centerIndex);
+            changeDesc(m_listBtn[m_listBtn.Count - 1], CurRoleIndex, m_centerIndex);
         }
         else
         {
@@ -273,7 +273,7 @@ public class scrollBarInit : View
             m_listBtn.RemoveAt(m_listBtn.Count - 1);
 
             prePosY -= gap;
-            changeDesc(m_listBtn[m_listBtn.Count - 1], CurRoleIndex, -m_centerIndex);
+            changeDesc(m_listBtn[0], CurRoleIndex, -m_centerIndex);
         }
         // The new centre grows by a fixed 0.3 rather than by scaleUp.
         m_listBtn[m_centerIndex].transform.DOScale(new Vector2(scale + 0.3f, scale + 0.3f), scaleTime).SetEase(scaleEase);
@@ -327,7 +327,14 @@ public class scrollBarInit : View
         mask.DOFade(0, 0.3f).OnComplete(EndHide);
 
         // The list is dropped at once while the fade still runs; Init must run before the next
-        // Arrange.
+        // Arrange. The boxes themselves are destroyed once the fade has finished.
+        if (m_listBtn != null)
+        {
+            foreach (GameObject btn in m_listBtn)
+            {
+                GameObject.Destroy(btn, 0.3f);
+            }
+        }
         m_listBtn = null;
     }
 
