@@ -1042,7 +1042,10 @@ public class showWindows : View {
 				}
 				else
 				{
-					
+					if (kind == "地图资源")
+					{
+						Saver.getKindAdd(1,id, AddresNum,true,true);
+					}
 					Singleton<Game>.Instance.Sound.PlayEffect("bag_pay_things");
 					List<ImageBoxArgs> list = new List<ImageBoxArgs>();
 					ImageBoxArgs args = new ImageBoxArgs();
@@ -1138,7 +1141,7 @@ public class showWindows : View {
 							args.campImg = Resources.Load ("Atlas/Pub/jiuguan_hero_" + DataTools.GetAboutHeroDes (id).m_camp, typeof(Sprite)) as Sprite;
 							args.star = DataTools.GetAboutHeroDes (id).m_star + "";
 						} else {
-							Saver.getKindAdd (9, Singleton<Game>.Instance.Create.SQLSureHeroesPieces [id - 1].ID, AddresNum, true, true);
+							Saver.getKindAdd (9, Singleton<Game>.Instance.Create.SQLHeroesPieces [id - 1].ID, AddresNum, true, true);
 						}
 							SendEvent("EV_BuyMapRes");
 							break;
@@ -1451,9 +1454,7 @@ public class showWindows : View {
 			// The cost is taken from the displayed total, so resNum.text must be a plain integer
 			// when the button is pressed.
 			args.resNum.Add(reduceType, int.Parse(resNum.text));
-			// Map resources are credited straight away through Saver before the cost request is
-			// sent.
-			Saver.getKindAdd(1,id, AddresNum,true,true);
+			// Map resources are credited through Saver once the cost request succeeds.
 			SendEvent("E_ReduceResource", args);
 			break;
 		case "资源":
