@@ -14,12 +14,12 @@ public class ReduceResourceCommand : Controller {
 			if (dic.Count == 0) {//资源不足（这个是用来告诉界面显示状态的） 这部分是失败的情况
 				if (res.eventName != null && res.eventName != string.Empty) {
 					if (res.joinScene != null) {//层数获取宝箱
-						string[] m = new string[]{-200000 + string.Empty, res.joinScene};
+						string[] m = new string[]{Consts.ReduceFail + string.Empty, res.joinScene};
 						
 						MVC.SendEvent (res.eventName, m);
 					}
 					else{//消息回传
-						MVC.SendEvent (res.eventName, -200000);
+						MVC.SendEvent (res.eventName, Consts.ReduceFail);
 					}
 				}
 				return;
@@ -46,7 +46,7 @@ public class ReduceResourceCommand : Controller {
 			// On this path success sends S_UpdateRes without the spent amounts.
 			if (gameModel.HaveEnoughResourece2 (res) == false) {//资源不足（这个是用来告诉界面显示状态的） 这部分是失败的情况
 				if (res.eventName != null && res.eventName != string.Empty) {
-					MVC.SendEvent (res.eventName, -200000);
+					MVC.SendEvent (res.eventName, Consts.ReduceFail);
 				}
 				return;
 			} else {

@@ -736,7 +736,7 @@ public class UIBazaar : View
             case "E_BazzarFlush":
                 // -200000 is the value treated as a failed deduction; any other value means the
                 // diamonds were taken.
-                if ((int)data != -200000)
+                if ((int)data != Consts.ReduceFail)
                 {
                     Game.Instance.Sound.PlayMusic(SoundKey.sfx_diamond_reset);
                     Refresh();

@@ -485,7 +485,7 @@ public class UIBlacksmith : View
                 // Any reply other than -200000 counts as success. On failure the message depends
                 // on the input: a count of zero or less means too few pieces, otherwise too few
                 // coins.
-                if (a != -200000)
+                if (a != Consts.ReduceFail)
                 {
                     Singleton<Game>.Instance.Sound.PlayMusic(SoundKey.equip_forge);
                     maskBg.gameObject.SetActive(true);

@@ -765,7 +765,7 @@ public class UICollege : View
 					
 					// -200000 is the value that means there is not enough currency. Any other
 					// value counts as a paid start.
-					if (num == -200000)
+					if (num == Consts.ReduceFail)
 					{
 						
 						d = new TipsArgs() { describe = new string[] { "货币不足" } };
@@ -806,7 +806,7 @@ public class UICollege : View
 		                
 
                     // The same -200000 value marks a failed gem speed-up.
-                    if (num == -200000)
+                    if (num == Consts.ReduceFail)
                     {
                         Singleton<Game>.Instance.Sound.PlayEffect("sfx_button_down");
                         

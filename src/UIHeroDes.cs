@@ -125,7 +125,7 @@ public class UIHeroDes : View
             case "E_UpdateHeroLv":
                 // -200000 is the sentinel for not enough advance stones; any other value is a hero
                 // id that advanced.
-                if ((int)data == -200000)
+                if ((int)data == Consts.ReduceFail)
                 {
                     Singleton<Game>.Instance.Sound.PlayMusic(SoundKey.sfx_button_down);
                     TipsArgs data2 = new TipsArgs

@@ -1892,7 +1892,7 @@ public class UIHeroDes1 : View {
 		case "E_UpdateHeroLv":
 			// The value -200000 is a sentinel that ends the handler before any hero lookup or
 			// database write.
-			if((int)data == -200000)
+			if((int)data == Consts.ReduceFail)
 				return;
 			int heroId = (int)data;
 			int heroLv = Singleton<Game>.Instance.Create.SQLhero[heroId].lv;

@@ -467,7 +467,7 @@ public class UIMapBotton : View
                 int alert = (int)data;
                 // -200000 is the value returned when the scroll or diamond cost could not be paid.
                 // In that case nothing is settled.
-                if (alert == -200000)  //不满足消耗的回城卷或者钻石数量
+                if (alert == Consts.ReduceFail)  //不满足消耗的回城卷或者钻石数量
                 {
                     ToastArgs tArgs = new ToastArgs();
                     tArgs.text = "资源不足！";

@@ -227,7 +227,7 @@ public class UIStore : View
                 int Propnum = (int)data;
                 // -200000 marks a failed purchase because of too few diamonds; any other value is
                 // a StoreInfo key to grant.
-                if (Propnum != -200000)
+                if (Propnum != Consts.ReduceFail)
                 {
                     Game.Scene.Sound.PlayEffect("bag_pay_things");
                     BuyProp(Propnum);

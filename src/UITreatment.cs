@@ -81,7 +81,7 @@ public class UITreatment : View {
 		case "EB_Treatment":
 			int id = (int)data;
 			// -200000 is the value ReduceResourceCommand sends when resources are short.
-			if (id != -200000) {
+			if (id != Consts.ReduceFail) {
 				showString = string.Empty;
 				gameObject.SetActive(true);
 				// Stretches the panel 10 units past its parent on the left and right.

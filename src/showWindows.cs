@@ -949,7 +949,7 @@ public class showWindows : View {
 				int result =(int)data;
 				// -200000 is the result code for insufficient currency. The purchase handlers
 				// below check for the same value.
-				if (result == -200000)
+				if (result == Consts.ReduceFail)
 				{
 					TipsArgs tipsData0 = new TipsArgs { describe = new string[] { "货币不足"} };
 					SendEvent("EB_Tips", tipsData0);
@@ -982,7 +982,7 @@ public class showWindows : View {
 				break;
 			case "EB_EquipmentSucc":
 				string[] strData = (string[])data;
-				if (int.Parse(strData[0]) == -200000)
+				if (int.Parse(strData[0]) == Consts.ReduceFail)
 				{
 					Singleton<Game>.Instance.Sound.PlayEffect("sfx_button_down");
 					TipsArgs tipsData = new TipsArgs { describe = new string[] { "货币不足"} };
@@ -1034,7 +1034,7 @@ public class showWindows : View {
 				break;
 			case "EB_ResourcesSucc":
 				string[] strData1 = (string[])data;
-				if (int.Parse(strData1[0]) == -200000)
+				if (int.Parse(strData1[0]) == Consts.ReduceFail)
 				{
 					Singleton<Game>.Instance.Sound.PlayEffect("sfx_button_down");
 					TipsArgs tipsData = new TipsArgs { describe = new string[] { "货币不足"} };
@@ -1092,7 +1092,7 @@ public class showWindows : View {
 				break;
 			case "EB_HeroesPiecesSucc":
 				string[] strData2 = (string[])data;
-				if (int.Parse(strData2[0]) == -200000)
+				if (int.Parse(strData2[0]) == Consts.ReduceFail)
 				{
 					Singleton<Game>.Instance.Sound.PlayEffect("sfx_button_down");
 					TipsArgs tipsData = new TipsArgs { describe = new string[] { "货币不足"} };
