@@ -508,11 +508,11 @@ public class UILoading : View
                 //nowTimeStamp-开始时间戳=差距时间戳
                 //差距/一天=ceil(第几天)
                 //开始时间戳+一天*第几天=固定绝对刷新时间戳
-                long daTime = nowTimeStamp - 1510070400;
+                long daTime = nowTimeStamp - Consts.initialTime;
                 long day = daTime / 86400;
                 // day + 1 makes the stored refresh time the next boundary after now, never the
                 // current moment.
-                long undateTime = 1510070400 + 86400 * (day + 1);
+                long undateTime = Consts.initialTime + 86400 * (day + 1);
                 PlayerPrefs.SetString("FixedUndateTime", undateTime.ToString());
                 PlayerPrefs.SetInt("EnterNum", PlayerPrefs.GetInt("EnterNum", 0) + 1);
 
