@@ -235,7 +235,7 @@ public class FightHero : MonoBehaviour
         hpBar.fillAmount = hero.HP * 1.0f / hero.BaseHp;
         // 150 is the energy needed for the special, so the bar is full exactly when the special is
         // ready.
-        energyBar.fillAmount = CurEnergy * 1.0f / 150;
+        energyBar.fillAmount = CurEnergy * 1.0f / FightUtil.SkillEnergy;
         //必杀技保存
         if (Skills.ContainsKey("SKILL"))
         {
@@ -277,7 +277,7 @@ public class FightHero : MonoBehaviour
         FightRound fightRound;
         // The special needs 150 energy and no silence. Energy drops to 0 after it. A normal attack
         // adds 50 instead, with no upper clamp.
-        if (CurEnergy >= 150 && !GetSilent())
+        if (CurEnergy >= FightUtil.SkillEnergy && !GetSilent())
         {
             fightRound = new FightRound();
             fightRound.hero = this;
@@ -303,7 +303,7 @@ public class FightHero : MonoBehaviour
             FightUtil.TriggerSkill("A", list, this, heroes);
             attHeroes = FightUtil.LookAttackHero(this, heroes);
             SkillAttack = false;
-            _CurEnergy += 50;
+            _CurEnergy += FightUtil.AttEnergy;
             fightRound = new FightRound();
             fightRound.hero = this;
             fightRound.type = 7;
@@ -384,7 +384,7 @@ public class FightHero : MonoBehaviour
         _CurHp = _CurHp - attackInt;
 
         // 自己增加能量
-        CurEnergy += 15;
+        CurEnergy += FightUtil.AddEnergy;
         FightRound fightRound = new FightRound();
         fightRound.hero = this;
         if (attSkill)
@@ -1196,7 +1196,7 @@ public class FightHero : MonoBehaviour
 
     public void PlayEnergy(int curEnergy)
     {
-        energyBar.DOFillAmount(curEnergy * 1.0f / 150, 0.2f);
+        energyBar.DOFillAmount(curEnergy * 1.0f / FightUtil.SkillEnergy, 0.2f);
     }
 
     public void PlaySkeleton(int type)

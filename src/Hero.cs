@@ -205,7 +205,7 @@ public class Hero : HeroDes
         // Energy is measured against a fixed maximum of 150; for example, 75 energy gives a fill
         // of 0.5.
         hp.fillAmount = HP / (float)MaxHP;
-        mp.fillAmount = Energy / (float)150;
+        mp.fillAmount = Energy / (float)Consts.maxEnergyValue;
 
         //播放待机动画
         playAnima.state.SetAnimation(0, "idl", true);
@@ -621,7 +621,7 @@ public class Hero : HeroDes
     {
         // energy is the new total, not an increment.
         Energy = energy;
-        mp.DOFillAmount(Energy / (float)150, 0.2f).OnComplete(addSpEffect);
+        mp.DOFillAmount(Energy / (float)Consts.maxEnergyValue, 0.2f).OnComplete(addSpEffect);
     }
 
     /// <summary>
@@ -659,7 +659,7 @@ public class Hero : HeroDes
         HP = beforeFightHp; Energy = 70;
         isDead = false;
         hp.DOFillAmount(HP / (float)MaxHP, 0.0f);
-        mp.DOFillAmount(Energy / (float)150, 0.0f);
+        mp.DOFillAmount(Energy / (float)Consts.maxEnergyValue, 0.0f);
         stateLoop = new Dictionary<string, int[]>();
         stateLoop.Clear();
         foreach (string key in stateObj.Keys)

@@ -200,7 +200,7 @@ public class HeroDes : ReusbleObject, IReusable
         SkillReturn skillr = null;
         SkillReturn skillr2 = null;
         //判断是否可以释放技能（无沉默并且有斗气）
-        if (Energy >= 150 && NoSkill[0] <= 0)
+        if (Energy >= Consts.maxEnergyValue && NoSkill[0] <= 0)
         {
             isSkill = true;
             skillr = FightConsts.skillSet("skill|A", gameObject.GetComponent<Hero>(), all, m_passiveskill);
@@ -227,9 +227,9 @@ public class HeroDes : ReusbleObject, IReusable
         {
             if (skillr.hurtActivity[leg] != 0)
             {
-                if (Energy < 150)
+                if (Energy < Consts.maxEnergyValue)
                 {
-                    Energy += 50;
+                    Energy += Consts.attractEnergyValue;
                 }
                 isHit = true;
                 break;
@@ -382,7 +382,7 @@ public class HeroDes : ReusbleObject, IReusable
             // xishu 0.5 and ReduHurt 20, the loss is 50 - 10 = 40. HP is then clamped to 0..MaxHP.
             HP = HP - ((int)(hurt * (1 - xishu)) - (int)(hurt * (1 - xishu) * ReduHurt[1] / 100f));
             // Taking a hit always gives 15 energy, capped by the Energy setter.
-            Energy += 15;
+            Energy += Consts.hurtEnergyValue;
             for (int i = skillr.state.Count-1; i >=0 ; i--)
             {
                 // A loop of -2 marks an entry used only for the counter; it is never applied as a
