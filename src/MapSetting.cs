@@ -437,15 +437,15 @@ public class MapSetting : View
                     // 8 for the other resource buildings.
                     if (eventName == EventKey.E_box)
                     { 
-                        doubtfulArgs.custom2 = 10;
+                        doubtfulArgs.custom2 = Consts.fight_mapBox;
                     }
                     else if (eventName == EventKey.E_abattoir)
                     {
-                        doubtfulArgs.custom2 = 9;
+                        doubtfulArgs.custom2 = Consts.fight_mapAbattoir;
                     }
                     else
                     {
-                        doubtfulArgs.custom2 = 8;
+                        doubtfulArgs.custom2 = Consts.fight_mapBuilding;
                     }
                     // lv is the index of the next reward stage. A fight opens only while lv <
                     // Award.Count and no cooldown is running (timeCreate == 0).

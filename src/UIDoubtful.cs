@@ -287,7 +287,7 @@ public class UIDoubtful : View
 				scroll.getData = a;
 				// Only the outdoor modes show an hp bar. It shows current hp against base plus
 				// equipment hp.
-				if (e.custom2 == 1 || e.custom2 == 2 || e.custom2 == 8 || e.custom2 == 9 || e.custom2 == 10) {
+				if (e.custom2 == Consts.fight_mapMonster || e.custom2 == Consts.fight_mapPlot || e.custom2 == Consts.fight_mapBuilding || e.custom2 == Consts.fight_mapAbattoir || e.custom2 == Consts.fight_mapBox) {
 					ImageBoxArgs bloodArgs = new ImageBoxArgs ();
 					bloodArgs.maxBlood = Saver.equipmentHP(Formation [local].GetComponent<ImageBox> ().sqlId);
 					bloodArgs.blood = Singleton<Game>.Instance.Create.SQLhero [Formation [local].GetComponent<ImageBox> ().sqlId].currHp;
@@ -316,7 +316,7 @@ public class UIDoubtful : View
 					}
 					a [cellArgs.index].color = Color.gray;
 					scroll.getData = a;
-					if (e.custom2 == 1 || e.custom2 == 2 || e.custom2 == 8 || e.custom2 == 9 || e.custom2 == 10) {
+					if (e.custom2 == Consts.fight_mapMonster || e.custom2 == Consts.fight_mapPlot || e.custom2 == Consts.fight_mapBuilding || e.custom2 == Consts.fight_mapAbattoir || e.custom2 == Consts.fight_mapBox) {
 						ImageBoxArgs bloodArgs = new ImageBoxArgs ();
 						bloodArgs.maxBlood = Saver.equipmentHP(Formation [i].GetComponent<ImageBox> ().sqlId);
 						bloodArgs.blood = Singleton<Game>.Instance.Create.SQLhero [Formation [i].GetComponent<ImageBox> ().sqlId].currHp;
@@ -341,7 +341,7 @@ public class UIDoubtful : View
 		var hero_dict = new Dictionary<int, SQLHero> ();//所有英雄的数据
 		var ScrollCellData = new List<cellDataArgs> ();//右侧英雄scro需要的数据
 
-		if (e.custom2 == 1 || e.custom2 == 2 || e.custom2 == 7 || e.custom2 == 8 || e.custom2 == 9 || e.custom2 == 10) {
+		if (e.custom2 == Consts.fight_mapMonster || e.custom2 == Consts.fight_mapPlot || e.custom2 == Consts.fight_TreanSureText || e.custom2 == Consts.fight_mapBuilding || e.custom2 == Consts.fight_mapAbattoir || e.custom2 == Consts.fight_mapBox) {
 			//获取所有英雄信息
 			var mapAllHero = Saver.LoadWitch ("mapAllHero");//获取已经保存的户外关卡的数据
 			// Outdoor modes list only heroes that have saved outdoor data. That data's hp becomes
@@ -383,7 +383,7 @@ public class UIDoubtful : View
 				CellData.maxBlood = -1;
 				ScrollCellData.Add (CellData);
 			}
-			if (e.custom2 == 4 || e.custom2 == 5 || e.custom2 == 6) {
+			if (e.custom2 == Consts.fight_shipGold || e.custom2 == Consts.fight_shipBrave || e.custom2 == Consts.fight_shipHero) {
 				var ShipAllHero = Saver.LoadWitch ("ShipAllHero");
 				if (ShipAllHero != null) {
 					foreach (var key in ShipAllHero.Keys) {
@@ -396,7 +396,7 @@ public class UIDoubtful : View
 
 					}
 				}
-			} else if (e.custom2 == 3) {
+			} else if (e.custom2 == Consts.fight_tower) {
 				var TrialAllHero = Saver.LoadWitch ("TrialAllHero");
 				if (TrialAllHero != null) {
 					foreach (var key in TrialAllHero.Keys) {
@@ -599,7 +599,7 @@ public class UIDoubtful : View
 				// mode.
 				e = (DoubtfulArgs)data;
 				if (Singleton<Game>.Instance.Create.SQLhero.Count > 0) {
-					if (e.custom2 == 3) {
+					if (e.custom2 == Consts.fight_tower) {
 						// Counts how many times the trial tower (mode 3) has been entered.
 						PlayerPrefs.SetInt ("Mission" + 3, PlayerPrefs.GetInt ("Mission" + 3, 0) + 1);
 					}

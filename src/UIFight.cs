@@ -139,7 +139,7 @@ public class UIFight : View
     {
         round.text = "1";
         int num = 15;
-        if(DataTools.custom2==9)
+        if(DataTools.custom2==Consts.fight_mapAbattoir)
         {
             num = 5000;
         }
@@ -245,7 +245,7 @@ public class UIFight : View
                     // the round ends here with _Win 0, so the fight goes on.
                     if (FightUtil.MonsterHeros.Count > 0)
                     {
-                        if (DataTools.custom2 == 9)
+                        if (DataTools.custom2 == Consts.fight_mapAbattoir)
                         {
                             Debug.Log("角斗场胜利波次：：：：" + FightUtil.ArenaNum);
                             // Counts the waves cleared in mode 9.
@@ -809,11 +809,11 @@ public class UIFight : View
         {
             allBg.sprite = Resources.Load("Atlas/BG_combat/" + Saver.Checkpoint, typeof(Sprite)) as Sprite;
         }
-        else if (DataTools.custom2 == 3)
+        else if (DataTools.custom2 == Consts.fight_tower)
         {
             allBg.sprite = Resources.Load("Atlas/BG_combat/a", typeof(Sprite)) as Sprite;
         }
-        else if (DataTools.custom2 == 4 || DataTools.custom2 == 5 || DataTools.custom2 == 6)
+        else if (DataTools.custom2 == Consts.fight_shipGold || DataTools.custom2 == Consts.fight_shipBrave || DataTools.custom2 == Consts.fight_shipHero)
         {
             allBg.sprite = Resources.Load("Atlas/BG_combat/ship", typeof(Sprite)) as Sprite;
         }

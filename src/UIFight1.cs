@@ -1097,10 +1097,10 @@ public class UIFight1 : View
     {
         // Only these custom2 modes carry HP over into later fights. In every other mode the units
         // are just reset.
-        if (DataTools.custom2 == 2
-            || DataTools.custom2 == 1
-            || DataTools.custom2 == 8
-            || DataTools.custom2 == 9 || DataTools.custom2 == 10)
+        if (DataTools.custom2 == Consts.fight_mapPlot
+            || DataTools.custom2 == Consts.fight_mapMonster
+            || DataTools.custom2 == Consts.fight_mapBuilding
+            || DataTools.custom2 == Consts.fight_mapAbattoir || DataTools.custom2 == Consts.fight_mapBox)
         {
             DataTools.monsterHP = new Dictionary<int, int>();
 

@@ -144,7 +144,7 @@ public class UIHeroPlay : View
         // restores the last lineup from "otherAllHero" instead. The same six-value test is
         // repeated in OnClickHero, LoadPlayHero, LoadHero, OnClickPlay and ProcessPlayHero, so any
         // change to the set must be made in all of them.
-        if (doubtfulArgs.custom2 == 1 || doubtfulArgs.custom2 == 2 || doubtfulArgs.custom2 == 7 || doubtfulArgs.custom2 == 8 || doubtfulArgs.custom2 == 9 || doubtfulArgs.custom2 == 10)
+        if (doubtfulArgs.custom2 == Consts.fight_mapMonster || doubtfulArgs.custom2 == Consts.fight_mapPlot || doubtfulArgs.custom2 == Consts.fight_TreanSureText || doubtfulArgs.custom2 == Consts.fight_mapBuilding || doubtfulArgs.custom2 == Consts.fight_mapAbattoir || doubtfulArgs.custom2 == Consts.fight_mapBox)
         {
             //我的英雄，注意英雄阵位
             Dictionary<int, int[]> dicHero = Saver.LoadWitch("mapAllHero");
@@ -301,7 +301,7 @@ public class UIHeroPlay : View
 			{
 				SendEvent("E_NextGuide", null);
 			}
-			if(doubtfulArgs.custom2==1 || doubtfulArgs.custom2==2 || doubtfulArgs.custom2==7 || doubtfulArgs.custom2==8 || doubtfulArgs.custom2==9 || doubtfulArgs.custom2==10){
+			if(doubtfulArgs.custom2==Consts.fight_mapMonster || doubtfulArgs.custom2==Consts.fight_mapPlot || doubtfulArgs.custom2==Consts.fight_TreanSureText || doubtfulArgs.custom2==Consts.fight_mapBuilding || doubtfulArgs.custom2==Consts.fight_mapAbattoir || doubtfulArgs.custom2==Consts.fight_mapBox){
 				Dictionary<int, int[]> dicHero = Saver.LoadWitch("mapAllHero");
 				// A hero whose saved map HP is 0 or below cannot be placed in a slot.
 				if(dicHero!=null && dicHero.ContainsKey(heroes[index].ID) && dicHero[heroes[index].ID][0]<=0){
@@ -356,12 +356,12 @@ public class UIHeroPlay : View
         UIComItemArgs args = new UIComItemArgs();
         SQLHero hero = Game.Instance.Create.SQLhero[id];
 		//世界boss的战斗血量传递
-		if(doubtfulArgs.custom2==1 
-		   || doubtfulArgs.custom2==2 
-		   || doubtfulArgs.custom2==7 
-		   || doubtfulArgs.custom2==8 
-		   || doubtfulArgs.custom2==9
-		   || doubtfulArgs.custom2==10
+		if(doubtfulArgs.custom2==Consts.fight_mapMonster 
+		   || doubtfulArgs.custom2==Consts.fight_mapPlot 
+		   || doubtfulArgs.custom2==Consts.fight_TreanSureText 
+		   || doubtfulArgs.custom2==Consts.fight_mapBuilding 
+		   || doubtfulArgs.custom2==Consts.fight_mapAbattoir
+		   || doubtfulArgs.custom2==Consts.fight_mapBox
 		   ){
 			int havehp=Util.GetHeroHp(id);
 			Dictionary<int, int[]> dicHero = Saver.LoadWitch("mapAllHero");
@@ -405,12 +405,12 @@ public class UIHeroPlay : View
         List<BaseItemArgs> argsList = new List<BaseItemArgs>();
         heroes.Clear();
 		//世界boss显示血量
-		if(doubtfulArgs.custom2==1 
-		   || doubtfulArgs.custom2==2 
-		   || doubtfulArgs.custom2==7 
-		   || doubtfulArgs.custom2==8 
-		   || doubtfulArgs.custom2==9
-		   || doubtfulArgs.custom2==10
+		if(doubtfulArgs.custom2==Consts.fight_mapMonster 
+		   || doubtfulArgs.custom2==Consts.fight_mapPlot 
+		   || doubtfulArgs.custom2==Consts.fight_TreanSureText 
+		   || doubtfulArgs.custom2==Consts.fight_mapBuilding 
+		   || doubtfulArgs.custom2==Consts.fight_mapAbattoir
+		   || doubtfulArgs.custom2==Consts.fight_mapBox
 		   ){
 			Dictionary<int, int[]> dicHero = Saver.LoadWitch("mapAllHero") ?? new Dictionary<int, int[]>();
 			Dictionary<int,SQLHero> allHeroList=new Dictionary<int, SQLHero>();
@@ -595,7 +595,7 @@ public class UIHeroPlay : View
 
         if (num > 0)
         {
-            if (doubtfulArgs.custom2 == 3)
+            if (doubtfulArgs.custom2 == Consts.fight_tower)
             {
                 PlayerPrefs.SetInt("Mission" + 3, PlayerPrefs.GetInt("Mission" + 3, 0) + 1);
             }
@@ -639,7 +639,7 @@ public class UIHeroPlay : View
                             FightUtil.IsArena = true;
                         }
                         //非世界属性的，非我的英雄，考虑上阵历史
-                        if (doubtfulArgs.custom2 == 1 || doubtfulArgs.custom2 == 2 || doubtfulArgs.custom2 == 7 || doubtfulArgs.custom2 == 8 || doubtfulArgs.custom2 == 9 || doubtfulArgs.custom2 == 10)
+                        if (doubtfulArgs.custom2 == Consts.fight_mapMonster || doubtfulArgs.custom2 == Consts.fight_mapPlot || doubtfulArgs.custom2 == Consts.fight_TreanSureText || doubtfulArgs.custom2 == Consts.fight_mapBuilding || doubtfulArgs.custom2 == Consts.fight_mapAbattoir || doubtfulArgs.custom2 == Consts.fight_mapBox)
                         {
                             return;
                         }
@@ -699,12 +699,12 @@ public class UIHeroPlay : View
     
 			playHero.BaseHp = Util.GetHeroHp(sqlHero.ID);
 			//世界boss的战斗血量传递
-			if(doubtfulArgs.custom2==1 
-			   || doubtfulArgs.custom2==2 
-			   || doubtfulArgs.custom2==7 
-			   || doubtfulArgs.custom2==8 
-			   || doubtfulArgs.custom2==9
-			   || doubtfulArgs.custom2==10
+			if(doubtfulArgs.custom2==Consts.fight_mapMonster 
+			   || doubtfulArgs.custom2==Consts.fight_mapPlot 
+			   || doubtfulArgs.custom2==Consts.fight_TreanSureText 
+			   || doubtfulArgs.custom2==Consts.fight_mapBuilding 
+			   || doubtfulArgs.custom2==Consts.fight_mapAbattoir
+			   || doubtfulArgs.custom2==Consts.fight_mapBox
 			   ){
 				// In map modes the fight starts from the saved HP, capped at the hero's current
 				// maximum. That maximum may have dropped below the saved value.
@@ -814,7 +814,7 @@ public class UIHeroPlay : View
 		level = (int)(level / 1f / num);//级别为平均级别
         int herolv = 0;
         //昆仑虚读取自己英雄等级前6高的级别和
-        if (doubtfulArgs.custom2 == 7)
+        if (doubtfulArgs.custom2 == Consts.fight_TreanSureText)
         {
             Dictionary<int, int[]> dicHero = Saver.LoadWitch("mapAllHero");
             List<SQLHero> sqLHeroList = new List<SQLHero>();
@@ -879,7 +879,7 @@ public class UIHeroPlay : View
                     doubtfulArgs.MonsterComb[k][j][1] = (int)(level * doubtfulArgs.lvRate[k]);
                 }
                 //昆仑虚属性计算
-                if (doubtfulArgs.custom2 == 7)
+                if (doubtfulArgs.custom2 == Consts.fight_TreanSureText)
                 {
                     doubtfulArgs.MonsterComb[k][j][1] = (int)(herolv * doubtfulArgs.lvRate[k]);
                 }

@@ -938,7 +938,7 @@ public class UILoading : View
         {
             // No extra offset: case 2 of InitPrefab adds exactly one step per FightPanel entry.
             num = PanelLoading.FightPanel.Count;
-            if (DataTools.custom2 == 4 || DataTools.custom2 == 3)
+            if (DataTools.custom2 == Consts.fight_shipGold || DataTools.custom2 == Consts.fight_tower)
             {
                 Game.Instance.Sound.PlayBgMusic(SoundKey.bg_music_battle2);
                 Game.Instance.Sound.StopAm();

@@ -307,7 +307,7 @@ public class UITreanSureAlert : MonoBehaviour {
             MVC.SendEvent("EB_Doubtful", this.e);
             Close();
             // Set after Close, only for the arena case.
-            DataTools.custom2 = 9;//角斗场打开
+            DataTools.custom2 = Consts.fight_mapAbattoir;//角斗场打开
         }
     }
 }

@@ -593,8 +593,8 @@ public class UITreasureShip : View
 			data.reward.Add(awards);
 			// custom2 marks which tab started the battle: 4 for gold, 5 for brave, 6 for hero.
 			// EB_QuitFight reads it to decide which counter to charge.
-			data.custom2 = 4;
-			DataTools.custom2 = 4;
+			data.custom2 = Consts.fight_shipGold;
+			DataTools.custom2 = Consts.fight_shipGold;
 			
 			// The IsOpenUIheroPlay flag stops a second battle screen opening while one is already
 			// up.
@@ -668,8 +668,8 @@ public class UITreasureShip : View
 				awards.Add(molingshi);
 			}
 			data.reward.Add(awards);
-			data.custom2 = 5;
-			DataTools.custom2 = 5;
+			data.custom2 = Consts.fight_shipBrave;
+			DataTools.custom2 = Consts.fight_shipBrave;
 			if (!Singleton<Game>.Instance.IsOpenUIheroPlay)
 			{
 				Singleton<Game>.Instance.IsOpenUIheroPlay = true;
@@ -744,8 +744,8 @@ public class UITreasureShip : View
 			}
 
 			data.reward.Add(awards);
-			data.custom2 = 6;
-			DataTools.custom2 = 6;
+			data.custom2 = Consts.fight_shipHero;
+			DataTools.custom2 = Consts.fight_shipHero;
 			if (!Singleton<Game>.Instance.IsOpenUIheroPlay)
 			{
 				Singleton<Game>.Instance.IsOpenUIheroPlay = true;
@@ -974,7 +974,7 @@ public class UITreasureShip : View
 				// The finished battle is charged to the tab stored in custom2. The mission counter
 				// rises on every finish, but the tab's consumed count rises only when
 				// DataTools.custom is 1.
-				if (DataTools.custom2 == 4)
+				if (DataTools.custom2 == Consts.fight_shipGold)
 				{
 					//任务
 					if (DataTools.custom == 1)
@@ -995,7 +995,7 @@ public class UITreasureShip : View
 					}
 				}
 
-				if (DataTools.custom2 == 5)
+				if (DataTools.custom2 == Consts.fight_shipBrave)
 				{
 					//任务
 					if (DataTools.custom == 1)
@@ -1014,7 +1014,7 @@ public class UITreasureShip : View
 					}
 				}
 
-				if (DataTools.custom2 == 6)
+				if (DataTools.custom2 == Consts.fight_shipHero)
 				{
 					if (DataTools.custom == 1)
 					{

@@ -150,7 +150,7 @@ public class UITrial : View {
 		da.reward.Add(fR);
 		#endregion
 		//战斗类型
-		da.custom2=3;
+		da.custom2=Consts.fight_tower;
 		//准备战斗。。。
 		if(!Singleton <Game>.Instance .IsOpenUIheroPlay){
 			Singleton <Game>.Instance .IsOpenUIheroPlay = true;
@@ -335,7 +335,7 @@ public class UITrial : View {
 		//退出战斗
 		case "EB_QuitFight":
 			//是否为试炼塔来的
-			if(DataTools.custom2==3){
+			if(DataTools.custom2==Consts.fight_tower){
 				gameObject.SetActive(true);
 				//判断输赢
 				if(DataTools.custom==1){

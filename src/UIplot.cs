@@ -125,7 +125,7 @@ public class UIplot : View
                     doubtful.MonsterComb.Add(dXiaoList);
                 }
                 doubtful.reward = mpDes.Award;
-                doubtful.custom2 = 2;//质疑力
+                doubtful.custom2 = Consts.fight_mapPlot;//质疑力
                 DataTools.saveObjDes = mpDes;
 
                 showText.DOFade(0, 0.7f);
@@ -329,7 +329,7 @@ public class UIplot : View
                         }
 
                         doubtful.reward = mpDes.Award;
-                        doubtful.custom2 = 2;//质疑力
+                        doubtful.custom2 = Consts.fight_mapPlot;//质疑力
                         DataTools.saveObjDes = mpDes;
                         //只允许一个界面存在
                         if (!Singleton<Game>.Instance.IsOpenUIheroPlay)

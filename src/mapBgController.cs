@@ -10,9 +10,9 @@ public class mapBgController : MonoBehaviour {
 	void Awake () {
 		if (Saver.Checkpoint != null) {
 			GetComponent<Image> ().sprite = Resources.Load ("Atlas/BG_combat/" + Saver.Checkpoint, typeof(Sprite)) as Sprite;
-		} else if (DataTools.custom2 == 3) {
+		} else if (DataTools.custom2 == Consts.fight_tower) {
 			GetComponent<Image> ().sprite = Resources.Load ("Atlas/BG_combat/a", typeof(Sprite)) as Sprite;
-		} else if (DataTools.custom2 == 4 || DataTools.custom2 == 5 || DataTools.custom2 == 6) {
+		} else if (DataTools.custom2 == Consts.fight_shipGold || DataTools.custom2 == Consts.fight_shipBrave || DataTools.custom2 == Consts.fight_shipHero) {
 			GetComponent<Image> ().sprite = Resources.Load ("Atlas/BG_combat/ship", typeof(Sprite)) as Sprite;
 		} 
 	}

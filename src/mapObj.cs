@@ -93,7 +93,7 @@ public class mapObj : MonoBehaviour
 				m.lvRate.Add (aboutT.lvRate [i] [UnityEngine.Random.Range (0, aboutT.lvRate [i].Count)]);
 			}
 			m.reward = aboutT.fightAward;
-			m.custom2 = 7;
+			m.custom2 = Consts.fight_TreanSureText;
 
             int SureAlet = 0;
             // The roll is kept in PlayerPrefs under "GetAward", so leaving and re-entering the

@@ -150,7 +150,7 @@ public class monster : MonoBehaviour
         }
         //reward
         args.reward = objDes.Award;
-        args.custom2 = 1;
+        args.custom2 = Consts.fight_mapMonster;
         //fight
         DataTools.saveObjDes = objDes;
         PlayerPrefs.SetInt("xinshou", 1);

@@ -548,7 +548,7 @@ public class player : MonoBehaviour
         }
         //reward
         args.reward = t.fightAward;
-        args.custom2 = 7;
+        args.custom2 = Consts.fight_TreanSureText;
 
         if (!Singleton<Game>.Instance.IsOpenUIheroPlay)
         {
@@ -632,7 +632,7 @@ public class player : MonoBehaviour
         }
         //reward
         args.reward = t.fightAward;
-        args.custom2 = 7;
+        args.custom2 = Consts.fight_TreanSureText;
         int ir = 0;
         // A roll of 0 means no roll has been stored yet. The roll persists, so repeated taps give
         // the same outcome until it is reset elsewhere.
