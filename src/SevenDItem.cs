@@ -344,10 +344,6 @@ public class SevenDItem : MonoBehaviour
                         }
                     }
                     if (activity.requirement ==5){
-                        // When requirement is 5, the listener just added above is removed and
-                        // added again, so a single claim handler remains.
-                        Btn.onClick.RemoveAllListeners();
-                        Btn.onClick.AddListener(() => { OnClickGet(activity, boxList); });
                         if (Singleton<Game>.Instance.Create.SQLSevenActivityState.ContainsKey(activity.id) && Singleton<Game>.Instance.Create.SQLSevenActivity[1].blacksmithShop >= activity.requirement1)
                         {
                             Num.text = "<color=#00FF02FF>(" + activity.requirement1 + "/" + activity.requirement1 + ")</color>";
