@@ -309,9 +309,9 @@ public class UIBlacksmith : View
         int numNeedEq = Singleton<Game>.Instance.Create.SQLequipment[NeedeqID].num;
         // Integer division gives the most that can be forged. For example, 10 pieces / 3 = 3
         // items, and 2 pieces gives 0.
-        input.text = ((int)(numNeedEq / 3)).ToString();
+        input.text = (numNeedEq / 3).ToString();
         int gold = equipInfo.SynthesisPrice;
-        int num = (int)numNeedEq / 3;
+        int num = numNeedEq / 3;
         // During the beginner guide the count is forced to 1, whatever the stock is.
         if (PlayerPrefs.GetString("BeginnerGuide") == "true")
         {
@@ -377,7 +377,7 @@ public class UIBlacksmith : View
     {
         int NeedeqID = Singleton<Game>.Instance.StaticData.EquipmentInfo[SelectId].SynthesisDemand;
         int numNeedEq = Singleton<Game>.Instance.Create.SQLequipment[NeedeqID].num;
-        int num = (int)numNeedEq / 3;
+        int num = numNeedEq / 3;
         recordInpNum = Convert.ToInt32(input.text);
         // The count cannot go above floor(pieces / 3), the most that current stock can pay for in
         // pieces.
