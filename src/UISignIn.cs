@@ -271,9 +271,10 @@ public class UISignIn : View
         string second;
 
 
-        hour = (Math.Max(0L, UndateTime) / 3600).ToString();
-        minute = (Math.Max(0L, UndateTime) % 3600 / 60).ToString();
-        second = (Math.Max(0L, UndateTime) % 60).ToString();
+        long showTime = UndateTime > 0 ? UndateTime : 0;
+        hour = (showTime / 3600).ToString();
+        minute = (showTime % 3600 / 60).ToString();
+        second = (showTime % 60).ToString();
         // Pads each field to two digits by hand. Example: 3725 seconds gives hour "1", minute "2",
         // second "5", shown as 01:02:05. A negative value is shown as 00:00:00; a value of 100
         // hours or more does not fit this scheme.

@@ -510,9 +510,10 @@ public class UITreasureShip : View
 		// Each part is zero-padded to two digits below. For example, 3725 seconds gives h "1", m
 		// "2", s "5" and the text "01:02:05". Hours need to stay at one or two digits for the
 		// padding to hold.
-		string h = (Math.Max(time, 0L) / 3600).ToString();
-		string m = (Math.Max(time, 0L) % 3600 / 60).ToString();
-		string s = (Math.Max(time, 0L) % 60).ToString();
+		long showTime = time > 0 ? time : 0;
+		string h = (showTime / 3600).ToString();
+		string m = (showTime % 3600 / 60).ToString();
+		string s = (showTime % 60).ToString();
 		string timerStr = string.Format("{0}{1}:{2}{3}:{4}{5}",
 			h.Length == 2 ? int.Parse(h.Substring(0, 1)) : 0,
 			h.Length == 2 ? int.Parse(h.Substring(1, 1)) : int.Parse(h.Substring(0, 1)),
