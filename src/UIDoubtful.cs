@@ -267,9 +267,6 @@ public class UIDoubtful : View
 			// Fill the requested slot only when it is empty and unlocked. Otherwise the click does
 			// nothing.
 			if (Formation [local].GetComponent<ImageBox> ().sqlId == -1 && local < ceiling) {
-				if (Formation [local].GetComponent<ImageBox> ().sqlId == cellArgs.id) {
-					return;
-				}
 				for (int i = 0; i < Formation.Count; i++) {
 					if (Formation [i].GetComponent<ImageBox> ().sqlId == cellArgs.id) {
 						return;
