@@ -433,9 +433,11 @@ public static class Saver
                     quaArg.icon = Resources.Load("Atlas/" + Game.Instance.StaticData.ResourcesInfo[kindId].picture, typeof(Sprite)) as Sprite;
                     // Only resources use the short unit format for the count.
                     quaArg.btnNum = string.Empty + scienceNum(kindNum);
-                    // The colour is read from EquipmentInfo with the same kindId for every kind,
-                    // not from the kind's own table.
-                    quaArg.color = Game.Instance.StaticData.EquipmentInfo[kindId].color;
+                    // A resource's colour is its own rarity, when the table gives one.
+                    if (Game.Instance.StaticData.ResourcesInfo[kindId].color != null && !Game.Instance.StaticData.ResourcesInfo[kindId].color.Equals(string.Empty))
+                    {
+                        quaArg.color = int.Parse(Game.Instance.StaticData.ResourcesInfo[kindId].color);
+                    }
                     break;
                 }
             case 8:

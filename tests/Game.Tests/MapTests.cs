@@ -26,6 +26,15 @@ namespace Game.Tests
             Assert.True(PlayerLoop.RunUntil(() => !walker.mapObjs.Contains(granary), 3000));
             Assert.Equal(progress - 5, Saver.saveMapProg);
 
+            // The search shows the exploration reward, each resource framed in its own rarity.
+            MVC.GetView<UIMapBotton>().OnClickSearch();
+            UIExploreProgress explore = Object.FindObjectsOfType<UIExploreProgress>().Last();
+            UIComItem[] rewards = explore.scroll.GetComponentsInChildren<UIComItem>(true);
+            Assert.Equal(Saver.getAward.Count, rewards.Length);
+            for (int i = 0; i < rewards.Length; i++)
+                Assert.Equal("item_q_" + StaticData.Instance.ResourcesInfo[Saver.getAward[i][1]].color, rewards[i].color.sprite.name);
+            Object.FindObjectsOfType<UIAlertDialog>().Last().Close();
+
             // Back on the portal the gathered food goes home and the result window leads to town.
             walker.AutoMove(portal[0], portal[1]);
             Assert.True(PlayerLoop.RunUntil(() => MVC.GetView<getWindow>().gameObject.activeInHierarchy, 3000));
