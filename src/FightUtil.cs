@@ -678,7 +678,6 @@ public class FightUtil {
                     {
                         if (hplast)
                         {
-                            bleedHeros.Add(heroitem);
                             bleedHeros.Add(hero);
                         }
                         if (fightSkill.SkllAttackRationT > 0)
@@ -1088,8 +1087,7 @@ public class FightUtil {
 
                 }
             }
-            // The once-only low-HP flag is set on the targets that took effect, not only on the
-            // hero that triggered it.
+            // The once-only low-HP flag is set on the hero whose low-HP passive took effect.
             foreach (var heroitem in bleedHeros)
             {
                 heroitem.HpLastRation = true;
