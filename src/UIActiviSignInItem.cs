@@ -18,15 +18,15 @@ public class UIActiviSignInItem : MonoBehaviour {
         switch (type) {
             //资源
             case 1:
-                // Type 1 shows the icon of resource id but always grants diamonds; the negative
-                // amount on the reduce event adds them.
+                // Type 1 grants the resource id whose icon it shows; the negative amount on the
+                // reduce event adds it.
                 item.icon = Resources.Load("Atlas/" + Singleton<Game>.Instance.StaticData.ResourcesInfo[id].picture, typeof(Sprite)) as Sprite;
                 ReduceResourceArgs args1 = new ReduceResourceArgs() { id = -1, eventName = string.Empty };
 
                 args1.resNum = new Dictionary<string, int>();
 
 
-                args1.resNum.Add("S_Diamond", -num);
+                args1.resNum.Add(Singleton<Game>.Instance.StaticData.ResourcesInfo[id].englishName, -num);
                 MVC.SendEvent("E_ReduceResource", args1);
 
                 break;

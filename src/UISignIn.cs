@@ -192,9 +192,9 @@ public class UISignIn : View
                 imageArgs.img = Resources.Load("Atlas/" + Game.Scene.StaticData.ResourcesInfo[id].picture, typeof(Sprite)) as Sprite;
                 ReduceResourceArgs arg = new ReduceResourceArgs() { id = -1, eventName = "" };
                 arg.resNum = new Dictionary<string, int>();
-                // The resource reward is always credited as diamonds, whatever tableID names; the
-                // negative amount makes the reduce event add it.
-                arg.resNum.Add("S_Diamond", -num);
+                // The resource that tableID names is credited; the negative amount makes the
+                // reduce event add it.
+                arg.resNum.Add(Game.Scene.StaticData.ResourcesInfo[id].englishName, -num);
                 SendEvent("E_ReduceResource", arg);              
                 break;
             case 2: //碎片
