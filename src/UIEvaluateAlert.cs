@@ -19,8 +19,8 @@ public class UIEvaluateAlert : MonoBehaviour
         Close();
     }
     /// <summary>
-    /// Shows a toast with a gem icon and the amount 50, then passes the same 50 to Saver.DeductRes
-    /// under "S_Diamond".
+    /// Shows a toast with a gem icon and the amount 50, then grants the 50 diamonds by passing -50
+    /// to Saver.DeductRes under "S_Diamond".
     /// </summary>
     void GetAwart(){
         List<UIComItemArgs> args = new List<UIComItemArgs>();
@@ -31,6 +31,6 @@ public class UIEvaluateAlert : MonoBehaviour
         ToastArgs toastArgs = new ToastArgs() { text = "奖励物品", args = args };
         MVC.SendEvent("EB_NEWTips", toastArgs);
 
-        Saver.DeductRes("S_Diamond", 50);
+        Saver.DeductRes("S_Diamond", -50);
     }
 }
