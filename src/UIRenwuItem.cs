@@ -221,8 +221,6 @@ public class UIRenwuItem : MonoBehaviour
 
         _Args.resNum = new Dictionary<string, int>();
         _Args.resNum.Add("S_Diamond", -Singleton<Game>.Instance.StaticData.MissionInfo[11].resCount);
-        // The grant event is sent here and sent again below with the same arguments, so the
-        // handler runs twice per claim.
         MVC.SendEvent("E_ReduceResource", _Args);
 
         UIComItemArgs _UIComItemArgs = new UIComItemArgs();
@@ -236,7 +234,6 @@ public class UIRenwuItem : MonoBehaviour
         _ToastArgs.args.Add(_UIComItemArgs);
         MVC.SendEvent("EB_NEWTips", _ToastArgs);
         MVC.SendEvent("EB_UpdateMission", null);
-        MVC.SendEvent("E_ReduceResource", _Args);
         Clean();
         Refresh();
         MVC.SendEvent("EB_ResAndMoneyUpd", null);
