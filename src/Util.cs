@@ -601,11 +601,10 @@ public class Util
             // Each step needs the threshold of the next level. The loop raises the level and then
             // subtracts the threshold of the level just reached, which is the one that was
             // compared. Example: level 0, 150 exp, with level 1 needing 100 and level 2 needing
-            // 200, ends at level 1 with 50 exp. VipInfo must hold keys up to 13. The && is
-            // evaluated left to right, so at level 13 VipInfo[14] is read before the cap stops the
-            // loop.
-            for (; tempExp >= Singleton<Game>.Instance.StaticData.VipInfo[tempVipLv + 1].vipExp
-                && tempVipLv < 13; tempVipLv++, tempExp -= Singleton<Game>.Instance.StaticData.VipInfo[tempVipLv].vipExp) ;
+            // 200, ends at level 1 with 50 exp. The cap is tested first, so VipInfo is read only
+            // up to key 13.
+            for (; tempVipLv < 13
+                && tempExp >= Singleton<Game>.Instance.StaticData.VipInfo[tempVipLv + 1].vipExp; tempVipLv++, tempExp -= Singleton<Game>.Instance.StaticData.VipInfo[tempVipLv].vipExp) ;
             PlayerPrefs.SetInt("VipLv", tempVipLv);
             PlayerPrefs.SetInt("CurrentVipExp", tempExp);
         }
