@@ -1326,7 +1326,7 @@ public class showWindows : View {
 				star = Singleton<Game>.Instance.StaticData.HeroesPiecesInfo[Singleton<Game>.Instance.Create.SQLHeroesPieces[id - 1].ID].star;
 			}
 				// Only stars 3, 4 and 5 have a summon cost (20, 30 and 50 shards). Any other star
-				// leaves the cost at 0.
+				// leaves the cost at 0, which the check below refuses.
 				switch (star)
 				{
 					case 3:
@@ -1341,7 +1341,7 @@ public class showWindows : View {
 					default:
 						break;
 				}
-			if (needPieces >= needPiecesNum)
+			if (needPiecesNum > 0 && needPieces >= needPiecesNum)
 				{
 					int surplusNum = 0;
 				int myPiecesNum = needPieces; //拥有数量
