@@ -709,8 +709,8 @@ public class MapSetting : View
                                 }
                             }
                             Game.Instance.cacheUtil.DelGameObject(data2.gameObj.name, data2.gameObj);
-                            // Unlike the other pickups, this branch does not remove the entry from
-                            // m_saveObj or save it.
+                            m_saveObj.Remove(data2.monsterId);
+                            saveObj = m_saveObj;
                             break;
                         case EventKey.E_food:
                         case EventKey.E_equip:
@@ -797,9 +797,9 @@ public class MapSetting : View
         get
         {
             string readStr = PlayerPrefs.GetString("mapObj" + Saver.Checkpoint, string.Empty);
-            // With no saved string the getter returns null, not an empty dictionary.
+            // With no saved string the getter returns an empty dictionary.
             if (readStr == string.Empty)
-                return null;
+                return new Dictionary<int, mapObjDes>();
 
             Dictionary<int, mapObjDes> tempList = new Dictionary<int, mapObjDes>();
             string[] strList = readStr.Split(',');
